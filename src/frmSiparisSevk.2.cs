@@ -1,0 +1,688 @@
+#region Using Directives
+
+using System;
+using System.Data.SqlClient;
+using System.Windows.Forms;
+
+#endregion
+
+namespace Norvelia
+{
+    public partial class frmSiparisSevk : System.Windows.Forms.Form
+    {
+        #region Class Level Variables
+
+        /// <summary>
+        /// These statics are shared by every open instance of this form. The caller sets them
+        /// before evrakKaydet runs, and a second instance overwrites them for both.
+        /// </summary>
+        public static string evrakTipimiz, normalIade, alisSatisTipi;
+        public static string gelenTabloMaster, gelenTabloDetay, gelenMusteriKodu, gelenPlasiyerKodu, gelenIskontoKodu;
+        public static int kdvDahilmi;
+
+        /// <summary>
+        /// Series and number of the source order. They are copied into the document's order link
+        /// fields and into IRSALIYESERI/IRSALIYENO of an invoice header.
+        /// </summary>
+        public static string siparisSerisi, siparisSirasi;
+
+        #endregion
+
+        #region Internal Methods
+
+        /// <summary>
+        /// Doubles every single quote so the value stays inside one T-SQL string literal, e.g. a'b
+        /// becomes a''b. Null becomes an empty string, so the SQL compares against '' instead of
+        /// failing.
+        /// </summary>
+        private static string tirnakKacir(string deger)
+        {
+            return deger == null ? "" : deger.Replace("'", "''");
+        }
+
+        /// <summary>
+        /// Reads the detail rows of the document on screen and recomputes each line's discounts,
+        /// VAT and total. It saves each line, then the header, then the customer account entry, in
+        /// that order: the header totals are summed from the saved lines. The series and number
+        /// boxes and the discount and total boxes must hold numbers or parseable text.
+        /// </summary>
+        public void evrakKaydet()
+        {
+            string faturaStokKodu = "";//STOKKODU
+            string faturaStokAdi = "";//STOKADI
+            string faturaBirimi = "";//BIRIMKODU
+            string faturaSatirId = "";
+            string faturaStokOzellik = "";
+            string faturaKullanici = "";
+            float faturaMiktar = 0;//MIKTAR
+            float faturaFiyat = 0;//FIYAT
+            float faturaNetBedeli = 0;
+            float faturaISK1 = 0;
+            float faturaISK2 = 0;
+            float faturaISK3 = 0;
+            float faturaISK4 = 0;
+            float faturaISK5 = 0;
+            float faturaKDVOrani = 0;//KDVORANI
+            float satirIskontoIcinTutar = 0;
+            float satirIskontoIcinTutar2 = 0;
+            float satirIskontoIcinTutar3 = 0;
+            float satirIskontoIcinTutar4 = 0;
+            float faturaMusteriIskontoToplami = 0;
+            float faturasatirkdvtutari = 0;
+            float satirToplamIskonto = 0;
+            float satirIskontoToplan = 0;
+            float satirGenelToplam = 0;
+
+            // Keeps the picker value as it is, while the values built from formatted text below
+            // drop anything under a whole second.
+            DateTime faturaDateTime = dtTarih.Value;
+
+            // Formatting to date and time text and parsing back trims the value to whole seconds.
+            DateTime tarihveSaat = DateTime.Parse(String.Format("{0:yyyy-MM-dd}", dtTarih.Value) + " " + String.Format("{0:HH:mm:ss}", dtTarih.Value));
+
+            float faturasatirkdvsizTutar = 0, satirNetTutar = 0, satirBrutTutar = 0, faturaBrutBedel = 0;
+            string faturaSeri = "", faturaSira = "";
+            string faturaMusteriKodu = "";
+            string faturaDovizIslemYapilsinmi = "";
+            string faturaKasaKodu = "";
+            string faturaGirisCikis = "";
+            string faturaDovizCinsi = "";
+            string faturaFisNo = "";
+            float faturaToplamBedel = 0;
+            float faturaDovizKuru = 0;
+            float faturaDovizToplami = 0;
+            int faturaDovizIslem = 0;
+            string faturaNereyeGidiyor = "";
+
+            string siparisIliskiliSeri = "";//BAGLISIPARISSERI
+            string siparisIliskiliSira = "";//BAGLISIPARISNO
+
+            DateTime detayTarihi = DateTime.Parse(String.Format("{0:yyyy-MM-dd}", dtTarih.Value) + " " + String.Format("{0:HH:mm:ss}", dtTarih.Value));
+
+            // Only invoices and delivery notes carry the order link. Any other type gets an empty
+            // series and number "0".
+            if (evrakTipimiz == "FATURA")
+            {
+                siparisIliskiliSeri = siparisSerisi;
+                siparisIliskiliSira = siparisSirasi;
+            }
+            else if (evrakTipimiz == "IRSALIYE")
+            {
+                siparisIliskiliSeri = siparisSerisi;
+                siparisIliskiliSira = siparisSirasi;
+            }
+            else
+            {
+                siparisIliskiliSeri = "";
+                siparisIliskiliSira = "0";
+            }
+
+            string faturaOdemeTarihi = "";
+            string faturaSatirAciklama = "";
+            string faturaTedarikSekli = "";
+            string faturaSatirOzellik = "";
+            string faturaModelKodu = "";
+            string faturaSubeKodu = "";
+            float faturaMaliyetFiyati = 0;
+            int dovizTakibi = 0;
+            int faturaDepoId = 0;
+            int belgeTuru2 = 0;
+
+            DateTime belgeTarihi = DateTime.Parse(String.Format("{0:yyyy-MM-dd}", dtTarih.Value) + " " + String.Format("{0:HH:mm:ss}", dtTarih.Value));
+
+            bool irsFaturaEntegrasyon = false;
+            bool irsFaturaEntegrasyon2 = false;
+            bool mikroServisEkle = true;
+            bool otomatikIrsaliyeKesildi = false;
+            bool otomatikFatura = false;
+            bool faturaMusteriKDVFlag = false;
+
+            // Invoices are stored with document kind 1, everything else with 0.
+            if (evrakTipimiz == clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
+            {
+                belgeTuru2 = 1;
+            }
+            else
+            {
+                belgeTuru2 = 0;
+            }
+
+            faturaFisNo = txtFisNo.Text;
+            faturaSeri = txtEvrakSeri.Text;
+            faturaSira = txtEvrakSira.Text;
+            faturaMusteriKodu = gelenMusteriKodu;
+            faturaDovizIslemYapilsinmi = "0";
+            faturaNereyeGidiyor = "";
+            faturaKasaKodu = cmbDepoKodu.Text;
+            faturaKullanici = frmGiris.kullaniciKodu;
+
+            // A salesperson code replaces the logged-in user. A null code also differs from "", so
+            // null would replace it too.
+            if (gelenPlasiyerKodu != "")
+            {
+                faturaKullanici = gelenPlasiyerKodu;
+            }
+
+            string faturaMalAlimAlmi = "";
+
+            faturaOdemeTarihi = "";
+
+            // Anything other than ALIS is treated as outbound (CIKIS), which later decides debit
+            // versus credit.
+            if (alisSatisTipi == clsNorveliaEnum.AlisSatisTipileri.ALIS.ToString())
+            {
+                faturaGirisCikis = "GIRIS";
+            }
+            else
+            {
+                faturaGirisCikis = "CIKIS";
+            }
+
+            faturaDovizCinsi = frmGiris.sirketDovizTipi;
+
+            // An empty box leaves 0. The value is reassigned to each line's total inside the loop,
+            // so it only survives when no rows are read.
+            if (txtGenelToplam.Text != "")
+            {
+                faturaToplamBedel = float.Parse(txtGenelToplam.Text);
+            }
+
+            faturaDovizKuru = float.Parse(this.clsFaturaTek.dovizKuru(faturaDovizCinsi).ToString());
+
+            // A zero rate falls back to 1 so foreign totals equal local totals instead of becoming
+            // zero.
+            if (faturaDovizKuru == 0)
+                faturaDovizKuru = 1;
+
+            SqlConnection fatConnection2 = new SqlConnection(frmGiris.connString);
+
+            fatConnection2.Open();
+
+            // The table name is concatenated because SQL parameters cannot name tables; only the
+            // filter values are parameters. The inner join with STOK means a line whose STOKKODU
+            // has no STOK row is not read, saved or counted here.
+            string fatSQLCommand2 = "SELECT S.STOKADI,SH.* FROM " + gelenTabloDetay + " SH,STOK S" +
+            " WHERE SH.STOKKODU=S.STOKKODU AND SH.EVRAKSERI=@EVRAKSERI AND EVRAKSIRA=@EVRAKSIRA AND TIPI=@TIPI AND NORMALIADE=@NORMALIADE AND EVRAKTIPI=@EVRAKTIPI";
+
+            SqlCommand fatCommand2 = new SqlCommand(fatSQLCommand2, fatConnection2);
+            fatCommand2.Parameters.AddWithValue("@EVRAKSERI", txtEvrakSeri.Text ?? "");
+            fatCommand2.Parameters.AddWithValue("@EVRAKSIRA", txtEvrakSira.Text ?? "");
+            fatCommand2.Parameters.AddWithValue("@TIPI", alisSatisTipi ?? "");
+            fatCommand2.Parameters.AddWithValue("@NORMALIADE", normalIade ?? "");
+            fatCommand2.Parameters.AddWithValue("@EVRAKTIPI", evrakTipimiz ?? "");
+
+            SqlDataReader fatReader2 = fatCommand2.ExecuteReader();
+
+            while (fatReader2.Read())
+            {
+                string faturaBagliSatirId = fatReader2["BAGLISIPARISID"].ToString();
+                faturaSatirId = fatReader2["ID"].ToString();
+                faturaStokOzellik = "";
+                faturaStokKodu = fatReader2["STOKKODU"].ToString();
+                faturaStokAdi = fatReader2["STOKADI"].ToString();
+                // DBNull.ToString() gives "", so a NULL in any parsed column makes float.Parse
+                // throw and stops the save midway.
+                faturaMiktar = float.Parse(fatReader2["MIKTAR"].ToString());
+                faturaBirimi = fatReader2["BIRIMKODU"].ToString();
+                faturaFiyat = float.Parse(fatReader2["FIYAT"].ToString());
+                faturaKDVOrani = float.Parse(fatReader2["KDVORANI"].ToString());
+                // The net price starts as the unit price FIYAT; no discount is applied to it.
+                faturaNetBedeli = float.Parse(fatReader2["FIYAT"].ToString());
+                faturaISK1 = float.Parse(fatReader2["ISKONTO1"].ToString());
+                faturaISK2 = float.Parse(fatReader2["ISKONTO2"].ToString());
+                faturaISK3 = float.Parse(fatReader2["ISKONTO3"].ToString());
+                faturaISK4 = float.Parse(fatReader2["ISKONTO4"].ToString());
+                faturaISK5 = 0;
+                faturasatirkdvsizTutar = float.Parse(fatReader2["ARATOPLAM"].ToString());
+                faturaSatirAciklama = fatReader2["ACIKLAMA"].ToString();
+
+                int miktarHesap = 0;
+                float miktarHesap2 = 0;
+                string faturaMusteriKampanyaKodu;
+                string faturaMusteriIskontoKodu;
+                string faturaMusteriIskontoTipi;
+                string faturaMIKTAR22Str;
+
+                string faturaMusteriMaliyetiDegistirildi;
+
+                faturaMusteriMaliyetiDegistirildi = "0";
+                faturaMusteriMaliyetiDegistirildi = this.clsDiger.sayininTamKismi(faturaMusteriMaliyetiDegistirildi.Replace(",", "."));
+
+                miktarHesap = int.Parse(this.clsStok.degerBosIse(faturaMusteriMaliyetiDegistirildi, "0"));
+
+                faturaMusteriKampanyaKodu = "";
+                faturaMusteriIskontoKodu = "";
+                faturaMusteriIskontoTipi = "";
+                faturaMIKTAR22Str = "";
+
+                faturaMusteriKampanyaKodu = fatReader2["KAMPANYAKODU"].ToString();
+                faturaMusteriIskontoKodu = fatReader2["ISKONTOKODU"].ToString();
+
+                faturaMIKTAR22Str = fatReader2["MIKTAR2"].ToString();
+
+                faturaMIKTAR22Str = this.clsDiger.sayininTamKismi(faturaMIKTAR22Str.Replace(",", "."));
+
+                miktarHesap2 = float.Parse(this.clsStok.degerBosIse(faturaMIKTAR22Str, "0"));
+
+                // Reset per row so discount amounts from the previous line do not carry over.
+                satirIskontoIcinTutar = 0;
+                satirIskontoIcinTutar2 = 0;
+                satirIskontoIcinTutar3 = 0;
+                satirIskontoIcinTutar4 = 0;
+                satirIskontoToplan = 0;
+                faturaMusteriIskontoToplami = 0;
+                satirToplamIskonto = 0;
+
+                // Line amount before discounts and VAT. Example: price 10 × quantity 5 = 50.
+                faturasatirkdvsizTutar = faturaFiyat * faturaMiktar;
+
+                // Discounts cascade: each one applies to what is left after the previous ones.
+                // Example: 50 with 10% and 10% gives 5, then 10% of 45 = 4.5, leaving 40.5.
+                satirIskontoIcinTutar = faturasatirkdvsizTutar * faturaISK1 / 100;
+                satirIskontoIcinTutar2 = (faturasatirkdvsizTutar - satirIskontoIcinTutar) * faturaISK2 / 100;
+                satirIskontoIcinTutar3 = (faturasatirkdvsizTutar - satirIskontoIcinTutar - satirIskontoIcinTutar2) * faturaISK3 / 100;
+                satirIskontoIcinTutar4 = (faturasatirkdvsizTutar - satirIskontoIcinTutar - satirIskontoIcinTutar2 - satirIskontoIcinTutar3) * faturaISK4 / 100;
+
+                satirIskontoToplan = satirIskontoToplan + satirIskontoIcinTutar + satirIskontoIcinTutar2 + satirIskontoIcinTutar3 + satirIskontoIcinTutar4;
+
+                // The fifth level applies to what remains after the four line discounts.
+                faturaMusteriIskontoToplami = (faturasatirkdvsizTutar - satirIskontoIcinTutar - satirIskontoIcinTutar2 - satirIskontoIcinTutar3 - satirIskontoIcinTutar4) * faturaISK5 / 100;
+
+                satirToplamIskonto = satirIskontoToplan + faturaMusteriIskontoToplami;
+
+                // Net line amount after all discounts, e.g. 50 − 9.5 = 40.5.
+                faturasatirkdvsizTutar = faturasatirkdvsizTutar - satirToplamIskonto;
+
+                if (faturaKDVOrani > 0)
+                {
+                    faturaBrutBedel = faturaBrutBedel + (faturaNetBedeli * faturaMiktar) * (1 + (100 / faturaKDVOrani));
+                }
+                else
+                {
+                    faturaBrutBedel = faturaBrutBedel + (faturaNetBedeli * faturaMiktar);
+                }
+
+                // VAT is taken on the discounted amount, e.g. 40.5 × 18 / 100 = 7.29.
+                faturasatirkdvtutari = faturasatirkdvsizTutar * faturaKDVOrani / 100;
+                // From here this variable holds the amount including VAT (47.79 in the example).
+                faturasatirkdvsizTutar += faturasatirkdvtutari;
+
+                if (faturaISK5 > 0)
+                {
+                    faturaMusteriIskontoToplami = faturaFiyat * faturaISK5 / 100;
+                }
+
+                satirBrutTutar = faturaFiyat * faturaMiktar;
+
+                satirNetTutar = satirBrutTutar - satirToplamIskonto;
+
+                // Line total = (gross − discounts) + VAT, e.g. 50 − 9.5 + 7.29 = 47.79. It is
+                // passed to the detail save as this line's total.
+                faturaToplamBedel = satirNetTutar + faturasatirkdvtutari;
+
+                // Foreign-currency amount is rate × line total. With the fallback rate 1 it equals
+                // the local total.
+                faturaDovizToplami = faturaDovizKuru * faturaToplamBedel;
+
+                satirGenelToplam = faturaToplamBedel;
+
+                // Checked per row: an empty series or number shows the warning once for every row
+                // read and saves none of them.
+                if (txtEvrakSeri.Text == "")
+                {
+                    MessageBox.Show("Evrak Seri Giriniz", "...:::Uyarı:::...");
+                    txtEvrakSeri.Focus();
+                }
+                else if (txtEvrakSira.Text == "")
+                {
+                    MessageBox.Show("Evrak Sıra Giriniz", "...:::Uyarı:::...");
+                    txtEvrakSira.Focus();
+                }
+                else
+                {
+                    faturaTedarikSekli = "0";
+                    faturaSatirOzellik = "";
+                    faturaModelKodu = faturaStokKodu;
+                    faturaMaliyetFiyati = 0;
+                    faturaDepoId = 0;
+
+                    // SIRANO must hold integer text or int.Parse throws for this row.
+                    int faturaKalemRehberId = int.Parse(fatReader2["SIRANO"].ToString());
+
+                    // Once set, the flag stays true for every later row and for the header.
+                    if (frmGiris.kdvDahilmi == 1)
+                    {
+                        faturaMusteriKDVFlag = true;
+                    }
+
+                    faturaSubeKodu = gelenIskontoKodu;
+                    string faturaKaynakisareti = "STOK";
+                    double faturaVadeTarihi = Double.Parse(this.clsStok.degerBosIse("", "0"));
+
+                    string faturaMikroId = "";
+
+                    // One detail save per row read. The order link and document type go on every
+                    // line.
+                    this.clsFaturaTek.evrakDetayKaydet(gelenTabloDetay, faturaKaynakisareti, faturaSeri, faturaSira, faturaMusteriKodu, faturaKasaKodu, faturaKullanici, faturaKalemRehberId, faturaToplamBedel, alisSatisTipi, faturaGirisCikis, faturaDovizCinsi, faturaDovizKuru, faturaDovizToplami, faturaDovizIslem, faturaSatirId, faturaStokKodu, faturaStokAdi, faturaBirimi, faturaMiktar, faturaFiyat, faturaNetBedeli, faturaISK1, faturaISK2, faturaISK3, faturaISK4, faturaISK5, tarihveSaat, faturaDateTime, satirIskontoIcinTutar, satirIskontoIcinTutar2, satirIskontoIcinTutar3, satirIskontoIcinTutar4, faturaMusteriIskontoToplami, faturasatirkdvtutari, satirToplamIskonto, satirNetTutar, faturaKDVOrani, siparisIliskiliSeri, siparisIliskiliSira, detayTarihi, evrakTipimiz, faturaSubeKodu, faturaMusteriKDVFlag, faturaFisNo, belgeTarihi, faturaTedarikSekli, faturaMaliyetFiyati, faturaSatirAciklama, faturaSatirOzellik, irsFaturaEntegrasyon, irsFaturaEntegrasyon2, belgeTuru2, mikroServisEkle, faturaModelKodu, otomatikIrsaliyeKesildi, otomatikFatura, faturaDepoId, normalIade, faturaMalAlimAlmi, faturaDovizIslemYapilsinmi, faturaNereyeGidiyor, miktarHesap, faturaMusteriKampanyaKodu, faturaMusteriIskontoKodu, faturaMusteriIskontoTipi, miktarHesap2, faturaVadeTarihi, faturaMikroId, faturaBagliSatirId, "0");
+                }
+            }
+            fatReader2.Close();
+            fatConnection2.Close();
+
+            float masterKdv1 = 0f, masterKdv2 = 0f, masterKdv3 = 0f, masterKdv4 = 0f, masterKdv5 = 0f;
+            float masterKdv1Toplam = 0f, masterKdv2Toplam = 0f, masterKdv3Toplam = 0f, masterKdv4Toplam = 0f, masterKdv5Toplam = 0f;
+
+            int faturaMusteriKDVFlag2 = 0;
+
+            // The header and account calls take the VAT-included flag as 0/1 rather than bool.
+            if (faturaMusteriKDVFlag == true)
+            {
+                faturaMusteriKDVFlag2 = 1;
+            }
+
+            // Counted after the loop, so the count includes the lines just saved.
+            int kalemAdedim = this.clsFaturaTek.kalemAdedi(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade);
+
+            this.Text = alisSatisTipi + " " + evrakTipimiz + " " + normalIade + " Kalem Adedi:" + kalemAdedim.ToString();
+
+            SqlConnection fatConnection = new SqlConnection(frmGiris.connString);
+
+            try
+            {
+                fatConnection.Open();
+
+                string fatSQLCommand = "SELECT * FROM " + gelenTabloMaster + " WHERE EVRAKSIRA=@EVRAKSIRA AND TIPI=@TIPI AND NORMALIADE=@NORMALIADE AND EVRAKTIPI=@EVRAKTIPI";
+
+                SqlCommand fatCommand = new SqlCommand(fatSQLCommand, fatConnection);
+                fatCommand.Parameters.AddWithValue("@EVRAKSIRA", txtEvrakSira.Text ?? "");
+                fatCommand.Parameters.AddWithValue("@TIPI", alisSatisTipi ?? "");
+                fatCommand.Parameters.AddWithValue("@NORMALIADE", normalIade ?? "");
+                fatCommand.Parameters.AddWithValue("@EVRAKTIPI", evrakTipimiz ?? "");
+
+                SqlDataReader fatReader = fatCommand.ExecuteReader();
+
+                if (fatReader.Read())
+                {
+                    masterKdv1 = float.Parse(fatReader["KDV1"].ToString());
+                    masterKdv1Toplam = float.Parse(fatReader["KDV1TOPLAM"].ToString());
+                    masterKdv2 = float.Parse(fatReader["KDV2"].ToString());
+                    masterKdv2Toplam = float.Parse(fatReader["KDV2TOPLAM"].ToString());
+                    masterKdv3 = float.Parse(fatReader["KDV3"].ToString());
+                    masterKdv3Toplam = float.Parse(fatReader["KDV3TOPLAM"].ToString());
+                    masterKdv4 = float.Parse(fatReader["KDV4"].ToString());
+                    masterKdv4Toplam = float.Parse(fatReader["KDV4TOPLAM"].ToString());
+                    masterKdv5 = float.Parse(fatReader["KDV5"].ToString());
+                    masterKdv5Toplam = float.Parse(fatReader["KDV5TOPLAM"].ToString());
+
+                }
+
+                fatReader.Close();
+                fatConnection.Close();
+            }
+            catch
+            {
+                fatConnection.Close();
+            }
+
+
+
+            // Must run before the text boxes below are read: it rewrites the footer discount total
+            // from the saved lines.
+            faturaHesapToplamlariYeni();
+
+            int faturaSaat = 0;
+
+            int faturaGunSaat;
+            faturaSaat = 0;
+
+            // The timestamp of the document date, to whole seconds, is cast to int.
+            faturaGunSaat = (int)this.clsFaturaTek.TimeStamp(DateTime.Parse(String.Format("{0:yyyy-MM-dd}", dtTarih.Value) + " " + String.Format("{0:HH:mm:ss}", dtTarih.Value)));
+
+            float f1, f2, f3, f4, f5, f6, f1t, f2t, f3t, f4t;
+            f1 = 0;
+            // These boxes must hold numbers. An empty box makes float.Parse throw before the
+            // header is saved.
+            f1 = float.Parse(txtGIsk1.Text);
+            f2 = 0;
+            f2 = 0;
+            f3 = 0;
+            f3 = 0;
+            f4 = 0;
+            f4 = float.Parse(txtGIsk1Toplam.Text);
+            f5 = 0;
+            f5 = 0;
+            f6 = 0;
+            f6 = 0;
+            f1t = 0;
+            f2t = 0;
+            f3t = 0;
+            f4t = 0;
+
+            // f3t is the final document total. It is also the amount posted to the customer
+            // account below.
+            f1t = float.Parse(txtGenelIskontoUygulanmisAraToplam.Text);
+            f2t = float.Parse(txtGenelKDV.Text);
+            f3t = float.Parse(txtSonFaturaToplam.Text);
+            f4t = float.Parse(txtFaturaAltiiskontoToplam.Text);
+
+            if (evrakTipimiz == "FATURA")
+            {
+                siparisIliskiliSeri = siparisSerisi;
+                siparisIliskiliSira = siparisSirasi;
+            }
+            else if (evrakTipimiz == "IRSALIYE")
+            {
+                siparisIliskiliSeri = siparisSerisi;
+                siparisIliskiliSira = siparisSirasi;
+            }
+            else
+            {
+                siparisIliskiliSeri = "";
+                siparisIliskiliSira = "0";
+            }
+
+            faturaAltiIskontolariHesapla("YUZDE");
+
+            if (evrakTipimiz == clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
+            {
+                // The header mixes totals recomputed from the saved detail rows with values taken
+                // from the screen (f1t–f4t, f1, f4).
+                this.clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, faturaSeri, faturaSira, faturaMusteriKodu, alisSatisTipi, faturaFisNo, tarihveSaat, f1t, this.clsFaturaTek.araToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, f4t, this.clsFaturaTek.urunIskontoToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), f2t, this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), belgeTarihi, this.clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, f3t, this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), this.clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, evrakTipimiz, faturaMusteriKDVFlag2, normalIade, alisSatisTipi), this.clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), faturaOdemeTarihi, faturaDovizCinsi, faturaDovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), dovizTakibi, faturaDovizIslem, this.kdvOrani1, this.kdvOrani2, this.kdvOrani3, this.kdvOrani4, this.kdvOrani5, this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani1), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani2), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani3), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani4), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani5), evrakTipimiz, faturaKullanici, faturaSubeKodu, faturaKasaKodu, faturaTedarikSekli, normalIade, faturaMalAlimAlmi, faturaSaat, f1, f2, f3, f4, f5, f6, siparisIliskiliSeri, siparisIliskiliSira, kalemAdedim, faturaGunSaat, faturaDateTime, faturaMusteriKDVFlag2, lblOdemePlani.Text, belgeTuru2, faturaDovizIslemYapilsinmi, faturaNereyeGidiyor, 0f, 0f);
+
+                // Built as text with tirnakKacir quoting because the table name is concatenated.
+                // The customer code in the WHERE keeps the update to this customer's document.
+                string updateSQL = "UPDATE " + gelenTabloMaster + " SET IRSALIYESERI='" + tirnakKacir(siparisSerisi) + "',IRSALIYENO='" + tirnakKacir(siparisSirasi) + "' WHERE EVRAKSERI='" + tirnakKacir(faturaSeri) + "' AND EVRAKSIRA='" + tirnakKacir(faturaSira) + "' AND EVRAKTIPI='" + tirnakKacir(evrakTipimiz) + "' AND TIPI='" + tirnakKacir(alisSatisTipi) + "' AND NORMALIADE='" + tirnakKacir(normalIade) + "' AND MUSTERIKODU='" + tirnakKacir(faturaMusteriKodu) + "'";
+
+                Norvelia.clsFaturaTek.sqlCalistir(updateSQL, false);
+
+                if (evrakTipimiz == "FATURA")
+                {
+
+                    // The same header is written to the table whose name has FATURA replaced by
+                    // IRSALIYE, e.g. FATURAMASTER becomes IRSALIYEMASTER. If the name has no
+                    // FATURA, Replace returns it unchanged and the same table is written again.
+                    // Totals still come from the invoice's detail table.
+                    this.clsFaturaTek.faturaMasterKaydet(gelenTabloMaster.Replace("FATURA", "IRSALIYE"), gelenTabloDetay, faturaSeri, faturaSira, faturaMusteriKodu, alisSatisTipi, faturaFisNo, tarihveSaat, f1t, this.clsFaturaTek.araToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, f4t, this.clsFaturaTek.urunIskontoToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), f2t, this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), belgeTarihi, this.clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, f3t, this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), this.clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, evrakTipimiz, faturaMusteriKDVFlag2, normalIade, alisSatisTipi), this.clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), faturaOdemeTarihi, faturaDovizCinsi, faturaDovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), dovizTakibi, faturaDovizIslem, this.kdvOrani1, this.kdvOrani2, this.kdvOrani3, this.kdvOrani4, this.kdvOrani5, this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani1), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani2), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani3), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani4), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani5), evrakTipimiz, faturaKullanici, faturaSubeKodu, faturaKasaKodu, faturaTedarikSekli, normalIade, faturaMalAlimAlmi, faturaSaat, f1, f2, f3, f4, f5, f6, siparisIliskiliSeri, siparisIliskiliSira, kalemAdedim, faturaGunSaat, faturaDateTime, faturaMusteriKDVFlag2, lblOdemePlani.Text, belgeTuru2, faturaDovizIslemYapilsinmi, faturaNereyeGidiyor, 0f, 0f);
+
+                    // Links the invoice to a delivery note that uses the invoice's own series and
+                    // number and refers back to the order.
+                    this.clsFaturaTek.bagliEvrakKaydet(faturaSeri, faturaSira, "IRSALIYE", siparisIliskiliSeri, siparisIliskiliSira, faturaMusteriKodu, evrakTipimiz, normalIade, 0f);
+                }
+
+            }
+            else
+            {
+                this.clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, faturaSeri, faturaSira, faturaMusteriKodu, alisSatisTipi, faturaFisNo, tarihveSaat, f1t, this.clsFaturaTek.araToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, f4t, this.clsFaturaTek.urunIskontoToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), f2t, this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), belgeTarihi, this.clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, f3t, this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), this.clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, evrakTipimiz, faturaMusteriKDVFlag2, normalIade, alisSatisTipi), this.clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), faturaOdemeTarihi, faturaDovizCinsi, faturaDovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), dovizTakibi, faturaDovizIslem, this.kdvOrani1, this.kdvOrani2, this.kdvOrani3, this.kdvOrani4, this.kdvOrani5, this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani1), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani2), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani3), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani4), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani5), evrakTipimiz, faturaKullanici, faturaSubeKodu, faturaKasaKodu, faturaTedarikSekli, normalIade, faturaMalAlimAlmi, faturaSaat, f1, f2, f3, f4, f5, f6, siparisIliskiliSeri, siparisIliskiliSira, kalemAdedim, faturaGunSaat, faturaDateTime, faturaMusteriKDVFlag2, lblOdemePlani.Text, belgeTuru2, faturaDovizIslemYapilsinmi, faturaNereyeGidiyor, 0f, 0f);
+            }
+
+
+
+            DateTime dtFaturaTarihi, dtFaturaTarihi2;
+
+            string faturaTipi, C_TIP, C_HAR_ENT_ISL, C_ACIKLAMA, C_ACIKLAMA2, C_BELGE_NO, C_BELGE_TAKIP_NO, C_YAZICI_BEL_NO, C_KAYN_EVRAKTIPI, C_KAYN_EVRAKNO;
+            float borc, alacak, vadeFarki, TUTAR;
+            int C_KAYNAGI;
+
+            faturaTipi = alisSatisTipi;
+            C_TIP = "";
+            C_HAR_ENT_ISL = "";
+            C_ACIKLAMA = "";
+            C_ACIKLAMA2 = "";
+            C_BELGE_NO = "";
+            C_BELGE_TAKIP_NO = "";
+            C_YAZICI_BEL_NO = "";
+            C_KAYN_EVRAKTIPI = "";
+            dtFaturaTarihi = dtTarih.Value;
+            dtFaturaTarihi2 = dtTarih.Value;
+            borc = 0;
+            alacak = 0;
+            vadeFarki = 0;
+            TUTAR = 0;
+            C_KAYNAGI = 0;
+            C_KAYN_EVRAKNO = "0";
+
+            string cariHareketTablosu = "CARIHAREKETLER";
+            // Any "2" anywhere in the master table name routes the posting to CARIHAREKETLER2.
+            if (gelenTabloMaster.IndexOf("2") == -1)
+            {
+                cariHareketTablosu = "CARIHAREKETLER";
+            }
+            else
+            {
+                cariHareketTablosu = "CARIHAREKETLER2";
+            }
+
+            C_TIP = clsNorveliaEnum.cariHareketTuru.A.ToString();
+            // Only invoices are posted to the customer account; delivery notes and other types
+            // post nothing.
+            if (evrakTipimiz == clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
+            {
+                // Outbound (sale) invoices debit the customer with type B. All others credit with
+                // type A. Both use f3t as the amount.
+                if (faturaGirisCikis == "CIKIS")
+                {
+                    C_TIP = clsNorveliaEnum.cariHareketTuru.B.ToString();
+                    borc = f3t;
+                    this.clsCariHareket.cariHareketKaydet(cariHareketTablosu, faturaMusteriKodu, tarihveSaat, dtFaturaTarihi, faturaFisNo, faturaTipi, borc, alacak, vadeFarki, C_TIP, TUTAR, faturaKullanici, faturaDovizCinsi, faturaDovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), faturaDovizIslem, dovizTakibi, faturaSeri, faturaSira, C_HAR_ENT_ISL, "0", C_KAYNAGI, faturaSubeKodu, C_ACIKLAMA, C_ACIKLAMA2, C_BELGE_NO, C_BELGE_TAKIP_NO, dtFaturaTarihi2, C_YAZICI_BEL_NO, C_KAYN_EVRAKTIPI, evrakTipimiz, "0", C_KAYN_EVRAKNO, normalIade, 0f, 0f);
+                }
+                else
+                {
+                    C_TIP = clsNorveliaEnum.cariHareketTuru.A.ToString();
+                    alacak = f3t;
+                    this.clsCariHareket.cariHareketKaydet(cariHareketTablosu, faturaMusteriKodu, tarihveSaat, dtFaturaTarihi, faturaFisNo, faturaTipi, borc, alacak, vadeFarki, C_TIP, TUTAR, faturaKullanici, faturaDovizCinsi, faturaDovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), faturaDovizIslem, dovizTakibi, faturaSeri, faturaSira, C_HAR_ENT_ISL, "0", C_KAYNAGI, faturaSubeKodu, C_ACIKLAMA, C_ACIKLAMA2, C_BELGE_NO, C_BELGE_TAKIP_NO, dtFaturaTarihi2, C_YAZICI_BEL_NO, C_KAYN_EVRAKTIPI, evrakTipimiz, "0", C_KAYN_EVRAKNO, normalIade, 0f, 0f);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Loads the header's general discount values onto the screen and then recomputes the
+        /// footer discounts.
+        /// </summary>
+        private void genelIskontoEkran()
+        {
+            string str1 = txtEvrakSeri.Text;
+            string str2 = txtEvrakSira.Text;
+            float iskTutari;
+
+            iskTutari = 0;
+            if (txtGIsk1.Text != "0" & txtGIsk1.Text != "")
+            {
+                iskTutari = float.Parse(txtGIsk1.Text);
+            }
+            iskTutari = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, str1, str2, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO1");
+            // Only a positive stored rate replaces the box; zero or negative leaves whatever the
+            // box held. "#,##0.00" shows 1234.5 as 1,234.50 under a culture with comma grouping.
+            if (iskTutari > 0)
+            {
+                txtGIsk1.Text = String.Format("{0:#,##0.00}", iskTutari);
+            }
+
+            float faturaGenelKDViski;
+
+            faturaGenelKDViski = 0;
+            faturaGenelKDViski = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, str1, str2, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO2");
+
+            float faturaGenelKDVToplami;
+
+            faturaGenelKDVToplami = 0;
+            faturaGenelKDVToplami = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, str1, str2, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO3");
+
+            float faturaGenelIskonto;
+
+            faturaGenelIskonto = 0;
+            faturaGenelIskonto = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, str1, str2, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO1TOPLAM");
+            // Always written, so a header without a discount shows 0.00.
+            txtGIsk1Toplam.Text = String.Format("{0:#,##0.00}", faturaGenelIskonto);
+
+
+            float faturaGenelIskonto2;
+            float faturaGenelIskontoMiktar2;
+
+            faturaGenelIskonto2 = 0;
+            faturaGenelIskontoMiktar2 = 0;
+
+            faturaAltiIskontolariHesapla("YUZDE");
+        }
+
+        /// <summary>
+        /// Recomputes the on-screen totals from the saved detail rows and the header. Subtotal =
+        /// undiscounted total − line discounts. Grand total = subtotal + VAT. Example: 1000 − 100 =
+        /// 900, plus VAT 162 = 1062.
+        /// </summary>
+        public void faturaHesapToplamlariYeni()
+        {
+            // The footer discounts are refreshed first so the header value read below matches the
+            // screen.
+            faturaAltiIskontolariHesapla("YUZDE");
+
+            string faturaSeri = txtEvrakSeri.Text;
+            string faturaSira = txtEvrakSira.Text;
+
+            float iskonsuzAraToplam = 0;
+            iskonsuzAraToplam = this.clsFaturaTek.iskontosuzAraToplam(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, normalIade, evrakTipimiz);
+
+            float urunIskontoToplami = 0;
+            urunIskontoToplami = this.clsFaturaTek.satirIskontosuToplami(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, normalIade, evrakTipimiz);
+
+            float araToplam = iskonsuzAraToplam - urunIskontoToplami;
+
+            float kdvToplam = this.clsFaturaTek.kdvToplami(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, normalIade, evrakTipimiz);
+
+            float genelToplam = araToplam + kdvToplam;
+
+            string faturaAdresID = this.clsFaturaTek.faturaMasterKolonDegerOkuString(gelenTabloMaster, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, "ADRESNO");
+
+            float KDV1Toplami = 0;
+            KDV1Toplami = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV1TOPLAM");
+
+            float KDV2Toplami = 0;
+            KDV2Toplami = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV2TOPLAM");
+
+            float KDV3Toplami = 0;
+            KDV3Toplami = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV3TOPLAM");
+
+            float KDV4Toplami = 0;
+            KDV4Toplami = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV4TOPLAM");
+
+            float KDV5Toplami = 0;
+            KDV5Toplami = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV5TOPLAM");
+
+            float faturaAltiIskontoTutari = 0;
+            faturaAltiIskontoTutari = this.clsFaturaTek.faturaAltiiskontoToplam(gelenTabloMaster, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade);
+
+            // Final total = grand total − footer discount, e.g. 1062 − 62 = 1000.
+            float sonFaturaToplami = genelToplam - faturaAltiIskontoTutari;
+
+            txtiskontosuzAraToplam.Text = String.Format("{0:#,##0.00}", iskonsuzAraToplam);
+            txtUruniskontoToplam.Text = String.Format("{0:#,##0.00}", urunIskontoToplami);
+            txtAraToplam.Text = String.Format("{0:#,##0.00}", araToplam);
+            txtKdvToplami.Text = String.Format("{0:#,##0.00}", kdvToplam);
+            // Writes the total that evrakKaydet later parses, so its format must stay parseable by
+            // float.Parse in the current culture.
+            txtGenelToplam.Text = String.Format("{0:#,##0.00}", genelToplam);
+            txtFaturaAltiiskontoToplam.Text = String.Format("{0:#,##0.00}", faturaAltiIskontoTutari);
+        }
+
+        #endregion
+    }
+}

@@ -5,7 +5,6 @@ namespace Norvelia
 {
     internal partial class clsGuncelle
     {
-        clsDiger clsDiger;
 
         private void kulllaniciTablosunuSifrele()
         {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace Norvelia
 {
-    class clsGuncelle
+    partial class clsGuncelle
     {
         private bool guncellemeVarmiDegeri;
 
@@ -109,6 +109,36 @@ namespace Norvelia
             }
 
             return sayi;
+        }
+
+        /// <summary>
+        /// Kodun kullandığı, ancak hiçbir güncelleme bloğunun eklemediği kolonları ekler.
+        /// </summary>
+        public void kolonGuncelle()
+        {
+            string[] etiketKolonlari = { "ADRES", "ADRES2", "ADRESNO", "EVRAKSERI", "EVRAKSIRA", "IL", "ILCE", "KOLIMIKTAR", "LOTNO", "MIKTAR",
+                "MUSTERIKODU", "SERINO", "SEVKMUSTERIKODU", "TARIH", "UNVAN", "YAZICI2", "YAZICI3" };
+            foreach (string kolon in etiketKolonlari)
+                kolonEkle("ETIKET_PARAMETRELERI", kolon, "NVARCHAR(50) NULL");
+            foreach (string kolon in new string[] { "ADRESUZUNLUK", "MUSTERIKODUUZUNLUK", "SEVKMUSTERIKODUUZUNLUK", "UNVANUZUNLUK" })
+                kolonEkle("ETIKET_PARAMETRELERI", kolon, "INT NULL");
+            kolonEkle("ETIKET_PARAMETRELERI", "SEVKIYATETIKETISABLON", "NVARCHAR(200) NULL");
+            kolonEkle("ETIKET_PARAMETRELERI", "URUNETIKETISERILISABLON", "NVARCHAR(200) NULL");
+            kolonEkle("STOKHAR2", "BAGLISIPARISID", "INT NULL");
+            kolonEkle("STOKHAR2", "NORMALIADE", "NVARCHAR(50) NULL");
+            kolonEkle("UYELER", "KAYITTARIHI", "DATETIME NULL");
+            kolonEkle("UYELER", "TIPI", "NVARCHAR(50) NULL");
+            kolonEkle("PARAMETRELERIMIZ", "KDVLERYAZSIN", "NVARCHAR(10) NULL");
+            kolonEkle("EVRAKBAGLAMA", "ODENENTUTAR", "FLOAT NULL");
+            kolonEkle("ISEMIRLERI", "DEPOKODU", "NVARCHAR(50) NULL");
+            if (!kolonVarmiNorvelia("TICARISISTEM", "NORVELIASIRKETADI"))
+                sqlCalistirNorvelia("ALTER TABLE TICARISISTEM ADD NORVELIASIRKETADI NVARCHAR(50) NULL", false);
+        }
+
+        private void kolonEkle(string tabloAdi, string kolonAdi, string tipi)
+        {
+            if (!kolonVarmi(tabloAdi, kolonAdi))
+                sqlCalistir("ALTER TABLE " + tabloAdi + " ADD " + kolonAdi + " " + tipi, false);
         }
     }
 }

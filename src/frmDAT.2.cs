@@ -20,14 +20,6 @@ namespace Norvelia
     public partial class frmDAT : Form
     {
 
-        public static string evrakTipimiz;
-        public static string normalIade;
-        public static string alisSatisTipi;
-        public static string gelenTabloMaster;
-        public static string gelenTabloDetay;
-        public static string gelenMusteriKodu;
-        public static string gelenIskontoKodu;
-        public static int kdvDahilmi;
 
 
         public void evrakKaydet()

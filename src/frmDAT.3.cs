@@ -14,8 +14,6 @@ namespace Norvelia
 
     public partial class frmDAT : Form
     {
-        public static string evrakTipimiz;
-        public static string alisSatisTipi;
 
 
         /// <summary>

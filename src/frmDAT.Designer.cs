@@ -5,7 +5,6 @@ namespace Norvelia
 {
     partial class frmDAT
     {
-        public static bool evrakKaydedildimi = false;
 
 
         private System.Windows.Forms.Timer timer1;

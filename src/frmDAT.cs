@@ -11,14 +11,6 @@ namespace Norvelia
 
     public partial class frmDAT : System.Windows.Forms.Form
     {
-        public static string evrakTipimiz;
-        public static string normalIade;
-        public static string alisSatisTipi;
-        public static string gelenTabloMaster;
-        public static string gelenTabloDetay;
-        public static string gelenMusteriKodu;
-        public static string gelenIskontoKodu;
-        public static int kdvDahilmi = 0;
 
         #region Tek Satır Kaydet
         public void evrakKaydetTekSatir()

@@ -16,15 +16,11 @@ namespace Norvelia
         /// These statics are shared by every open instance of this form. The caller sets them
         /// before evrakKaydet runs, and a second instance overwrites them for both.
         /// </summary>
-        public static string evrakTipimiz, normalIade, alisSatisTipi;
-        public static string gelenTabloMaster, gelenTabloDetay, gelenMusteriKodu, gelenPlasiyerKodu, gelenIskontoKodu;
-        public static int kdvDahilmi;
 
         /// <summary>
         /// Series and number of the source order. They are copied into the document's order link
         /// fields and into IRSALIYESERI/IRSALIYENO of an invoice header.
         /// </summary>
-        public static string siparisSerisi, siparisSirasi;
 
         #endregion
 

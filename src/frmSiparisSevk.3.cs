@@ -8,9 +8,6 @@ using System.Windows.Forms;
         public partial class frmSiparisSevk : Form
         {
             #region Değişkenler
-            public static string evrakTipimiz, normalIade, alisSatisTipi, girisCikisTipi, gelenTabloMaster, gelenTabloDetay, gelenMusteriKodu, siparisSerisi;
-            public static string siparisSirasi, gelenEvrakSeri, gelenEvrakSira;
-            public static bool evrakKaydedildimi;
             #endregion
 
             private void btnSatirSil_Click(object sender, EventArgs e)

@@ -12,17 +12,6 @@ namespace Norvelia
     public partial class frmSiparisSevk : Form
     {        
 
-        public static string evrakTipimiz;
-        public static string normalIade;
-        public static string alisSatisTipi;
-        public static string gelenTabloMaster;
-        public static string gelenTabloDetay;
-        public static string gelenMusteriKodu;
-        public static string gelenPlasiyerKodu;
-        public static string gelenIskontoKodu;
-        public static int kdvDahilmi = 0;
-        public static string siparisSerisi = "";
-        public static string siparisSirasi = "";
 
         /// <summary>
         /// Doubles single quotes for values placed directly into SQL text; null becomes an empty

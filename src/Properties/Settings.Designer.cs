@@ -12,5 +12,89 @@ namespace Norvelia.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("127.0.0.1,14330")]
+        public string VeritabaniSunucusu {
+            get {
+                return ((string)(this["VeritabaniSunucusu"]));
+            }
+            set {
+                this["VeritabaniSunucusu"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("sa")]
+        public string VeritabaniKullanici {
+            get {
+                return ((string)(this["VeritabaniKullanici"]));
+            }
+            set {
+                this["VeritabaniKullanici"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("norvelia")]
+        public string VeritabaniSifre {
+            get {
+                return ((string)(this["VeritabaniSifre"]));
+            }
+            set {
+                this["VeritabaniSifre"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("127.0.0.1")]
+        public string EpostaSunucusu {
+            get {
+                return ((string)(this["EpostaSunucusu"]));
+            }
+            set {
+                this["EpostaSunucusu"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("2525")]
+        public string EpostaPortu {
+            get {
+                return ((string)(this["EpostaPortu"]));
+            }
+            set {
+                this["EpostaPortu"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("norvelia@localhost")]
+        public string EpostaGonderen {
+            get {
+                return ((string)(this["EpostaGonderen"]));
+            }
+            set {
+                this["EpostaGonderen"] = value;
+            }
+        }
+        
+        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:2526/sms")]
+        public string SmsAdresi {
+            get {
+                return ((string)(this["SmsAdresi"]));
+            }
+            set {
+                this["SmsAdresi"] = value;
+            }
+        }
     }
 }

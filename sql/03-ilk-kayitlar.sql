@@ -1,0 +1,16 @@
+-- The rows a first start needs: one company (DEMO, whose database is DEMO), one active user
+-- (admin, password 1234, stored as its MD5 as clsLogin compares it) with its salesperson row,
+-- two warehouses, and the company's link to the commercial system's database (LOGO, firm 001,
+-- period 01) on the SQL Server stand-in. Add rows of your own in a file of your own in this folder.
+USE NORVELIA
+INSERT INTO SIRKETLER (SIRKETADI) VALUES ('DEMO')
+INSERT INTO KULLANICILAR (KULLANICIADI, SIFRE, ADI, AKTIF, ACILISMENU, SIRANO, DEPOKODU, SIRKET, SIFRELI, KAYITTARIHI)
+    VALUES ('admin', '81dc9bdb52d04dc20036dbd8313ed055', 'Yönetici', 1, 'ANAMENU', 1, '01', 'DEMO', 1, GETDATE())
+INSERT INTO TICARISISTEM (SUNUCU, KULLANICIADI, SIFRE, VERITABANI, SIRKETADI, CALISMADONEMI, SISTEM, NORVELIASIRKETADI)
+    VALUES ('127.0.0.1,14330', 'sa', 'norvelia', 'LOGO', '001', '01', 'LOGO', 'DEMO')
+USE DEMO
+INSERT INTO DEPOLAR (DEPOKODU, DEPOADI) VALUES ('01', 'MERKEZ')
+INSERT INTO DEPOLAR (DEPOKODU, DEPOADI) VALUES ('02', 'ŞUBE')
+INSERT INTO PLASIYERLER (PLASIYERKODU, PLASIYERADI, ACILIS, KASAKODU, PLASIYERCIKISDEPO, PLASIYERIADEDEPO,
+    FIYATAMUDAHALE, ISKONTOMUDAHALE, IKINCIBIRIM, NEGATIFSATIS, SATISIPTAL, SIPARISIPTAL, TAHSILATIPTAL)
+    VALUES ('admin', 'Yönetici', 'ANAMENU', '01', '01', '01', 1, 1, 0, 1, 1, 1, 1)

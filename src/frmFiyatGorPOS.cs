@@ -1,0 +1,13 @@
+namespace Norvelia
+{
+    /// <summary>
+    /// The desk (POS) menu's price check: frmFiyatGor with a larger layout.
+    /// </summary>
+    public partial class frmFiyatGorPOS : frmFiyatGor
+    {
+        public frmFiyatGorPOS()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -2296,7 +2296,7 @@ namespace Norvelia
             try
             {
                 connCls.Open();
-                String sql = "SELECT SUM(ARATOPLAM-) AS TOPLAM FROM " + detayTabloAdi + " WHERE  EVRAKSERI=@EVRAKSERI AND EVRAKSIRA=" +
+                String sql = "SELECT SUM(ARATOPLAM) AS TOPLAM FROM " + detayTabloAdi + " WHERE  EVRAKSERI=@EVRAKSERI AND EVRAKSIRA=" +
                     "@EVRAKSIRA AND IPTAL=0 AND ADSSTOKIPTAL=0 AND MUSTERIKODU=@MUSTERIKODU AND TIPI=@TIPI AND EVRAKTIPI=@EVRAKTIPI AND NORMALIADE=@NORMALIADE";
                 SqlCommand komut = new SqlCommand(sql, connCls);
                 parametreEkle(komut, "@EVRAKSERI", evrakSeri);

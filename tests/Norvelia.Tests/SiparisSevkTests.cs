@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace Norvelia.Tests
+{
+    [Collection("Veritabani")]
+    public class SiparisSevkTests : IDisposable
+    {
+        private readonly CultureInfo eskiKultur = Thread.CurrentThread.CurrentCulture;
+        private readonly List<string> hatalar = new List<string>();
+        private readonly Timer bekci = new Timer { Interval = 100 };
+        private DialogResult mesajCevabi = DialogResult.OK;
+        private readonly List<string> mesajlar = new List<string>();
+        private string logo = frmGiris.ulasilacakBaglantiSorgusuLogo, sirket = frmGiris.connString;
+
+        public SiparisSevkTests(VeritabaniSunucusu db)
+        {
+            db.Guncelle();
+            // The program is written for Turkish number formats ("1,00", "#,##0.00").
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
+            logo = frmGiris.ulasilacakBaglantiSorgusuLogo;
+            sirket = frmGiris.connString;
+            PlasiyerBilgileri.plasiyerCikisDepo = "0";
+            frmGiris.koliTakipVarmi = false;
+            frmGiris.smsAktif = false;
+            // Answers message boxes and closes error screens that would block the test.
+            bekci.Tick += delegate
+            {
+                foreach (Form acik in Application.OpenForms.Cast<Form>().ToList())
+                    if (acik is frmException)
+                    {
+                        hatalar.Add(frmException.hataMesaji + " | " + frmException.sql);
+                        acik.Close();
+                    }
+                    else if (acik.GetType().Name.Contains("MessageBox"))
+                    {
+                        mesajlar.Add(string.Join(" ", acik.Controls.Cast<Control>().Select(c => c.Text)) + acik.Text);
+                        acik.DialogResult = mesajCevabi;
+                    }
+            };
+            bekci.Start();
+        }
+
+        public void Dispose()
+        {
+            bekci.Dispose();
+            Thread.CurrentThread.CurrentCulture = eskiKultur;
+        }
+
+        private static object Alan(object nesne, string ad)
+        {
+            return nesne.GetType().GetField(ad, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(nesne);
+        }
+
+        private static void Cagir(object nesne, string ad, params object[] degerler)
+        {
+            nesne.GetType().GetMethod(ad, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                .Invoke(nesne, degerler.Length > 0 ? degerler : new object[] { null, EventArgs.Empty });
+        }
+
+        private static void Barkod(frmSiparisSevk frm, string barkod)
+        {
+            ((TextBox)Alan(frm, "txtBarkod")).Text = barkod;
+            Cagir(frm, "txtBarkod_KeyDown", null, new KeyEventArgs(Keys.Return));
+        }
+
+        /// <summary>
+        /// An open order for customer kod-M in the commercial system, with one line per item
+        /// (item kod-i, barcode kod-i-BAR, price, VAT, first discount, amount), and the items in
+        /// the program's tables. Returns the order lines' LOGICALREFs.
+        /// </summary>
+        private int[] SiparisEkle(string kod, params object[][] kalemler)
+        {
+            VeritabaniSunucusu.Calistir(logo, "INSERT INTO LG_001_CLCARD (CODE, DEFINITION_, ACTIVE) VALUES (@p0, @p1, 0)", kod + "-M", kod + " MUSTERI");
+            VeritabaniSunucusu.Calistir(logo, "INSERT INTO LG_001_01_ORFICHE (CLIENTREF, FICHENO, NETTOTAL, SOURCEINDEX, STATUS, TRCODE) " +
+                "SELECT LOGICALREF, @p0, 100, 0, 4, 1 FROM LG_001_CLCARD WHERE CODE=@p1", kod + "-SIP", kod + "-M");
+            var refler = new List<int>();
+            for (int i = 0; i < kalemler.Length; i++)
+            {
+                string stok = kod + "-" + i;
+                VeritabaniSunucusu.Calistir(logo, "INSERT INTO LG_001_ITEMS (CODE) VALUES (@p0)", stok);
+                VeritabaniSunucusu.Calistir(logo, "INSERT INTO LG_001_01_ORFLINE (AMOUNT, SHIPPEDAMOUNT, LINETYPE, CLIENTREF, STOCKREF, ORDFICHEREF, DATE_, DUEDATE) " +
+                    "SELECT @p0, 0, 0, F.CLIENTREF, S.LOGICALREF, F.LOGICALREF, '2024-05-02', '2024-05-03' FROM LG_001_01_ORFICHE F, LG_001_ITEMS S WHERE F.FICHENO=@p1 AND S.CODE=@p2",
+                    kalemler[i][3], kod + "-SIP", stok);
+                refler.Add(Convert.ToInt32(VeritabaniSunucusu.Deger(logo, "SELECT MAX(LOGICALREF) FROM LG_001_01_ORFLINE")));
+                VeritabaniSunucusu.Calistir(sirket, "INSERT INTO STOK (STOKKODU, STOKADI, FIYAT, SATISKDV, ISKONTO1, ISKONTO2, ISKONTO3, ISKONTO4) VALUES (@p0, @p1, @p2, @p3, @p4, 0, 0, 0)",
+                    stok, stok + " ADI", kalemler[i][0], kalemler[i][1], kalemler[i][2]);
+                VeritabaniSunucusu.Calistir(sirket, "INSERT INTO BIRIMLER (STOKKODU, BIRIMKODU, BIRIMADI, SIRANO, PAY, PAYDA) VALUES (@p0, 'ADET', 'ADET', 1, 1, 1)", stok);
+                VeritabaniSunucusu.Calistir(sirket, "INSERT INTO BARKODLAR (BARKOD, STOKKODU, BIRIMADI) VALUES (@p0, @p1, 'ADET')", stok + "-BAR", stok);
+            }
+            return refler.ToArray();
+        }
+
+        /// <summary>Opens the shipment screen as frmAcikSiparisListesi.btnSayim_Click does.</summary>
+        private static frmSiparisSevk SevkEkrani(string kod)
+        {
+            frmSiparisSevk.gelenEvrakSeri = "";
+            frmSiparisSevk.gelenEvrakSira = "";
+            frmSiparisSevk.evrakTipimiz = "FATURA";
+            frmSiparisSevk.normalIade = "NORMAL";
+            frmSiparisSevk.alisSatisTipi = "SATIS";
+            frmSiparisSevk.girisCikisTipi = "CIKIS";
+            frmSiparisSevk.tabloCariHareketler = "CARIHAREKETLER2";
+            frmSiparisSevk.gelenTabloMaster = "FATURAMASTER2";
+            frmSiparisSevk.gelenTabloDetay = "STOKHAR2";
+            frmSiparisSevk.gelenMusteriKodu = kod + "-M";
+            frmSiparisSevk.gelenPlasiyerKodu = "";
+            frmSiparisSevk.secilenFisNumarasi = kod + "-SIP";
+            frmSiparisSevk frm = new frmSiparisSevk();
+            frm.Show();
+            return frm;
+        }
+
+        private static double Sayi(string baglanti, string sql, params object[] degerler)
+        {
+            return Convert.ToDouble(VeritabaniSunucusu.Deger(baglanti, sql, degerler) ?? 0);
+        }
+
+        // J8: pick the order in the open-order list, read both items, save: the program's invoice,
+        // waybill, lines and account movement, and the commercial system's invoice, slip, stock
+        // lines and account line are written, the order lines are shipped and the document is
+        // marked transferred.
+        [Fact]
+        public void AcikSiparisSevkEdilir_EvraklarVeTicariSistemYazilir()
+        {
+            int[] satirRef = SiparisEkle("SSV1", new object[] { 10, "18", 10, 2 }, new object[] { 5, "8", 0, 1 });
+            frmAcikSiparisListesi liste = new frmAcikSiparisListesi();
+            liste.Show();
+            ListView lvListe = (ListView)Alan(liste, "lvListe");
+            ListViewItem siparis = lvListe.Items.Cast<ListViewItem>().Single(s => s.SubItems[2].Text == "SSV1-SIP");
+            Assert.Equal("2", siparis.SubItems[3].Text);
+            siparis.Selected = true;
+            Cagir(liste, "lvListe_Click");
+
+            string seri = null, sira = null;
+            Timer surucu = new Timer { Interval = 100 };
+            surucu.Tick += delegate
+            {
+                frmSiparisSevk sevk = Application.OpenForms.OfType<frmSiparisSevk>().FirstOrDefault();
+                if (sevk == null)
+                    return;
+                surucu.Stop();
+                try
+                {
+                    seri = ((TextBox)Alan(sevk, "txtEvrakSeri")).Text;
+                    sira = ((TextBox)Alan(sevk, "txtEvrakSira")).Text;
+                    Barkod(sevk, "SSV1-0-BAR");
+                    Barkod(sevk, "SSV1-0-BAR");
+                    Barkod(sevk, "SSV1-1-BAR");
+                    Cagir(sevk, "btnKaydet_Click");
+                }
+                catch (Exception hata)
+                {
+                    hatalar.Add(hata.ToString());
+                }
+                sevk.Close();
+            };
+            surucu.Start();
+            Cagir(liste, "btnSayim_Click");
+            surucu.Dispose();
+            liste.Close();
+            Assert.Empty(hatalar);
+            Assert.Empty(mesajlar);
+
+            // 2 x 10 less 10% = 18 + 18% VAT 3.24; 1 x 5 + 8% VAT 0.40: 23 + 3.64 = 26.64.
+            string evrak = " WHERE EVRAKSERI=@p0 AND EVRAKSIRA=@p1";
+            Assert.Equal(2.0, Sayi(sirket, "SELECT MIKTAR FROM STOKHAR2" + evrak + " AND STOKKODU='SSV1-0'", seri, sira));
+            Assert.Equal(1.0, Sayi(sirket, "SELECT MIKTAR FROM STOKHAR2" + evrak + " AND STOKKODU='SSV1-1'", seri, sira));
+            Assert.Equal((double)satirRef[0], Sayi(sirket, "SELECT BAGLISIPARISID FROM STOKHAR2" + evrak + " AND STOKKODU='SSV1-0'", seri, sira));
+            Assert.Equal(26.64, Sayi(sirket, "SELECT GENELTOPLAM FROM FATURAMASTER2" + evrak, seri, sira), 2);
+            Assert.Equal(3.64, Sayi(sirket, "SELECT KDVTUTARI FROM FATURAMASTER2" + evrak, seri, sira), 2);
+            Assert.Equal(26.64, Sayi(sirket, "SELECT GENELTOPLAM FROM IRSALIYEMASTER2" + evrak, seri, sira), 2);
+            Assert.Equal(26.64, Sayi(sirket, "SELECT BORC FROM CARIHAREKETLER2 WHERE EVRAKSERI=@p0 AND EVRAKSIRANO=@p1", seri, sira), 2);
+            Assert.Equal(1.0, Sayi(sirket, "SELECT AKTARILDI FROM FATURAMASTER2" + evrak, seri, sira));
+
+            string fisNo = seri + sira;
+            Assert.Equal(8.0, Sayi(logo, "SELECT TRCODE FROM LG_001_01_INVOICE WHERE FICHENO=@p0", fisNo));
+            Assert.Equal(26.64, Sayi(logo, "SELECT NETTOTAL FROM LG_001_01_INVOICE WHERE FICHENO=@p0", fisNo), 2);
+            Assert.Equal(1.0, Sayi(logo, "SELECT COUNT(*) FROM LG_001_01_STFICHE WHERE FICHENO=@p0", fisNo));
+            Assert.Equal(2.0, Sayi(logo, "SELECT SUM(AMOUNT) FROM LG_001_01_STLINE L, LG_001_01_INVOICE I WHERE L.INVOICEREF=I.LOGICALREF AND I.FICHENO=@p0 AND L.LINETYPE=0 AND L.ORDTRANSREF=@p1", fisNo, satirRef[0]));
+            Assert.Equal(26.64, Sayi(logo, "SELECT AMOUNT FROM LG_001_01_CLFLINE WHERE TRANNO=@p0", fisNo), 2);
+            Assert.Equal(2.0, Sayi(logo, "SELECT SHIPPEDAMOUNT FROM LG_001_01_ORFLINE WHERE LOGICALREF=@p0", satirRef[0]));
+            Assert.Equal(1.0, Sayi(logo, "SELECT SHIPPEDAMOUNT FROM LG_001_01_ORFLINE WHERE LOGICALREF=@p0", satirRef[1]));
+        }
+
+        // A barcode that no item has, and an item read beyond what the order has left, are refused
+        // with a message and nothing is saved.
+        [Fact]
+        public void BilinmeyenBarkodVeFazlaMiktar_Reddedilir_KayitYapilmaz()
+        {
+            SiparisEkle("SSV2", new object[] { 10, "18", 0, 1 });
+            frmSiparisSevk sevk = SevkEkrani("SSV2");
+            Barkod(sevk, "SSV2-YOK");
+            Assert.Single(mesajlar);
+            Barkod(sevk, "SSV2-0-BAR");
+            Barkod(sevk, "SSV2-0-BAR");
+            Assert.Equal(2, mesajlar.Count);
+            string seri = ((TextBox)Alan(sevk, "txtEvrakSeri")).Text, sira = ((TextBox)Alan(sevk, "txtEvrakSira")).Text;
+            sevk.Close();
+            Assert.Empty(hatalar);
+            Assert.Equal(1.0, Sayi(sirket, "SELECT SUM(MIKTAR) FROM STOKHAR2 WHERE EVRAKSERI=@p0 AND EVRAKSIRA=@p1", seri, sira));
+        }
+
+        // Deleting the line on screen removes it, re-opens its order line and leaves the other
+        // line in the totals; deleting the document removes its header, waybill, lines and
+        // account movement.
+        [Fact]
+        public void SatirVeEvrakSilinir()
+        {
+            int[] satirRef = SiparisEkle("SSV3", new object[] { 10, "0", 0, 1 }, new object[] { 4, "0", 0, 1 });
+            frmSiparisSevk sevk = SevkEkrani("SSV3");
+            Barkod(sevk, "SSV3-0-BAR");
+            Barkod(sevk, "SSV3-1-BAR");
+            Cagir(sevk, "btnKaydet_Click");
+            string seri = ((TextBox)Alan(sevk, "txtEvrakSeri")).Text, sira = ((TextBox)Alan(sevk, "txtEvrakSira")).Text;
+            string evrak = " WHERE EVRAKSERI=@p0 AND EVRAKSIRA=@p1";
+            Assert.Equal(1.0, Sayi(logo, "SELECT SHIPPEDAMOUNT FROM LG_001_01_ORFLINE WHERE LOGICALREF=@p0", satirRef[1]));
+
+            Cagir(sevk, "btnSatirSil_Click");
+            Assert.Equal(0.0, Sayi(sirket, "SELECT COUNT(*) FROM STOKHAR2" + evrak + " AND STOKKODU='SSV3-1'", seri, sira));
+            Assert.Equal(0.0, Sayi(logo, "SELECT SHIPPEDAMOUNT FROM LG_001_01_ORFLINE WHERE LOGICALREF=@p0", satirRef[1]));
+            Assert.Equal(10.0, Sayi(sirket, "SELECT GENELTOPLAM FROM FATURAMASTER2" + evrak, seri, sira), 2);
+
+            mesajCevabi = DialogResult.Yes;
+            Cagir(sevk, "btnSil_Click");
+            Assert.Empty(hatalar);
+            foreach (string tablo in new[] { "FATURAMASTER2", "IRSALIYEMASTER2", "STOKHAR2" })
+                Assert.Equal(0.0, Sayi(sirket, "SELECT COUNT(*) FROM " + tablo + evrak, seri, sira));
+            Assert.Equal(0.0, Sayi(sirket, "SELECT COUNT(*) FROM CARIHAREKETLER2 WHERE EVRAKSERI=@p0 AND EVRAKSIRANO=@p1", seri, sira));
+        }
+    }
+}

@@ -174,8 +174,11 @@ sealed partial class Session : IDisposable
     }
 
     /// Runs a batch; prms are sp_executesql's parameter values by name (upper case, no @).
+    static readonly bool Log = Environment.GetEnvironmentVariable("STANDIN_LOG") == "1";
+
     public List<Result> Batch(string text, Dictionary<string, object> prms = null)
     {
+        if (Log) Console.Error.WriteLine($"[{Db}] {text}" + (prms == null ? "" : " -- " + string.Join(", ", prms.Select(p => p.Key + "=" + (p.Value ?? "NULL")))));
         Out = new List<Result>();
         Vars = new Dictionary<string, object>(); VarTypes = new Dictionary<string, string>();
         if (prms != null) foreach (var kv in prms) Vars[kv.Key] = kv.Value;
@@ -209,6 +212,7 @@ sealed partial class Session : IDisposable
     void Error(Exception e)
     {
         var (no, msg) = Map(e);
+        if (Log) Console.Error.WriteLine($"  error {no}: {msg}");
         Out.Add(new Result { ErrNo = no, Err = msg });
     }
     static readonly Regex RErr = new(@"^\[(\d+)\] (.*)$", RegexOptions.Singleline);

@@ -335,7 +335,7 @@ sealed class Tds
         foreach (var c in cols)
         {
             w.I32(0);
-            int fl = (c.Null ? 1 : 0) | (c.Ident ? 0x10 : 0) | (c.Expr || c.Ident ? 0 : 1 << 2);
+            int fl = (c.Null ? 1 : 0) | (c.Ident ? 0x10 : 0) | (c.Expr || c.Ident ? 0 : 0x08); // updatability 2 (the client masks with 0x0B)
             w.U16(fl);
             switch (c.Ty)
             {
@@ -378,43 +378,50 @@ sealed class Tds
         }
     }
 
+    /// One value of a ROW. The client reads a NOT NULL column of a fixed-size type (int, float,
+    /// bit, datetime) in the fixed form, without the length byte.
     static void Value(W w, Col c, object v)
     {
+        bool fix = !c.Null && c.Ty is 0x26 or 0x6D or 0x68 or 0x6F;
+        void Len(int n) { if (!fix) w.B(n); }
+        void Null() { if (fix) for (int i = 0; i < c.Size; i++) w.B(0); else w.B(0); }
         switch (c.Ty)
         {
             case 0x26:
                 {
-                    if (!V.TryNum(v, out var x)) { w.B(0); return; }
+                    if (!V.TryNum(v, out var x)) { Null(); return; }
                     long l = (long)Math.Truncate(x);
-                    w.B(c.Size);
+                    Len(c.Size);
                     for (int i = 0; i < c.Size; i++) w.B((int)(l >> (8 * i)));
                     return;
                 }
             case 0x68:
-                if (!V.TryNum(v, out var bx)) { if (v is string bs && bool.TryParse(bs.Trim(), out var bb)) bx = bb ? 1 : 0; else { w.B(0); return; } }
-                w.B(1); w.B(bx != 0 ? 1 : 0);
+                if (!V.TryNum(v, out var bx)) { if (v is string bs && bool.TryParse(bs.Trim(), out var bb)) bx = bb ? 1 : 0; else { Null(); return; } }
+                Len(1); w.B(bx != 0 ? 1 : 0);
                 return;
             case 0x6D:
-                if (!V.TryNum(v, out var f)) { w.B(0); return; }
-                if (c.Size == 4) { w.B(4); w.Bytes(BitConverter.GetBytes((float)f)); } else { w.B(8); w.Bytes(BitConverter.GetBytes(f)); }
+                if (!V.TryNum(v, out var f)) { Null(); return; }
+                Len(c.Size);
+                w.Bytes(c.Size == 4 ? BitConverter.GetBytes((float)f) : BitConverter.GetBytes(f));
                 return;
             case 0x6F:
                 {
                     var dt = V.AsDate(v);
-                    if (dt == null) { w.B(0); return; }
+                    if (dt == null) { Null(); return; }
                     var t = dt.Value;
                     int days = (t.Date - V.Base).Days;
+                    Len(c.Size);
                     if (c.Size == 4)
                     {
                         int min = (int)Math.Round(t.TimeOfDay.TotalMinutes);
                         if (min >= 1440) { days++; min = 0; }
-                        w.B(4); w.U16(days); w.U16(min);
+                        w.U16(days); w.U16(min);
                     }
                     else
                     {
                         long tk = (long)Math.Round(t.TimeOfDay.Ticks * 300.0 / TimeSpan.TicksPerSecond, MidpointRounding.AwayFromZero);
                         if (tk >= 25920000) { days++; tk = 0; }
-                        w.B(8); w.I32(days); w.I32(tk);
+                        w.I32(days); w.I32(tk);
                     }
                     return;
                 }

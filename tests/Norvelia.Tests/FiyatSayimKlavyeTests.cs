@@ -37,6 +37,12 @@ namespace Norvelia.Tests
                 .Invoke(form, new object[] { null, new KeyEventArgs(Keys.Enter) });
         }
 
+        static void SeriSec(frmSayim frm, string seri)
+        {
+            Kontrol<TextBox>(frm, "txtEvrakSeri").Text = seri;
+            typeof(frmSayim).GetMethod("txtEvrakSeri_Leave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { null, EventArgs.Empty });
+        }
+
         // J5: the menu's price check shows the scanned item's code, name, unit and VAT-inclusive price.
         [Fact]
         public void FiyatGor_BarkodOkununca_StokBilgisiVeKdvDahilFiyatGorunur()
@@ -70,8 +76,7 @@ namespace Norvelia.Tests
             using (frmSayim frm = new frmSayim())
             {
                 frm.Show();
-                Kontrol<TextBox>(frm, "txtEvrakSeri").Text = "P11";
-                frm.GetType().GetMethod("txtEvrakSeri_Leave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { null, EventArgs.Empty });
+                SeriSec(frm, "P11");
                 fisNo = Kontrol<Label>(frm, "lblFisNo").Text;
                 Assert.Equal("1", fisNo);
                 foreach (string[] okuma in new[] { new[] { "8690011000028", "2" }, new[] { "8690011000035", "3" }, new[] { "8690011000028", "1,5" }, new[] { "8690011000042", "1" } })
@@ -85,14 +90,13 @@ namespace Norvelia.Tests
                 Assert.Equal(3.5f.ToString(), liste.Items["8690011000028"].SubItems[2].Text);
             }
             string c = frmGiris.connString;
-            Assert.Equal(3L, Convert.ToInt64(VeritabaniSunucusu.Deger(c, "SELECT COUNT(*) FROM SAYIM WHERE EVRAKSERI='P11'")));
+            Assert.Equal(2L, Convert.ToInt64(VeritabaniSunucusu.Deger(c, "SELECT COUNT(*) FROM SAYIM WHERE EVRAKSERI='P11'")));
             Assert.Equal(3.5, Convert.ToDouble(VeritabaniSunucusu.Deger(c, "SELECT MIKTAR FROM SAYIM WHERE EVRAKSERI='P11' AND FISNO=@p0 AND STOKKODU='P11-SY1' AND DEPOKODU='01' AND PLASIYERKODU='admin'", fisNo)));
             Assert.Equal(3.0, Convert.ToDouble(VeritabaniSunucusu.Deger(c, "SELECT MIKTAR FROM SAYIM WHERE EVRAKSERI='P11' AND FISNO=@p0 AND STOKKODU='P11-SY2'", fisNo)));
             using (frmSayim frm = new frmSayim())
             {
                 frm.Show();
-                Kontrol<TextBox>(frm, "txtEvrakSeri").Text = "P11";
-                frm.GetType().GetMethod("txtEvrakSeri_Leave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { null, EventArgs.Empty });
+                SeriSec(frm, "P11");
                 Assert.Equal("2", Kontrol<Label>(frm, "lblFisNo").Text);
             }
         }

@@ -40,17 +40,18 @@ namespace Norvelia.Tests
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
             };
-            sunucu = Process.Start(bilgi);
+            var hazir = new System.Threading.ManualResetEventSlim();
+            sunucu = new Process { StartInfo = bilgi };
+            sunucu.OutputDataReceived += (s, e) => { if (e.Data != null && e.Data.StartsWith("listening")) hazir.Set(); };
             sunucu.ErrorDataReceived += (s, e) => { };
-            sunucu.BeginErrorReadLine();
-            string satir;
-            while ((satir = sunucu.StandardOutput.ReadLine()) != null && !satir.StartsWith("listening"))
-            {
-            }
-            if (satir == null)
-                throw new InvalidOperationException("SQL Server stand-in did not start");
-            sunucu.OutputDataReceived += (s, e) => { };
+            sunucu.Start();
             sunucu.BeginOutputReadLine();
+            sunucu.BeginErrorReadLine();
+            if (!hazir.Wait(TimeSpan.FromSeconds(60)))
+            {
+                Dispose();
+                throw new InvalidOperationException("SQL Server stand-in did not start");
+            }
 
             Properties.Settings.Default.VeritabaniSunucusu = "127.0.0.1," + Port;
             frmGiris.dbSirket = Sirket;

@@ -89,7 +89,21 @@ namespace Norvelia
             txtIskonto2.Text = clsStok.degerBosIse(clsStok.stokTablosuKolonOku("ISKONTO2", stokKodu), "0");
             txtIskonto3.Text = clsStok.degerBosIse(clsStok.stokTablosuKolonOku("ISKONTO3", stokKodu), "0");
             txtIskonto4.Text = clsStok.degerBosIse(clsStok.stokTablosuKolonOku("ISKONTO4", stokKodu), "0");
-            string barkodBirimi = clsStok.barkodStokBirimKodu(txtBarkod.Text);
+            birimleriDoldur(clsStok, cmbBirim, stokKodu, txtBarkod.Text);
+            evrakKaydetTekSatir(siparisSatiri["LOGICALREF"].ToString());
+            satirlariListele();
+            siparisiListeleAnaEkran("KALAN");
+            txtBarkod.Text = "";
+            txtBarkod.Focus();
+        }
+
+        /// <summary>
+        /// The item's units into cmbBirim (MyComboItem with their factors), the barcode's unit
+        /// selected. frmDAT fills its unit box the same way.
+        /// </summary>
+        internal static void birimleriDoldur(clsStok clsStok, ComboBox cmbBirim, string stokKodu, string barkod)
+        {
+            string barkodBirimi = clsStok.barkodStokBirimKodu(barkod);
             cmbBirim.Items.Clear();
             for (int sira = 1; clsStok.stokBirimNe(stokKodu, sira) != ""; sira++)
             {
@@ -102,11 +116,6 @@ namespace Norvelia
                 if (birim.Text == barkodBirimi || cmbBirim.Items.Count == 1)
                     cmbBirim.SelectedIndex = cmbBirim.Items.Count - 1;
             }
-            evrakKaydetTekSatir(siparisSatiri["LOGICALREF"].ToString());
-            satirlariListele();
-            siparisiListeleAnaEkran("KALAN");
-            txtBarkod.Text = "";
-            txtBarkod.Focus();
         }
 
         /// <summary>

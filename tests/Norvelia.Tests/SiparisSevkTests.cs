@@ -235,5 +235,30 @@ namespace Norvelia.Tests
                 Assert.Equal(0.0, Sayi(sirket, "SELECT COUNT(*) FROM " + tablo + evrak, seri, sira));
             Assert.Equal(0.0, Sayi(sirket, "SELECT COUNT(*) FROM CARIHAREKETLER2 WHERE EVRAKSERI=@p0 AND EVRAKSIRANO=@p1", seri, sira));
         }
+
+        // The parcel screen lists the parcel lines of its document only and hands back the
+        // quantity the user enters.
+        [Fact]
+        public void KoliDetay_EvragininSatirlariniGosterir_DegisenMiktariVerir()
+        {
+            string ekle = "INSERT INTO KOLI_DETAY (EVRAKSERI, EVRAKSIRA, EVRAKTIPI, GIRISCIKISTIPI, NORMALIADE) VALUES (@p0, @p1, 'FATURA', 'CIKIS', 'NORMAL')";
+            VeritabaniSunucusu.Calistir(sirket, ekle, "KD", "1");
+            VeritabaniSunucusu.Calistir(sirket, ekle, "KD", "2");
+            frmKoliDetay.gelenEvrakSeri = "KD";
+            frmKoliDetay.gelenEvrakSira = "1";
+            frmKoliDetay.gelenEvrakTipi = "FATURA";
+            frmKoliDetay.gelenGirisCikisTipi = "CIKIS";
+            frmKoliDetay.gelenNormalIade = "NORMAL";
+            frmKoliDetay.secilenGuncellemeMiktari = 2;
+            frmKoliDetay frm = new frmKoliDetay();
+            frm.Show();
+            Assert.Single(((ListView)Alan(frm, "lvListe")).Items);
+            TextBox txtMiktar = (TextBox)Alan(frm, "txtMiktar");
+            Assert.Equal("2", txtMiktar.Text);
+            txtMiktar.Text = "1,5";
+            Cagir(frm, "btnTamam_Click");
+            frm.Close();
+            Assert.Equal(1.5f, frmKoliDetay.secilenGuncellemeMiktari);
+        }
     }
 }

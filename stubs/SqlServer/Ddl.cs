@@ -1,9 +1,10 @@
 // DDL for the SQL Server stand-in. The catalog is SQLite's own schema: each column's declared
 // T-SQL type is kept as its SQLite type text (NVARCHAR(50), INT IDENTITY, DECIMAL(18,2),
-// NVARCHAR(-1) for MAX); keys and defaults are SQLite's. Per table, triggers named __ai_ / __au_
-// fill IDENTITY columns and convert stored values as SQL Server would (dates to one text form,
-// 'true' to 1, decimals rounded, text too long refused). Changes SQLite cannot make in place
-// (ALTER COLUMN, DROP CONSTRAINT, ADD PRIMARY KEY ...) rebuild the table.
+// NVARCHAR(-1) for MAX); keys and defaults are SQLite's. A trigger __ai_<table> fills an IDENTITY
+// column. Values stored by INSERT ... VALUES and UPDATE ... SET are converted as SQL Server
+// would (__n: dates to one text form, 'true' to 1, decimals rounded, too long text refused).
+// Changes SQLite cannot make in place (ALTER COLUMN, DROP CONSTRAINT, ADD PRIMARY KEY ...)
+// rebuild the table.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -59,17 +60,24 @@ sealed partial class Session
     static IEnumerable<ColDef> NormCols(List<ColDef> cols) => cols.Where(c => c.Kind is "int" or "bit" or "float" or "dec" or "date" || (c.Kind == "text" && c.Len > 0));
     static string NormSet(IEnumerable<ColDef> cols) => string.Join(",", cols.Select(c => $"{Sql.Q(c.Name)}=__n('{c.TypeText}',{Sql.Q(c.Name)})"));
 
+    /// An IDENTITY column is filled by a trigger after the insert (SQLite fills only INTEGER
+    /// PRIMARY KEY columns itself).
     void MakeTriggers(string schema, string table, List<ColDef> cols)
     {
         string q = Sql.Q(table);
         X($"DROP TRIGGER IF EXISTS {schema}.{Sql.Q("__ai_" + table)}");
-        X($"DROP TRIGGER IF EXISTS {schema}.{Sql.Q("__au_" + table)}");
-        var norm = NormCols(cols).ToList();
         var id = cols.Find(c => c.Ident);
-        string upd = norm.Count > 0 ? $"UPDATE {q} SET {NormSet(norm)} WHERE rowid=NEW.rowid;" : "";
-        string ai = (id != null ? $"UPDATE {q} SET {Sql.Q(id.Name)}=(SELECT IFNULL(MAX({Sql.Q(id.Name)}),0)+1 FROM {q}) WHERE rowid=NEW.rowid AND {Sql.Q(id.Name)} IS NULL;" : "") + upd;
-        if (ai != "") X($"CREATE TRIGGER {schema}.{Sql.Q("__ai_" + table)} AFTER INSERT ON {q} BEGIN {ai} END");
-        if (upd != "") X($"CREATE TRIGGER {schema}.{Sql.Q("__au_" + table)} AFTER UPDATE ON {q} BEGIN {upd} END");
+        if (id != null)
+            X($"CREATE TRIGGER {schema}.{Sql.Q("__ai_" + table)} AFTER INSERT ON {q} WHEN NEW.{Sql.Q(id.Name)} IS NULL BEGIN UPDATE {q} SET {Sql.Q(id.Name)}=(SELECT IFNULL(MAX({Sql.Q(id.Name)}),0)+1 FROM {q}) WHERE rowid=NEW.rowid; END");
+    }
+
+    /// Wraps a value stored into a column in the conversion SQL Server does on store.
+    public static List<T> Norm(ColDef c, List<T> v)
+    {
+        if (c == null || !(c.Kind is "int" or "bit" or "float" or "dec" or "date" || (c.Kind == "text" && c.Len > 0))) return v;
+        var r = new List<T> { Sql.W("__n"), Sql.P("("), Sql.S(c.TypeText), Sql.P(",") };
+        r.AddRange(v); r.Add(Sql.P(")"));
+        return r;
     }
 
     void Rebuild(string schema, string table, List<ColDef> cols, string pkName, IEnumerable<string> copy)
@@ -143,6 +151,8 @@ sealed partial class Session
             else j++;
         }
         if (pk) d.NotNull = true;
+        if (d.Default != null && d.Default.StartsWith("'") && d.Kind is "date" or "bit")
+            try { d.Default = Sql.Lit(V.Text(V.Store(d.TypeText, d.Default.Substring(1, d.Default.Length - 2).Replace("''", "'")))); } catch (SqlErr) { }
         return d;
     }
 
@@ -151,7 +161,7 @@ sealed partial class Session
         while (e.Count > 2 && e[0].IsP("(") && Sql.Match(e, 0) == e.Count - 1) e = e.GetRange(1, e.Count - 2);
         if (e.Count == 1 && (e[0].k is K.N or K.S || e[0].Is("NULL"))) return Sql.Emit(e[0]);
         if (e.Count == 2 && (e[0].IsP("-") || e[0].IsP("+")) && e[1].k == K.N) return e[0].s + e[1].s;
-        if (e.Count == 3 && e[0].Is("GETDATE") && e[1].IsP("(")) return "(strftime('%Y-%m-%d %H:%M:%f','now','localtime'))";
+        if (e.Count == 3 && e[0].Is("GETDATE") && e[1].IsP("(")) return "(getdate())";
         return "(" + new Rewriter(this) { Qualify = false }.Run(e) + ")";
     }
     static bool IsConst(string d) => d == null || !d.StartsWith("(");
@@ -313,7 +323,6 @@ sealed partial class Session
                             X($"ALTER TABLE {schema}.{Sql.Q(real)} ADD COLUMN {ColSql(d)}");
                             if (d.Default != null && !d.NotNull && !withValues) X($"UPDATE {schema}.{Sql.Q(real)} SET {Sql.Q(d.Name)}=NULL");
                         }
-                        MakeTriggers(schema, real, Cols(schema, real));
                     }
                     break;
                 }
@@ -426,7 +435,6 @@ sealed partial class Session
         {
             var real = Table(schema, p[^1]).name ?? throw new SqlErr(15248, "Either the parameter @objname is ambiguous or the claimed @objtype (OBJECT) is wrong.");
             X($"DROP TRIGGER IF EXISTS {schema}.{Sql.Q("__ai_" + real)}");
-            X($"DROP TRIGGER IF EXISTS {schema}.{Sql.Q("__au_" + real)}");
             X($"ALTER TABLE {schema}.{Sql.Q(real)} RENAME TO {Sql.Q(to)}");
             MakeTriggers(schema, to, Cols(schema, to));
         }

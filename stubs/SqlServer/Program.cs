@@ -65,7 +65,7 @@ static class Program
             {
                 if (batch.Trim() == "") continue;
                 foreach (var r in s.Batch(batch))
-                    if (r.Err != null) { errors++; Console.Error.WriteLine($"{file}: error {r.ErrNo}: {r.Err}"); }
+                    if (r.Err != null) { errors++; Console.Error.WriteLine($"{file}: error {r.ErrNo}: {r.Err} in: {r.Where}"); }
             }
         }
         return errors;

@@ -39,7 +39,7 @@ sealed class Result
 {
     public List<Col> Cols; public List<object[]> Rows;
     public long Count = -1; public byte Cmd;
-    public int ErrNo; public string Err, NewDb, Info;
+    public int ErrNo; public string Err, NewDb, Info, Where;
     public bool Browse;
 }
 
@@ -63,7 +63,7 @@ sealed partial class Session : IDisposable
     int depth;
 
     public Session(string db) { LoginDb = Db = string.IsNullOrEmpty(db) ? "master" : db; Canon(Db); Open(); }
-    public void Dispose() { Cn?.Dispose(); }
+    public void Dispose() { Release(); }
 
     public static string Canon(string db)
     {
@@ -73,14 +73,40 @@ sealed partial class Session : IDisposable
     }
     static bool Same(string a, string b) => Canon(a) == Canon(b);
 
+    /// An open SQLite connection whose main database is one database, the others attached;
+    /// kept in a pool by that database between sessions.
+    sealed class Conn { public SqliteConnection Cn; public HashSet<string> Attached = new(); public Session Owner; }
+    static readonly Dictionary<string, Stack<Conn>> pool = new();
+    Conn conn;
+
+    void Release()
+    {
+        if (conn == null) return;
+        conn.Owner = null;
+        try { X("DROP TABLE IF EXISTS temp.inserted"); X("DROP TABLE IF EXISTS temp.deleted"); } catch (Exception) { }
+        if (!pool.TryGetValue(Canon(Db), out var st)) pool[Canon(Db)] = st = new Stack<Conn>();
+        if (st.Count < 8) st.Push(conn); else conn.Cn.Dispose();
+        conn = null; Cn = null;
+    }
+
     public void Open()
     {
-        Cn?.Dispose();
-        Cn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = Path.Combine(Dir, Canon(Db) + ".sqlite"), Pooling = false, DefaultTimeout = 60 }.ToString());
-        Cn.Open();
-        V.Register(Cn, this);
-        attached = new HashSet<string>();
+        Release();
+        funcCache = null;
+        if (pool.TryGetValue(Canon(Db), out var st) && st.Count > 0)
+        {
+            conn = st.Pop();
+            conn.Owner = this; Cn = conn.Cn; attached = conn.Attached;
+            return;
+        }
+        var c = new Conn { Owner = this };
+        c.Cn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = Path.Combine(Dir, Canon(Db) + ".sqlite"), Pooling = false, DefaultTimeout = 60 }.ToString());
+        c.Cn.Open();
+        V.Register(c.Cn, () => c.Owner);
+        conn = c; Cn = c.Cn; attached = c.Attached;
+        X("PRAGMA journal_mode=WAL");
         X("PRAGMA synchronous=OFF");
+        X("PRAGMA legacy_alter_table=ON");
         foreach (var f in Directory.GetFiles(Dir, "*.sqlite"))
         {
             var n = Path.GetFileNameWithoutExtension(f);
@@ -88,7 +114,6 @@ sealed partial class Session : IDisposable
         }
         X("CREATE TABLE IF NOT EXISTS main.__routines(name TEXT COLLATE NOCASE PRIMARY KEY, type TEXT, tbl TEXT COLLATE NOCASE, def TEXT)");
         foreach (var v in Views) X("CREATE TEMP VIEW " + v);
-        funcCache = null;
     }
 
     const string UserTables = "substr(name,1,2)<>'__' AND substr(name,1,7)<>'sqlite_'";
@@ -112,6 +137,7 @@ sealed partial class Session : IDisposable
         c.CommandText = "ATTACH DATABASE @f AS " + Sql.Q(canon);
         c.Parameters.AddWithValue("@f", Path.Combine(Dir, canon + ".sqlite"));
         c.ExecuteNonQuery();
+        X("PRAGMA " + Sql.Q(canon) + ".journal_mode=WAL");
         X("PRAGMA " + Sql.Q(canon) + ".synchronous=OFF");
         attached.Add(canon);
     }
@@ -128,7 +154,7 @@ sealed partial class Session : IDisposable
     {
         FmtOnly = Browse = NoCount = false;
         Vars.Clear(); VarTypes.Clear(); LastIdent = null;
-        if (Db != LoginDb) { Db = LoginDb; Open(); }
+        if (Db != LoginDb) { Release(); Db = LoginDb; Open(); }
     }
 
     // ---- running ----
@@ -186,7 +212,9 @@ sealed partial class Session : IDisposable
         List<Node> nodes;
         try { nodes = Sql.Parse(text); }
         catch (Exception e) { Error(e); return Out; }
+        var sw = System.Diagnostics.Stopwatch.StartNew();
         foreach (var n in nodes) { if (stop) break; Exec(n); }
+        if (Log) Console.Error.WriteLine($"  ({sw.ElapsedMilliseconds} ms)");
         return Out;
     }
 
@@ -212,8 +240,8 @@ sealed partial class Session : IDisposable
     void Error(Exception e)
     {
         var (no, msg) = Map(e);
-        if (Log) Console.Error.WriteLine($"  error {no}: {msg}");
-        Out.Add(new Result { ErrNo = no, Err = msg });
+        if (Log) Console.Error.WriteLine($"  error {no}: {msg} in: {cur}");
+        Out.Add(new Result { ErrNo = no, Err = msg, Where = cur });
     }
     static readonly Regex RErr = new(@"^\[(\d+)\] (.*)$", RegexOptions.Singleline);
     public static (int, string) Map(Exception e)
@@ -239,8 +267,12 @@ sealed partial class Session : IDisposable
 
     void Done(long count = -1, byte cmd = 0) => Out.Add(new Result { Count = NoCount ? -1 : count, Cmd = cmd });
 
+    string cur;
+
     void Simple(List<T> t)
     {
+        cur = Sql.Text(t);
+        if (cur.Length > 300) cur = cur.Substring(0, 300) + " ...";
         string h = t[0].k == K.W ? t[0].U : "";
         switch (h)
         {
@@ -248,7 +280,7 @@ sealed partial class Session : IDisposable
                 {
                     string name = t[1].s;
                     Canon(name);
-                    if (!Same(name, Db)) { Db = name; Open(); }
+                    if (!Same(name, Db)) { Release(); Db = name; Open(); }
                     Out.Add(new Result { NewDb = name });
                     break;
                 }
@@ -446,6 +478,36 @@ sealed partial class Session : IDisposable
             list.Add(Sql.P(")"));
             t.InsertRange(k, list);
         }
+        // the target columns, and the conversion on store for VALUES
+        List<ColDef> target;
+        if (k < t.Count && t[k].IsP("("))
+        {
+            int e = Sql.Match(t, k);
+            target = Sql.Split(t, k + 1, e).Select(p => cols.Find(c => p.Count > 0 && c.Name.Equals(p[^1].s, StringComparison.OrdinalIgnoreCase))).ToList();
+            k = e + 1;
+        }
+        else target = cols.Where(c => !c.Ident).ToList();
+        if (k < t.Count && t[k].Is("VALUES"))
+        {
+            var r = t.Take(k + 1).ToList();
+            int j = k + 1;
+            while (j < t.Count && t[j].IsP("("))
+            {
+                int e = Sql.Match(t, j);
+                var items = Sql.Split(t, j + 1, e);
+                r.Add(Sql.P("("));
+                for (int i = 0; i < items.Count; i++)
+                {
+                    if (i > 0) r.Add(Sql.P(","));
+                    r.AddRange(Norm(i < target.Count ? target[i] : null, items[i]));
+                }
+                r.Add(Sql.P(")"));
+                j = e + 1;
+                if (j < t.Count && t[j].IsP(",")) { r.Add(t[j]); j++; }
+            }
+            r.AddRange(t.Skip(j));
+            t = r;
+        }
         if (FmtOnly) { Done(); return; }
         var trig = Triggers(schema, table);
         long before = trig.Count > 0 ? Convert.ToInt64(Scalar(new List<T>(Sql.Lex($"SELECT IFNULL(MAX(rowid),0) FROM {schema}.{Sql.Q(table)}")), false)) : 0;
@@ -468,11 +530,41 @@ sealed partial class Session : IDisposable
         byte cmd = 0xC5;
         if (t[0].Is("TRUNCATE")) { t[0] = Sql.W("DELETE"); t[1] = Sql.W("FROM"); }
         if (t[0].Is("DELETE")) { cmd = 0xC4; if (!t[1].Is("FROM")) t.Insert(1, Sql.W("FROM")); }
-        else t = UpdateFrom(t);
+        else t = SetNorm(UpdateFrom(t));
         if (FmtOnly) { Done(); return; }
         long n = NonQuery(t);
         RowCount = n;
         Done(n, cmd);
+    }
+
+    /// UPDATE t SET c = v: v gets the conversion on store of c's type.
+    List<T> SetNorm(List<T> t)
+    {
+        int k = 1;
+        var (db, table) = ObjName(t, ref k);
+        if (k < t.Count && t[k].Is("AS")) k += 2;
+        if (k >= t.Count || !t[k].Is("SET")) return t;
+        var cols = Cols(SchemaOf(db), table);
+        if (cols.Count == 0) return t;
+        int end = k + 1, d = 0;
+        for (; end < t.Count; end++)
+        {
+            if (t[end].IsP("(")) d++; else if (t[end].IsP(")")) d--;
+            else if (d == 0 && (t[end].Is("FROM") || t[end].Is("WHERE"))) break;
+        }
+        var r = t.Take(k + 1).ToList();
+        var items = Sql.Split(t, k + 1, end);
+        for (int i = 0; i < items.Count; i++)
+        {
+            var it = items[i];
+            if (i > 0) r.Add(Sql.P(","));
+            int eq = it.FindIndex(x => x.IsP("="));
+            if (eq < 1) { r.AddRange(it); continue; }
+            r.AddRange(it.Take(eq + 1));
+            r.AddRange(Norm(cols.Find(c => c.Name.Equals(it[eq - 1].s, StringComparison.OrdinalIgnoreCase)), it.Skip(eq + 1).ToList()));
+        }
+        r.AddRange(t.Skip(end));
+        return r;
     }
 
     /// T-SQL's UPDATE a SET ... FROM t a JOIN x ... becomes SQLite's UPDATE t AS a SET ... FROM x ...

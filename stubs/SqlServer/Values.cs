@@ -232,10 +232,20 @@ static class V
     }
 
     /// The implicit conversion SQL Server does when a value is stored in a column.
+    static readonly Dictionary<string, ColDef> types = new();
+    static ColDef Type(string text)
+    {
+        lock (types)
+        {
+            if (!types.TryGetValue(text, out var d)) types[text] = d = ColDef.Parse("", text);
+            return d;
+        }
+    }
+
     public static object Store(string typeText, object v)
     {
         if (v == null || v is DBNull) return null;
-        var t = ColDef.Parse("", typeText);
+        var t = Type(typeText);
         switch (t.Kind)
         {
             case "int": return Int(v, t.Type, true);
@@ -255,7 +265,7 @@ static class V
     public static object Conv(string typeText, object v, long style = -1)
     {
         if (v == null || v is DBNull) return null;
-        var t = ColDef.Parse("", typeText);
+        var t = Type(typeText);
         switch (t.Kind)
         {
             case "int": return Int(v, t.Type, true);
@@ -376,7 +386,7 @@ static class V
     }
 
     /// Registers T-SQL's functions and the collations on a connection.
-    public static void Register(SqliteConnection cn, Session ses)
+    public static void Register(SqliteConnection cn, Func<Session> ses)
     {
         cn.CreateCollation("NOCASE", CompareCI);
         cn.CreateCollation("DT", CompareDates);
@@ -384,7 +394,7 @@ static class V
         cn.CreateFunction("getutcdate", () => Norm(DateTime.UtcNow), false);
         cn.CreateFunction("sysdatetime", () => Norm(DateTime.Now), false);
         cn.CreateFunction("newid", () => Guid.NewGuid().ToString().ToUpperInvariant(), false);
-        cn.CreateFunction("db_name", () => ses.Db, false);
+        cn.CreateFunction("db_name", () => ses().Db, false);
         cn.CreateFunction("year", (object a) => N(a) == null ? null : (object)(long)ReqDate(a).Year);
         cn.CreateFunction("month", (object a) => N(a) == null ? null : (object)(long)ReqDate(a).Month);
         cn.CreateFunction("day", (object a) => N(a) == null ? null : (object)(long)ReqDate(a).Day);
@@ -423,7 +433,7 @@ static class V
             return s.Length > len ? new string('*', len) : s.PadLeft(len);
         });
         cn.CreateFunction("object_name", (object a) => N(a));
-        cn.CreateFunction("object_id", (object a) => N(a) == null ? null : ses.ObjectExists(S(a)) ? S(a) : null, false);
+        cn.CreateFunction("object_id", (object a) => N(a) == null ? null : ses().ObjectExists(S(a)) ? S(a) : null, false);
         cn.CreateFunction("like", (object p, object v) => Like(p, v, null));
         cn.CreateFunction("like", (object p, object v, object e) => Like(p, v, N(e)));
         cn.CreateFunction("__add", (object a, object b) => Add(a, b, false));
@@ -439,6 +449,6 @@ static class V
             var m = Regex.Match(S(sql) ?? "", "CONSTRAINT\\s+\"((?:[^\"]|\"\")+)\"\\s+PRIMARY\\s+KEY", RegexOptions.IgnoreCase);
             return m.Success ? m.Groups[1].Value.Replace("\"\"", "\"") : Regex.IsMatch(S(sql) ?? "", "PRIMARY\\s+KEY", RegexOptions.IgnoreCase) ? "PK__" + S(name) : null;
         });
-        cn.CreateFunction("__call", (object[] a) => ses.CallFunction(S(a[0]), a.Skip(1).Select(N).ToArray()), false);
+        cn.CreateFunction("__call", (object[] a) => ses().CallFunction(S(a[0]), a.Skip(1).Select(N).ToArray()), false);
     }
 }

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using Microsoft.Data.Sqlite;
 
 namespace SqlServerStandIn;
 
@@ -21,6 +22,7 @@ sealed partial class Session
     void Routine(Raw r)
     {
         var t = r.t;
+        cur = string.Join(" ", t.Take(4).Select(x => x.s));
         bool alter = t[0].Is("ALTER");
         string kind = t[1].U == "PROC" ? "PROCEDURE" : t[1].U;
         int k = 2;
@@ -38,6 +40,7 @@ sealed partial class Session
         if (!alter && exists) throw new SqlErr(2714, $"There is already an object named '{name}' in the database.");
         if (alter && !exists) throw new SqlErr(208, $"Invalid object name '{name}'.");
         string def = alter ? "CREATE" + r.text.Substring(5) : r.text;
+        Compile(kind, def, schema, tbl);
         using (var c = Cn.CreateCommand())
         {
             c.CommandText = $"INSERT OR REPLACE INTO {schema}.__routines(name,type,tbl,def) VALUES (@n,@t,@b,@d)";
@@ -47,6 +50,54 @@ sealed partial class Session
         }
         Interlocked.Increment(ref RoutineVersion);
         Done();
+    }
+
+    /// As SQL Server compiles a routine when it is created: each statement of the body is
+    /// prepared, and a column that its table does not have refuses the routine (a missing table
+    /// does not: its name is resolved when the routine runs).
+    void Compile(string kind, string def, string schema, string tbl)
+    {
+        List<Node> body;
+        var t = Sql.Lex(def);
+        if (kind == "FUNCTION") body = ParseFn(def).Body;
+        else { int a = t.FindIndex(x => x.Is("AS")); if (a < 0) return; body = Sql.Parse(def.Substring(t[a + 1].pos)); }
+        if (kind == "TRIGGER" && tbl != null)
+        {
+            X("DROP TABLE IF EXISTS temp.inserted"); X("DROP TABLE IF EXISTS temp.deleted");
+            X($"CREATE TEMP TABLE inserted AS SELECT * FROM {schema}.{Sql.Q(tbl)} WHERE 0");
+            X($"CREATE TEMP TABLE deleted AS SELECT * FROM {schema}.{Sql.Q(tbl)} WHERE 0");
+        }
+        try { foreach (var n in body) Check(n); }
+        finally { X("DROP TABLE IF EXISTS temp.inserted"); X("DROP TABLE IF EXISTS temp.deleted"); }
+    }
+    void Check(Node n)
+    {
+        switch (n)
+        {
+            case Blk b: foreach (var c in b.body) Check(c); return;
+            case IfN f: Check(f.then); if (f.els != null) Check(f.els); return;
+            case WhileN w: Check(w.body); return;
+            case Stmt s when s.t.Count > 1 && s.t[0].k == K.W && s.t[0].U is "SELECT" or "UPDATE" or "DELETE" or "INSERT":
+                {
+                    var t = s.t;
+                    if (t[0].Is("SELECT"))
+                    {
+                        int k = 1;
+                        while (k < t.Count && (t[k].Is("DISTINCT") || t[k].Is("TOP") || t[k].k == K.N)) k++;
+                        if (k + 1 < t.Count && t[k].k == K.V && t[k + 1].IsP("=")) t = StripAssign(t, k, ListEndAt(t, k), new List<string>());
+                    }
+                    else if (t[0].Is("UPDATE")) t = UpdateFrom(t);
+                    try
+                    {
+                        using var c = Cn.CreateCommand();
+                        c.CommandText = new Rewriter(this).Run(t);
+                        c.Prepare();
+                    }
+                    catch (SqliteException e) when (Map(e).Item1 == 207) { throw new SqlErr(207, Map(e).Item2); }
+                    catch (SqliteException) { }
+                    return;
+                }
+        }
     }
 
     public bool IsUserFunction(string name)

@@ -153,7 +153,7 @@ sealed partial class Session : IDisposable
     public void Reset()
     {
         FmtOnly = Browse = NoCount = false;
-        Vars.Clear(); VarTypes.Clear(); LastIdent = null;
+        Vars.Clear(); VarTypes.Clear(); LastIdent = null; RowCount = 0;
         if (Db != LoginDb) { Release(); Db = LoginDb; Open(); }
     }
 
@@ -234,7 +234,11 @@ sealed partial class Session : IDisposable
                 case Raw r: Routine(r); break;
             }
         }
-        catch (Exception e) when (depth == 0) { Error(e); }
+        catch (Exception e)
+        {
+            if (depth > 0) throw;
+            Error(e);
+        }
     }
 
     void Error(Exception e)
@@ -246,14 +250,15 @@ sealed partial class Session : IDisposable
     static readonly Regex RErr = new(@"^\[(\d+)\] (.*)$", RegexOptions.Singleline);
     public static (int, string) Map(Exception e)
     {
-        string m = e is SqlErr s ? s.Message : e.Message;
-        if (e is SqlErr se) return (se.No, m);
-        m = Regex.Replace(m, @"^SQLite Error \d+: '(.*)'\.?$", "$1", RegexOptions.Singleline);
+        if (e is SqlErr se) return (se.No, se.Text);
+        string m = e.Message, was;
+        do { was = m; m = Regex.Replace(m, @"^SQLite Error \d+: '(.*)'\.?$", "$1", RegexOptions.Singleline); } while (m != was);
         var x = RErr.Match(m);
         if (x.Success) return (int.Parse(x.Groups[1].Value), x.Groups[2].Value);
         Match g;
         string Last(string n) => n.Trim('"').Split('.').Last().Trim('"');
         if ((g = Regex.Match(m, @"no such table: (.+)")).Success) return (208, $"Invalid object name '{Last(g.Groups[1].Value)}'.");
+        if ((g = Regex.Match(m, @"no such column: (.+)|has no column named (.+)")).Success) return (207, $"Invalid column name '{Last(g.Groups[1].Success ? g.Groups[1].Value : g.Groups[2].Value)}'.");
         if ((g = Regex.Match(m, @"no such column: (.+)")).Success) return (207, $"Invalid column name '{Last(g.Groups[1].Value)}'.");
         if ((g = Regex.Match(m, @"(?:table|index|view) (.+) already exists")).Success) return (2714, $"There is already an object named '{Last(g.Groups[1].Value)}' in the database.");
         if ((g = Regex.Match(m, @"UNIQUE constraint failed: ([^.,\s]+)")).Success) return (2627, $"Violation of PRIMARY KEY constraint 'PK_{g.Groups[1].Value}'. Cannot insert duplicate key in object 'dbo.{g.Groups[1].Value}'.");
@@ -369,23 +374,9 @@ sealed partial class Session : IDisposable
 
     void AssignSelect(List<T> t, int k)
     {
-        int end = k, d = 0;
-        for (; end < t.Count; end++)
-        {
-            if (t[end].IsP("(")) d++; else if (t[end].IsP(")")) d--;
-            else if (d == 0 && t[end].k == K.W && ListEnd.Contains(t[end].s)) break;
-        }
+        int end = ListEndAt(t, k);
         var keys = new List<string>();
-        var q = t.Take(k).ToList();
-        foreach (var item in Sql.Split(t, k, end))
-        {
-            if (item.Count < 3 || item[0].k != K.V || !item[1].IsP("="))
-                throw new SqlErr(141, "A SELECT statement that assigns a value to a variable must not be combined with data-retrieval operations.");
-            if (keys.Count > 0) q.Add(Sql.P(","));
-            keys.Add(Sql.VarKey(item[0].s));
-            q.AddRange(item.Skip(2));
-        }
-        q.AddRange(t.Skip(end));
+        var q = StripAssign(t, k, end, keys);
         var rw = new Rewriter(this);
         var sql = rw.Run(q);
         long n = 0;
@@ -398,6 +389,32 @@ sealed partial class Session : IDisposable
             }
         RowCount = n;
         Out.Add(new Result());
+    }
+
+    /// SELECT @a = x, @b = y FROM ... as SELECT x, y FROM ..., the variables' names in keys.
+    static List<T> StripAssign(List<T> t, int k, int end, List<string> keys)
+    {
+        var q = t.Take(k).ToList();
+        foreach (var item in Sql.Split(t, k, end))
+        {
+            if (item.Count < 3 || item[0].k != K.V || !item[1].IsP("="))
+                throw new SqlErr(141, "A SELECT statement that assigns a value to a variable must not be combined with data-retrieval operations.");
+            if (keys.Count > 0) q.Add(Sql.P(","));
+            keys.Add(Sql.VarKey(item[0].s));
+            q.AddRange(item.Skip(2));
+        }
+        q.AddRange(t.Skip(end));
+        return q;
+    }
+    static int ListEndAt(List<T> t, int k)
+    {
+        int end = k, d = 0;
+        for (; end < t.Count; end++)
+        {
+            if (t[end].IsP("(")) d++; else if (t[end].IsP(")")) d--;
+            else if (d == 0 && t[end].k == K.W && ListEnd.Contains(t[end].s)) break;
+        }
+        return end;
     }
 
     static readonly Regex RExprName = new(@"[(""'@]|^[\d.\-+]+$");

@@ -171,7 +171,9 @@ sealed class Tds
         if (skip < 4 || skip > d.Length) skip = 0;
         string text = Encoding.Unicode.GetString(d, skip, d.Length - skip);
         string old = ses.Db;
-        var res = ses.Batch(text);
+        List<Result> res;
+        try { res = ses.Batch(text); }
+        catch (Exception e) { var (no, msg) = Session.Map(e); res = new List<Result> { new Result { ErrNo = no, Err = msg } }; }
         var w = new W();
         Results(w, res, false, ref old);
         return w.M.ToArray();

@@ -14,7 +14,9 @@ namespace SqlServerStandIn;
 sealed class SqlErr : Exception
 {
     public readonly int No;
-    public SqlErr(int no, string msg) : base(msg) { No = no; }
+    public readonly string Text;
+    // The number travels in the message too, for errors raised inside SQLite functions.
+    public SqlErr(int no, string msg) : base("[" + no + "] " + msg) { No = no; Text = msg; }
 }
 
 /// A declared column type as the catalog keeps it in SQLite's column type text:
@@ -416,8 +418,8 @@ static class V
         });
         cn.CreateFunction("__left", (object a, object n) => N(a) == null ? null : S(a).Substring(0, (int)Math.Clamp(L(n), 0, S(a).Length)));
         cn.CreateFunction("__right", (object a, object n) => { if (N(a) == null) return null; var s = S(a); int k = (int)Math.Clamp(L(n), 0, s.Length); return s.Substring(s.Length - k); });
-        cn.CreateFunction("upper", (object a) => N(a) == null ? null : S(a).ToUpperInvariant());
-        cn.CreateFunction("lower", (object a) => N(a) == null ? null : S(a).ToLowerInvariant());
+        cn.CreateFunction("upper", (object a) => N(a) == null ? null : S(a).ToUpperInvariant().Replace('ı', 'I'));
+        cn.CreateFunction("lower", (object a) => N(a) == null ? null : S(a).ToLowerInvariant().Replace('İ', 'i'));
         cn.CreateFunction("replace", (object a, object b, object c) => N(a) == null || N(b) == null || N(c) == null ? null
             : S(b) == "" ? S(a) : Regex.Replace(S(a), Regex.Escape(S(b)), S(c).Replace("$", "$$"), RegexOptions.IgnoreCase | RegexOptions.CultureInvariant));
         cn.CreateFunction("space", (object n) => new string(' ', (int)Math.Max(0, L(n))));

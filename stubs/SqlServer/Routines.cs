@@ -86,7 +86,6 @@ sealed partial class Session
                         while (k < t.Count && (t[k].Is("DISTINCT") || t[k].Is("TOP") || t[k].k == K.N)) k++;
                         if (k + 1 < t.Count && t[k].k == K.V && t[k + 1].IsP("=")) t = StripAssign(t, k, ListEndAt(t, k), new List<string>());
                     }
-                    else if (t[0].Is("UPDATE")) t = UpdateFrom(t);
                     try
                     {
                         using var c = Cn.CreateCommand();

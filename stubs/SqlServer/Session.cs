@@ -547,7 +547,7 @@ sealed partial class Session : IDisposable
         byte cmd = 0xC5;
         if (t[0].Is("TRUNCATE")) { t[0] = Sql.W("DELETE"); t[1] = Sql.W("FROM"); }
         if (t[0].Is("DELETE")) { cmd = 0xC4; if (!t[1].Is("FROM")) t.Insert(1, Sql.W("FROM")); }
-        else t = SetNorm(UpdateFrom(t));
+        else t = SetNorm(t);
         if (FmtOnly) { Done(); return; }
         long n = NonQuery(t);
         RowCount = n;
@@ -582,70 +582,6 @@ sealed partial class Session : IDisposable
         }
         r.AddRange(t.Skip(end));
         return r;
-    }
-
-    /// T-SQL's UPDATE a SET ... FROM t a JOIN x ... becomes SQLite's UPDATE t AS a SET ... FROM x ...
-    List<T> UpdateFrom(List<T> t)
-    {
-        int d = 0, from = -1, set = -1;
-        for (int i = 1; i < t.Count; i++)
-        {
-            if (t[i].IsP("(")) d++; else if (t[i].IsP(")")) d--;
-            else if (d == 0 && t[i].Is("SET") && set < 0) set = i;
-            else if (d == 0 && t[i].Is("FROM") && set > 0) { from = i; break; }
-        }
-        if (from < 0) return t;
-        string target = t[set - 1].s;
-        // find the FROM item that is the target (by alias or name)
-        int end = t.FindIndex(from, x => x.Is("WHERE"));
-        if (end < 0) end = t.Count;
-        var items = new List<(int s, int e)>();
-        int st = from + 1; d = 0;
-        for (int i = from + 1; i <= end; i++)
-        {
-            if (i < end && t[i].IsP("(")) d++; else if (i < end && t[i].IsP(")")) d--;
-            if (i == end || (d == 0 && (t[i].IsP(",") || t[i].Is("JOIN") || t[i].Is("INNER") || t[i].Is("LEFT") || t[i].Is("CROSS"))))
-            {
-                if (i > st) items.Add((st, i));
-                st = i + 1;
-            }
-        }
-        foreach (var (s, e) in items)
-        {
-            var it = t.GetRange(s, e - s).Where(x => !x.Is("AS") && !x.Is("OUTER")).ToList();
-            int onAt = it.FindIndex(x => x.Is("ON"));
-            var head = onAt >= 0 ? it.Take(onAt).ToList() : it;
-            string alias = head.Count > 1 && !head[^1].IsP(".") && !head[^2].IsP(".") ? head[^1].s : null;
-            var nameToks = alias != null ? head.Take(head.Count - 1).ToList() : head;
-            string name = nameToks.Count > 0 ? nameToks[^1].s : "";
-            if (!target.Equals(alias ?? name, StringComparison.OrdinalIgnoreCase) && !(alias == null && target.Equals(name, StringComparison.OrdinalIgnoreCase))) continue;
-            // rebuild: UPDATE <nameToks> AS <alias> SET ... FROM <others> WHERE <on> AND ...
-            var r = new List<T> { t[0] };
-            r.AddRange(nameToks);
-            if (alias != null) { r.Add(Sql.W("AS")); r.Add(new T(K.Q, alias)); }
-            r.AddRange(t.GetRange(set, from - set));
-            var rest = new List<T>();
-            foreach (var (s2, e2) in items)
-            {
-                if (s2 == s) continue;
-                var it2 = t.GetRange(s2, e2 - s2);
-                int on2 = it2.FindIndex(x => x.Is("ON"));
-                if (rest.Count > 0) rest.Add(Sql.P(","));
-                rest.AddRange(on2 >= 0 ? it2.Take(on2) : it2);
-            }
-            var conds = new List<List<T>>();
-            foreach (var (s2, e2) in items)
-            {
-                var it2 = t.GetRange(s2, e2 - s2);
-                int on2 = it2.FindIndex(x => x.Is("ON"));
-                if (on2 >= 0) conds.Add(it2.Skip(on2 + 1).ToList());
-            }
-            if (end < t.Count) conds.Add(t.Skip(end + 1).ToList());
-            if (rest.Count > 0) { r.Add(Sql.W("FROM")); r.AddRange(rest); }
-            for (int c = 0; c < conds.Count; c++) { r.Add(Sql.W(c == 0 ? "WHERE" : "AND")); r.Add(Sql.P("(")); r.AddRange(conds[c]); r.Add(Sql.P(")")); }
-            return r;
-        }
-        return t;
     }
 
     /// An object name at t[k] (db.schema.name, db..name, schema.name or name); k left after it.

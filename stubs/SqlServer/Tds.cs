@@ -271,20 +271,6 @@ sealed class Tds
                     var v = (decimal)mag / (decimal)BigInteger.Pow(10, scale);
                     return (double)(d[o] == 1 ? v : -v);
                 }
-            case 0x28: case 0x29: case 0x2A: case 0x2B:
-                {
-                    int scale = ty == 0x28 ? 0 : d[p++];
-                    int len = d[p++];
-                    int o = p; p += len;
-                    if (len == 0) return null;
-                    int tl = ty == 0x28 ? 0 : (scale <= 2 ? 3 : scale <= 4 ? 4 : 5);
-                    long time = 0;
-                    for (int i = tl - 1; i >= 0; i--) time = (time << 8) | d[o + i];
-                    var t = TimeSpan.FromTicks(time * (long)Math.Pow(10, 7 - scale));
-                    if (ty == 0x29) return V.Norm(V.Base + t);
-                    int days = d[o + tl] | (d[o + tl + 1] << 8) | (d[o + tl + 2] << 16);
-                    return V.Norm(new DateTime(1, 1, 1).AddDays(days) + t);
-                }
             case 0xE7: case 0xA7: case 0xEF: case 0xAF: case 0xA5: case 0xAD:
                 {
                     int max = U16(p); p += 2;
@@ -316,13 +302,6 @@ sealed class Tds
                     var b = d.AsSpan(p, len).ToArray(); p += len;
                     return ty == 0x63 ? Encoding.Unicode.GetString(b) : ty == 0x23 ? Encoding.Latin1.GetString(b) : b;
                 }
-            case 0x30: p++; return (long)d[p - 1];
-            case 0x34: p += 2; return (long)BitConverter.ToInt16(d, p - 2);
-            case 0x38: p += 4; return (long)BitConverter.ToInt32(d, p - 4);
-            case 0x7F: p += 8; return BitConverter.ToInt64(d, p - 8);
-            case 0x32: p++; return d[p - 1] != 0 ? 1L : 0L;
-            case 0x3E: p += 8; return BitConverter.ToDouble(d, p - 8);
-            case 0x3B: p += 4; return (double)BitConverter.ToSingle(d, p - 4);
             default: throw new SqlErr(8009, $"The incoming tabular data stream (TDS) remote procedure call (RPC) protocol stream is incorrect. Type 0x{ty:X2} is not supported.");
         }
     }

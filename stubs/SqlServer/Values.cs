@@ -144,36 +144,17 @@ static class V
     static readonly Regex RNorm = new(@"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3}$");
     public static bool IsNorm(object v) => v is string s && s.Length == 23 && RNorm.IsMatch(s);
 
-    public static string DateText(DateTime d, long style)
+    static readonly Dictionary<long, string> Styles = new()
     {
-        switch (style)
-        {
-            case 1: return d.ToString("MM/dd/yy", Inv);
-            case 101: return d.ToString("MM/dd/yyyy", Inv);
-            case 2: return d.ToString("yy.MM.dd", Inv);
-            case 102: return d.ToString("yyyy.MM.dd", Inv);
-            case 3: return d.ToString("dd/MM/yy", Inv);
-            case 103: return d.ToString("dd/MM/yyyy", Inv);
-            case 4: return d.ToString("dd.MM.yy", Inv);
-            case 104: return d.ToString("dd.MM.yyyy", Inv);
-            case 5: return d.ToString("dd-MM-yy", Inv);
-            case 105: return d.ToString("dd-MM-yyyy", Inv);
-            case 8: case 108: return d.ToString("HH:mm:ss", Inv);
-            case 10: return d.ToString("MM-dd-yy", Inv);
-            case 110: return d.ToString("MM-dd-yyyy", Inv);
-            case 11: return d.ToString("yy/MM/dd", Inv);
-            case 111: return d.ToString("yyyy/MM/dd", Inv);
-            case 12: return d.ToString("yyMMdd", Inv);
-            case 112: return d.ToString("yyyyMMdd", Inv);
-            case 20: case 120: return d.ToString("yyyy-MM-dd HH:mm:ss", Inv);
-            case 21: case 121: case 25: return d.ToString(DF, Inv);
-            case 23: return d.ToString("yyyy-MM-dd", Inv);
-            case 126: return d.ToString("yyyy-MM-ddTHH:mm:ss.fff", Inv);
-            default:
-                return d.ToString("MMM", Inv) + " " + d.Day.ToString(Inv).PadLeft(2) + " " + d.Year + " " +
-                       (d.Hour % 12 == 0 ? 12 : d.Hour % 12).ToString(Inv).PadLeft(2) + ":" + d.ToString("mm", Inv) + (d.Hour < 12 ? "AM" : "PM");
-        }
-    }
+        [1] = "MM/dd/yy", [101] = "MM/dd/yyyy", [2] = "yy.MM.dd", [102] = "yyyy.MM.dd", [3] = "dd/MM/yy", [103] = "dd/MM/yyyy",
+        [4] = "dd.MM.yy", [104] = "dd.MM.yyyy", [5] = "dd-MM-yy", [105] = "dd-MM-yyyy", [8] = "HH:mm:ss", [108] = "HH:mm:ss",
+        [10] = "MM-dd-yy", [110] = "MM-dd-yyyy", [11] = "yy/MM/dd", [111] = "yyyy/MM/dd", [12] = "yyMMdd", [112] = "yyyyMMdd",
+        [20] = "yyyy-MM-dd HH:mm:ss", [120] = "yyyy-MM-dd HH:mm:ss", [21] = DF, [121] = DF, [23] = "yyyy-MM-dd", [126] = "yyyy-MM-ddTHH:mm:ss.fff"
+    };
+    /// CONVERT(nvarchar, date, style); style 0 is "Jan  5 2024 12:00AM".
+    public static string DateText(DateTime d, long style) => Styles.TryGetValue(style, out var f) ? d.ToString(f, Inv)
+        : d.ToString("MMM", Inv) + " " + d.Day.ToString(Inv).PadLeft(2) + " " + d.Year + " " +
+          (d.Hour % 12 == 0 ? 12 : d.Hour % 12).ToString(Inv).PadLeft(2) + ":" + d.ToString("mm", Inv) + (d.Hour < 12 ? "AM" : "PM");
 
     // ---- numbers and text ----
     public static string Num(double d) => d == Math.Floor(d) && Math.Abs(d) < 1e15 ? ((long)d).ToString(Inv) : d.ToString("R", Inv);
@@ -424,16 +405,7 @@ static class V
             : S(b) == "" ? S(a) : Regex.Replace(S(a), Regex.Escape(S(b)), S(c).Replace("$", "$$"), RegexOptions.IgnoreCase | RegexOptions.CultureInvariant));
         cn.CreateFunction("space", (object n) => new string(' ', (int)Math.Max(0, L(n))));
         cn.CreateFunction("replicate", (object a, object n) => N(a) == null ? null : string.Concat(Enumerable.Repeat(S(a), (int)Math.Max(0, L(n)))));
-        cn.CreateFunction("reverse", (object a) => N(a) == null ? null : new string(S(a).Reverse().ToArray()));
         cn.CreateFunction("quotename", (object a) => N(a) == null ? null : "[" + S(a).Replace("]", "]]") + "]");
-        cn.CreateFunction("str", (object[] a) =>
-        {
-            if (N(a[0]) == null) return null;
-            int len = a.Length > 1 ? (int)L(a[1]) : 10, dec = a.Length > 2 ? (int)L(a[2]) : 0;
-            TryNum(a[0], out var d);
-            var s = Math.Round(d, dec, MidpointRounding.AwayFromZero).ToString("F" + dec, Inv);
-            return s.Length > len ? new string('*', len) : s.PadLeft(len);
-        });
         cn.CreateFunction("object_name", (object a) => N(a));
         cn.CreateFunction("object_id", (object a) => N(a) == null ? null : ses().ObjectExists(S(a)) ? S(a) : null, false);
         cn.CreateFunction("like", (object p, object v) => Like(p, v, null));

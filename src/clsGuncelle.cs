@@ -131,6 +131,23 @@ namespace Norvelia
             kolonEkle("PARAMETRELERIMIZ", "KDVLERYAZSIN", "NVARCHAR(10) NULL");
             kolonEkle("EVRAKBAGLAMA", "ODENENTUTAR", "FLOAT NULL");
             kolonEkle("ISEMIRLERI", "DEPOKODU", "NVARCHAR(50) NULL");
+            // clsFaturaTek.faturaMasterKaydet ve evrakDetayKaydet'in yazdığı, FATURAMASTER2 / IRSALIYEMASTER2 /
+            // STOKHAR2 CREATE TABLE'larında olmayan kolonlar (tipler FATURAMASTER3 ve STOKHAR3 tanımlarından).
+            string[] masterKolonlari = { "ADRESNO INT NULL DEFAULT(0)", "DEPOKODU NVARCHAR(30) NULL", "FATURALASTIMI INT NULL DEFAULT(1)",
+                "ISKONTO1 FLOAT NULL DEFAULT(0)", "ISKONTO1TOPLAM FLOAT NULL DEFAULT(0)", "ISKONTO2 FLOAT NULL DEFAULT(0)",
+                "ISKONTO2TOPLAM FLOAT NULL DEFAULT(0)", "ISKONTO3 FLOAT NULL DEFAULT(0)", "ISKONTO3TOPLAM FLOAT NULL DEFAULT(0)",
+                "KALEMADEDI INT NULL DEFAULT(0)", "KDVDAHILMI INT NULL DEFAULT(0)", "NORMALIADE NVARCHAR(10) NULL DEFAULT('NORMAL')",
+                "PROJEKODU NVARCHAR(50) NULL", "SEVKMUSTERIKODU NVARCHAR(50) NULL DEFAULT('0')", "SHARATOPLAM FLOAT NULL DEFAULT(0)",
+                "SHGENELTOPLAM FLOAT NULL DEFAULT(0)", "SHKDVTUTARI FLOAT NULL DEFAULT(0)", "SUBEKODU NVARCHAR(50) NULL DEFAULT('0')",
+                "TESLIMTARIHI DATETIME NULL", "ZAMAN INT NULL DEFAULT(0)", "HEDEFDEPOKODU NVARCHAR(50) NULL", "IRSALIYESERI NVARCHAR(50) NULL",
+                "IRSALIYENO INT NULL", "ODEMETIPI NVARCHAR(50) NULL", "OZELKOD NVARCHAR(50) NULL" };
+            foreach (string tablo in new string[] { "FATURAMASTER2", "IRSALIYEMASTER2" })
+                foreach (string kolon in masterKolonlari)
+                    kolonEkle(tablo, kolon.Substring(0, kolon.IndexOf(' ')), kolon.Substring(kolon.IndexOf(' ') + 1));
+            foreach (string kolon in new string[] { "KOD2 NVARCHAR(50) NULL DEFAULT('')", "KOSULKODU NVARCHAR(50) NULL DEFAULT('')",
+                "PROJEKODU NVARCHAR(50) NULL", "SUBEKODU NVARCHAR(50) NULL DEFAULT('0')", "TESLIMMIKTAR FLOAT NULL DEFAULT(0)", "ZAMAN INT NULL DEFAULT(0)" })
+                kolonEkle("STOKHAR2", kolon.Substring(0, kolon.IndexOf(' ')), kolon.Substring(kolon.IndexOf(' ') + 1));
+            kolonEkle("STOKHAR", "NORMALIADE", "NVARCHAR(10) NULL");
             if (!kolonVarmiNorvelia("TICARISISTEM", "NORVELIASIRKETADI"))
                 sqlCalistirNorvelia("ALTER TABLE TICARISISTEM ADD NORVELIASIRKETADI NVARCHAR(50) NULL", false);
         }

@@ -18,11 +18,10 @@ namespace Norvelia.Tests
         private readonly Timer bekci = new Timer { Interval = 100 };
         private DialogResult mesajCevabi = DialogResult.OK;
         private readonly List<string> mesajlar = new List<string>();
-        private string logo = frmGiris.ulasilacakBaglantiSorgusuLogo, sirket = frmGiris.connString;
+        private readonly string logo, sirket;
 
         public SiparisSevkTests(VeritabaniSunucusu db)
         {
-            db.Guncelle();
             // The program is written for Turkish number formats ("1,00", "#,##0.00").
             Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
             logo = frmGiris.ulasilacakBaglantiSorgusuLogo;
@@ -30,7 +29,8 @@ namespace Norvelia.Tests
             PlasiyerBilgileri.plasiyerCikisDepo = "0";
             frmGiris.koliTakipVarmi = false;
             frmGiris.smsAktif = false;
-            // Answers message boxes and closes error screens that would block the test.
+            // Answers message boxes and closes error screens that would block the test (the
+            // update's own boxes too, so it starts before db.Guncelle).
             bekci.Tick += delegate
             {
                 foreach (Form acik in Application.OpenForms.Cast<Form>().ToList())
@@ -46,6 +46,9 @@ namespace Norvelia.Tests
                     }
             };
             bekci.Start();
+            db.Guncelle();
+            mesajlar.Clear();
+            hatalar.Clear();
         }
 
         public void Dispose()
@@ -72,13 +75,14 @@ namespace Norvelia.Tests
         }
 
         /// <summary>
-        /// An open order for customer kod-M in the commercial system, with one line per item
+        /// An open order for customer kod-M (in the commercial system and the program's MUSTERI), with one line per item
         /// (item kod-i, barcode kod-i-BAR, price, VAT, first discount, amount), and the items in
         /// the program's tables. Returns the order lines' LOGICALREFs.
         /// </summary>
         private int[] SiparisEkle(string kod, params object[][] kalemler)
         {
             VeritabaniSunucusu.Calistir(logo, "INSERT INTO LG_001_CLCARD (CODE, DEFINITION_, ACTIVE) VALUES (@p0, @p1, 0)", kod + "-M", kod + " MUSTERI");
+            VeritabaniSunucusu.Calistir(sirket, "INSERT INTO MUSTERI (MUSTERIKODU, UNVAN) VALUES (@p0, @p1)", kod + "-M", kod + " MUSTERI");
             VeritabaniSunucusu.Calistir(logo, "INSERT INTO LG_001_01_ORFICHE (CLIENTREF, FICHENO, NETTOTAL, SOURCEINDEX, STATUS, TRCODE) " +
                 "SELECT LOGICALREF, @p0, 100, 0, 4, 1 FROM LG_001_CLCARD WHERE CODE=@p1", kod + "-SIP", kod + "-M");
             var refler = new List<int>();
@@ -166,7 +170,7 @@ namespace Norvelia.Tests
             Cagir(liste, "btnSayim_Click");
             surucu.Dispose();
             liste.Close();
-            Assert.Empty(hatalar);
+            Assert.True(hatalar.Count == 0, string.Join("\n", hatalar));
             Assert.Empty(mesajlar);
 
             // 2 x 10 less 10% = 18 + 18% VAT 3.24; 1 x 5 + 8% VAT 0.40: 23 + 3.64 = 26.64.
@@ -185,7 +189,7 @@ namespace Norvelia.Tests
             Assert.Equal(26.64, Sayi(logo, "SELECT NETTOTAL FROM LG_001_01_INVOICE WHERE FICHENO=@p0", fisNo), 2);
             Assert.Equal(1.0, Sayi(logo, "SELECT COUNT(*) FROM LG_001_01_STFICHE WHERE FICHENO=@p0", fisNo));
             Assert.Equal(2.0, Sayi(logo, "SELECT SUM(AMOUNT) FROM LG_001_01_STLINE L, LG_001_01_INVOICE I WHERE L.INVOICEREF=I.LOGICALREF AND I.FICHENO=@p0 AND L.LINETYPE=0 AND L.ORDTRANSREF=@p1", fisNo, satirRef[0]));
-            Assert.Equal(26.64, Sayi(logo, "SELECT AMOUNT FROM LG_001_01_CLFLINE WHERE TRANNO=@p0", fisNo), 2);
+            Assert.Equal(26.64, Sayi(logo, "SELECT AMOUNT FROM LG_001_01_CLFLINE L, LG_001_CLCARD C WHERE L.CLIENTREF=C.LOGICALREF AND C.CODE='SSV1-M' AND L.TRANNO=@p0", fisNo), 2);
             Assert.Equal(2.0, Sayi(logo, "SELECT SHIPPEDAMOUNT FROM LG_001_01_ORFLINE WHERE LOGICALREF=@p0", satirRef[0]));
             Assert.Equal(1.0, Sayi(logo, "SELECT SHIPPEDAMOUNT FROM LG_001_01_ORFLINE WHERE LOGICALREF=@p0", satirRef[1]));
         }
@@ -204,7 +208,7 @@ namespace Norvelia.Tests
             Assert.Equal(2, mesajlar.Count);
             string seri = ((TextBox)Alan(sevk, "txtEvrakSeri")).Text, sira = ((TextBox)Alan(sevk, "txtEvrakSira")).Text;
             sevk.Close();
-            Assert.Empty(hatalar);
+            Assert.True(hatalar.Count == 0, string.Join("\n", hatalar));
             Assert.Equal(1.0, Sayi(sirket, "SELECT SUM(MIKTAR) FROM STOKHAR2 WHERE EVRAKSERI=@p0 AND EVRAKSIRA=@p1", seri, sira));
         }
 
@@ -230,7 +234,7 @@ namespace Norvelia.Tests
 
             mesajCevabi = DialogResult.Yes;
             Cagir(sevk, "btnSil_Click");
-            Assert.Empty(hatalar);
+            Assert.True(hatalar.Count == 0, string.Join("\n", hatalar));
             foreach (string tablo in new[] { "FATURAMASTER2", "IRSALIYEMASTER2", "STOKHAR2" })
                 Assert.Equal(0.0, Sayi(sirket, "SELECT COUNT(*) FROM " + tablo + evrak, seri, sira));
             Assert.Equal(0.0, Sayi(sirket, "SELECT COUNT(*) FROM CARIHAREKETLER2 WHERE EVRAKSERI=@p0 AND EVRAKSIRANO=@p1", seri, sira));

@@ -129,6 +129,9 @@ namespace Norvelia
             kolonEkle("UYELER", "KAYITTARIHI", "DATETIME NULL");
             kolonEkle("UYELER", "TIPI", "NVARCHAR(50) NULL");
             kolonEkle("PARAMETRELERIMIZ", "KDVLERYAZSIN", "NVARCHAR(10) NULL");
+            kolonEkle("PARAMETRELERIMIZ", "IRSALIYESMS", "NVARCHAR(10) NULL");
+            kolonEkle("PARAMETRELERIMIZ", "FATURASMS", "NVARCHAR(10) NULL");
+            kolonEkle("PARAMETRELERIMIZ", "FATURAMESAJSMS", "NVARCHAR(500) NULL");
             kolonEkle("EVRAKBAGLAMA", "ODENENTUTAR", "FLOAT NULL");
             kolonEkle("ISEMIRLERI", "DEPOKODU", "NVARCHAR(50) NULL");
             // clsFaturaTek.faturaMasterKaydet ve evrakDetayKaydet'in yazdığı, FATURAMASTER2 / IRSALIYEMASTER2 /

@@ -75,6 +75,11 @@ namespace Norvelia.Tests
         {
             if (guncellendi)
                 return;
+            // The update reads mesajlar.ini and parametreler.ini from beside the executable, which
+            // here is the test host.
+            string exeKlasoru = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
+            foreach (string ini in new[] { "mesajlar.ini", "parametreler.ini" })
+                File.Copy(Path.Combine(Kok, "src", ini), Path.Combine(exeKlasoru, ini), true);
             new clsGuncelle().veritabaniGuncelle();
             guncellendi = true;
         }

@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace Norvelia.Tests
+{
+    [Collection("Veritabani")]
+    public class DepoTransferTests : IDisposable
+    {
+        private readonly CultureInfo eskiKultur = Thread.CurrentThread.CurrentCulture;
+        private readonly List<string> hatalar = new List<string>();
+        private readonly List<string> mesajlar = new List<string>();
+        private readonly Timer bekci = new Timer { Interval = 100 };
+        private readonly string logo, sirket;
+
+        public DepoTransferTests(VeritabaniSunucusu db)
+        {
+            // The program runs with Turkish number formats; its decimal separator is read at start.
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
+            frmGiris.clsParseDegeri = ",";
+            logo = frmGiris.ulasilacakBaglantiSorgusuLogo;
+            sirket = frmGiris.connString;
+            // Answers message boxes with Yes and closes error screens that would block the test
+            // (the update's own boxes too, so it starts before db.Guncelle).
+            bekci.Tick += delegate
+            {
+                foreach (Form acik in Application.OpenForms.Cast<Form>().ToList())
+                    if (acik is frmException)
+                    {
+                        hatalar.Add(frmException.hataMesaji + " | " + frmException.sql);
+                        acik.Close();
+                    }
+                    else if (acik.GetType().Name.Contains("MessageBox"))
+                    {
+                        mesajlar.Add(acik.Text);
+                        acik.DialogResult = DialogResult.Yes;
+                    }
+            };
+            bekci.Start();
+            db.Guncelle();
+            mesajlar.Clear();
+            hatalar.Clear();
+        }
+
+        public void Dispose()
+        {
+            bekci.Dispose();
+            Thread.CurrentThread.CurrentCulture = eskiKultur;
+            frmGiris.clsParseDegeri = eskiKultur.NumberFormat.NumberDecimalSeparator;
+        }
+
+        private static T Alan<T>(object nesne, string ad)
+        {
+            return (T)nesne.GetType().GetField(ad, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(nesne);
+        }
+
+        private static void Cagir(object nesne, string ad, params object[] degerler)
+        {
+            nesne.GetType().GetMethod(ad, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(nesne, degerler.Length > 0 ? degerler : new object[] { null, EventArgs.Empty });
+        }
+
+        private static void Barkod(frmDAT frm, string barkod)
+        {
+            Alan<TextBox>(frm, "txtBarkod").Text = barkod;
+            Cagir(frm, "txtBarkod_KeyDown", null, new KeyEventArgs(Keys.Return));
+        }
+
+        /// <summary>An item kod in the program's tables (barcode kod-BAR) and in the commercial system.</summary>
+        private void StokEkle(string kod, double fiyat)
+        {
+            VeritabaniSunucusu.Calistir(logo, "INSERT INTO LG_001_ITEMS (CODE) VALUES (@p0)", kod);
+            VeritabaniSunucusu.Calistir(sirket, "INSERT INTO STOK (STOKKODU, STOKADI, FIYAT, ALISKDV) VALUES (@p0, @p0, @p1, '18')", kod, fiyat);
+            VeritabaniSunucusu.Calistir(sirket, "INSERT INTO BIRIMLER (STOKKODU, BIRIMKODU, BIRIMADI, SIRANO, PAY, PAYDA) VALUES (@p0, 'ADET', 'ADET', 1, 1, 1)", kod);
+            VeritabaniSunucusu.Calistir(sirket, "INSERT INTO BARKODLAR (BARKOD, STOKKODU, BIRIMADI) VALUES (@p0, @p1, 'ADET')", kod + "-BAR", kod);
+        }
+
+        /// <summary>Opens the transfer screen as frmSatisNoktasiIslemleri.btnAmbar_Click does.</summary>
+        private static frmDAT TransferEkrani(string seri)
+        {
+            frmDAT.gelenEvrakSeri = "";
+            frmDAT.gelenEvrakSira = "";
+            frmDAT.evrakTipimiz = "DEPOTRANSFER";
+            frmDAT.normalIade = "NORMAL";
+            frmDAT.alisSatisTipi = "ALIS";
+            frmDAT.girisCikisTipi = "GIRIS";
+            frmDAT.tabloCariHareketler = "CARIHAREKETLER2";
+            frmDAT.gelenTabloMaster = "IRSALIYEMASTER2";
+            frmDAT.gelenTabloDetay = "STOKHAR2";
+            frmDAT.gelenMusteriKodu = "0";
+            frmDAT.gelenUnvan = "";
+            frmDAT.kdvDahilmi = 1;
+            frmDAT.priceType = 2;
+            frmDAT.gelenOdemePlani = "";
+            frmDAT.gelenIskontoKodu = "";
+            frmDAT frm = new frmDAT();
+            frm.Show();
+            // Its own series keeps the slip number (series + number) apart from other tests' slips.
+            Alan<TextBox>(frm, "txtEvrakSeri").Text = seri;
+            return frm;
+        }
+
+        private static double Sayi(string baglanti, string sql, params object[] degerler)
+        {
+            return Convert.ToDouble(VeritabaniSunucusu.Deger(baglanti, sql, degerler) ?? 0);
+        }
+
+        // J7: pick the warehouses, read two items (the first with quantity 2), save: the program's
+        // transfer header and lines, and in the commercial system a transfer slip (TRCODE 25) with
+        // two stock lines a line, out of the source and into the target.
+        [Fact]
+        public void DepoTransferi_KaydedilirVeTicariSistemeAktarilir()
+        {
+            StokEkle("DAT1-0", 10);
+            StokEkle("DAT1-1", 4);
+            frmDAT frm = TransferEkrani("DTA");
+            Assert.Equal(new object[] { "01", "02" }, Alan<ComboBox>(frm, "cmbHedefDepoKodu").Items.Cast<object>());
+            Alan<ComboBox>(frm, "cmbDepoKodu").Text = "01";
+            Alan<ComboBox>(frm, "cmbHedefDepoKodu").Text = "02";
+            Alan<TextBox>(frm, "txtMiktar").Text = "2";
+            Barkod(frm, "DAT1-0-BAR");
+            Alan<TextBox>(frm, "txtMiktar").Text = "1";
+            Barkod(frm, "DAT1-1-BAR");
+            Cagir(frm, "btnKaydet_Click");
+            string sira = Alan<TextBox>(frm, "txtEvrakSira").Text;
+            frm.Close();
+            Assert.Empty(hatalar);
+            Assert.Empty(mesajlar);
+
+            string evrak = " WHERE EVRAKSERI='DTA' AND EVRAKSIRA=@p0 AND EVRAKTIPI='DEPOTRANSFER'";
+            Assert.Equal(2.0, Sayi(sirket, "SELECT MIKTAR FROM STOKHAR2" + evrak + " AND STOKKODU='DAT1-0' AND DEPOKODU='01' AND HEDEFDEPO='02'", sira));
+            Assert.Equal(1.0, Sayi(sirket, "SELECT MIKTAR FROM STOKHAR2" + evrak + " AND STOKKODU='DAT1-1'", sira));
+            // 2 x 10 + 1 x 4 = 24 + 18% VAT 4.32.
+            Assert.Equal(28.32, Sayi(sirket, "SELECT GENELTOPLAM FROM IRSALIYEMASTER2" + evrak + " AND DEPOKODU='01' AND HEDEFDEPOKODU='02'", sira), 2);
+
+            string fis = "SELECT LOGICALREF FROM LG_001_01_STFICHE WHERE FICHENO=@p0 AND TRCODE=25 AND SOURCEINDEX=1 AND DESTINDEX=2";
+            int fisRef = Convert.ToInt32(VeritabaniSunucusu.Deger(logo, fis, "DTA" + sira));
+            string satir = "SELECT SUM(AMOUNT) FROM LG_001_01_STLINE L, LG_001_ITEMS S WHERE L.STOCKREF=S.LOGICALREF AND L.STFICHEREF=@p0 AND L.TRCODE=25 AND S.CODE=@p1";
+            Assert.Equal(2.0, Sayi(logo, satir + " AND L.IOCODE=3 AND L.SOURCEINDEX=1 AND L.DESTINDEX=2", fisRef, "DAT1-0"));
+            Assert.Equal(2.0, Sayi(logo, satir + " AND L.IOCODE=2 AND L.SOURCEINDEX=2 AND L.DESTINDEX=1", fisRef, "DAT1-0"));
+            Assert.Equal(2.0, Sayi(logo, "SELECT COUNT(*) FROM LG_001_01_STLINE L, LG_001_ITEMS S WHERE L.STOCKREF=S.LOGICALREF AND L.STFICHEREF=@p0 AND S.CODE='DAT1-1'", fisRef));
+        }
+
+        // A barcode no item has is refused with a message; closing the new transfer without saving
+        // (and answering Yes) deletes what was read, so no rows are left.
+        [Fact]
+        public void BilinmeyenBarkodReddedilir_KaydedilmedenKapatilanTransferSilinir()
+        {
+            StokEkle("DAT2-0", 5);
+            frmDAT frm = TransferEkrani("DTB");
+            string sira = Alan<TextBox>(frm, "txtEvrakSira").Text;
+            Barkod(frm, "DAT2-YOK");
+            Assert.Single(mesajlar);
+            Barkod(frm, "DAT2-0-BAR");
+            Assert.Equal(1.0, Sayi(sirket, "SELECT COUNT(*) FROM STOKHAR2 WHERE EVRAKSERI='DTB' AND EVRAKSIRA=@p0", sira));
+            Cagir(frm, "btnKapat2_Click");
+            Assert.Empty(hatalar);
+            Assert.True(frm.IsDisposed);
+            foreach (string tablo in new[] { "IRSALIYEMASTER2", "STOKHAR2" })
+                Assert.Equal(0.0, Sayi(sirket, "SELECT COUNT(*) FROM " + tablo + " WHERE EVRAKSERI='DTB' AND EVRAKSIRA=@p0", sira));
+        }
+    }
+}

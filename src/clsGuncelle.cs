@@ -124,7 +124,7 @@ namespace Norvelia
                 kolonEkle("ETIKET_PARAMETRELERI", kolon, "INT NULL");
             kolonEkle("ETIKET_PARAMETRELERI", "SEVKIYATETIKETISABLON", "NVARCHAR(200) NULL");
             kolonEkle("ETIKET_PARAMETRELERI", "URUNETIKETISERILISABLON", "NVARCHAR(200) NULL");
-            kolonEkle("STOKHAR2", "BAGLISIPARISID", "INT NULL");
+            kolonEkle("STOKHAR2", "BAGLISIPARISID", "NVARCHAR(50) NULL");
             kolonEkle("STOKHAR2", "NORMALIADE", "NVARCHAR(50) NULL");
             kolonEkle("UYELER", "KAYITTARIHI", "DATETIME NULL");
             kolonEkle("UYELER", "TIPI", "NVARCHAR(50) NULL");

@@ -66,13 +66,14 @@ namespace Norvelia
                 SqlDataReader dr = komut.ExecuteReader();
                 if (dr.Read())
                 {
-                    string kod = dr["CODE"].ToString();
+                    // Açılış/kapanış/teslim saatleri, güncellemenin boş kayıtlara yazdığı değerle.
+                    string kod = dr["CODE"].ToString(), saat = "1919-05-19 00:00:00";
                     new clsMusteri().musteriKaydet(kod, "", dr["DEFINITION_"].ToString(), dr["ACTIVE"].ToString() == "0" ? 1 : 0,
                         dr["ADDR1"].ToString(), dr["CITY"].ToString(), dr["TOWN"].ToString(), "TR", "", dr["TELNRS1"].ToString(), dr["FAXNR"].ToString(),
                         "ALICI", "", dr["EMAILADDR"].ToString(), "", kod, dr["LOGICALREF"].ToString(), 0, dr["TAXNR"].ToString(), dr["TAXOFFICE"].ToString(),
                         "TL", dr["ODEMEPLANI"].ToString(), "", 0, 0, 0, 0, 0, "", 0, dr["SPECODE"].ToString(),
                         "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "",
-                        0, "", dr["SPECODE5"].ToString(), 0, kod, "", "", "", "", 0, "", 0, 0, "", 0, 0, 0, 0, "", "", "", "");
+                        0, "", dr["SPECODE5"].ToString(), 0, kod, "", "", "", "", 0, "", 0, 0, "", 0, 0, 0, 0, saat, saat, saat, "");
                 }
                 dr.Close();
             }

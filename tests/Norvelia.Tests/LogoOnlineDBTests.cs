@@ -1,13 +1,29 @@
+using System;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Norvelia.Tests
 {
     [Collection("Veritabani")]
-    public class LogoOnlineDBTests
+    public class LogoOnlineDBTests : IDisposable
     {
+        // Closes the message boxes that the update and the customer save pop up.
+        private readonly Timer bekci = new Timer { Interval = 100 };
+
         public LogoOnlineDBTests(VeritabaniSunucusu db)
         {
+            bekci.Tick += delegate
+            {
+                foreach (Form acik in Application.OpenForms)
+                    if (acik.GetType().Name.Contains("MessageBox")) { acik.Close(); break; }
+            };
+            bekci.Start();
             db.Guncelle();
+        }
+
+        public void Dispose()
+        {
+            bekci.Dispose();
         }
 
         // J3: a customer picked from the commercial system is copied into MUSTERI, and picking it

@@ -222,7 +222,10 @@ sealed class Tds
                 throw new SqlErr(2812, $"Could not find stored procedure '{proc}'.");
             var prms = new Dictionary<string, object>();
             for (int i = 2; i < vals.Count; i++) prms[Sql.VarKey(vals[i].name)] = vals[i].v;
+            // SET options changed inside sp_executesql end with the call, as in SQL Server.
+            bool fmtOnly = ses.FmtOnly, browse = ses.Browse;
             var res = ses.Batch(V.Text(vals[0].v), prms);
+            ses.FmtOnly = fmtOnly; ses.Browse = browse;
             Results(w, res, true, ref old);
             w.B(0x79); w.I32(0);
             Done(w, 0xFE, res.Any(r => r.Err != null) ? 2 : 0, 0xE0, 0);

@@ -104,7 +104,6 @@ sealed partial class Session : IDisposable
         c.Cn.Open();
         V.Register(c.Cn, () => c.Owner);
         conn = c; Cn = c.Cn; attached = c.Attached;
-        X("PRAGMA journal_mode=WAL");
         X("PRAGMA synchronous=OFF");
         X("PRAGMA legacy_alter_table=ON");
         foreach (var f in Directory.GetFiles(Dir, "*.sqlite"))
@@ -137,7 +136,6 @@ sealed partial class Session : IDisposable
         c.CommandText = "ATTACH DATABASE @f AS " + Sql.Q(canon);
         c.Parameters.AddWithValue("@f", Path.Combine(Dir, canon + ".sqlite"));
         c.ExecuteNonQuery();
-        X("PRAGMA " + Sql.Q(canon) + ".journal_mode=WAL");
         X("PRAGMA " + Sql.Q(canon) + ".synchronous=OFF");
         attached.Add(canon);
     }

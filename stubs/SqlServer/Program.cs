@@ -3,13 +3,14 @@
 // had: it listens on 127.0.0.1, speaks the server side of TDS 7.4 to that client, rewrites the
 // T-SQL this program sends into SQLite's dialect and runs it on SQLite (Microsoft.Data.Sqlite),
 // one SQLite file per database in a data folder. It does what this program's SQL needs and no
-// more; see shared/sqlserver-standin.md.
+// more.
 //
 //   dotnet run --project stubs/SqlServer -- --port N --data DIR [file.sql ...]
 //
 // prints "listening on N" once it accepts connections (--port 0 picks a free port and prints it).
 // The .sql files run first, in order, through the same T-SQL path: each may start with USE lines
 // and hold many statements, with GO lines between batches; without USE they run in "master".
+// Their errors go to stderr. STANDIN_LOG=1 also writes every batch the clients send to stderr.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,6 +43,7 @@ static class Program
         Session.Dir = Path.GetFullPath(dir);
         int errors = 0;
         foreach (var f in files) errors += RunScript(f);
+        if (errors > 0) Console.Error.WriteLine(errors + " error(s) in the .sql files");
         var l = new TcpListener(IPAddress.Loopback, port);
         l.Start();
         Console.WriteLine("listening on " + ((IPEndPoint)l.LocalEndpoint).Port);

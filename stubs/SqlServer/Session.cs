@@ -197,9 +197,10 @@ sealed partial class Session : IDisposable
         return c.ExecuteNonQuery();
     }
 
-    /// Runs a batch; prms are sp_executesql's parameter values by name (upper case, no @).
+    /// STANDIN_LOG=1 writes each batch, its time and its errors to stderr.
     static readonly bool Log = Environment.GetEnvironmentVariable("STANDIN_LOG") == "1";
 
+    /// Runs a batch; prms are sp_executesql's parameter values by name (upper case, no @).
     public List<Result> Batch(string text, Dictionary<string, object> prms = null)
     {
         if (Log) Console.Error.WriteLine($"[{Db}] {text}" + (prms == null ? "" : " -- " + string.Join(", ", prms.Select(p => p.Key + "=" + (p.Value ?? "NULL")))));

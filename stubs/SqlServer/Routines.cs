@@ -22,7 +22,7 @@ sealed partial class Session
     void Routine(Raw r)
     {
         var t = r.t;
-        cur = string.Join(" ", t.Take(4).Select(x => x.s));
+        cur = string.Join(" ", t.Take(5).Select(x => x.s));
         bool alter = t[0].Is("ALTER");
         string kind = t[1].U == "PROC" ? "PROCEDURE" : t[1].U;
         int k = 2;

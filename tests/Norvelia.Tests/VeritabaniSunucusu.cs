@@ -7,6 +7,9 @@ using System.Net;
 using System.Net.Sockets;
 using Xunit;
 
+// The program keeps its session in static fields and its forms on one UI: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Norvelia.Tests
 {
     /// <summary>

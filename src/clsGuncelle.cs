@@ -144,12 +144,17 @@ namespace Norvelia
                 "SHGENELTOPLAM FLOAT NULL DEFAULT(0)", "SHKDVTUTARI FLOAT NULL DEFAULT(0)", "SUBEKODU NVARCHAR(50) NULL DEFAULT('0')",
                 "TESLIMTARIHI DATETIME NULL", "ZAMAN INT NULL DEFAULT(0)", "HEDEFDEPOKODU NVARCHAR(50) NULL", "IRSALIYESERI NVARCHAR(50) NULL",
                 "IRSALIYENO INT NULL", "ODEMETIPI NVARCHAR(50) NULL", "OZELKOD NVARCHAR(50) NULL" };
-            foreach (string tablo in new string[] { "FATURAMASTER2", "IRSALIYEMASTER2" })
+            foreach (string tablo in new string[] { "FATURAMASTER2", "IRSALIYEMASTER2", "SIPARISMASTER2" })
                 foreach (string kolon in masterKolonlari)
                     kolonEkle(tablo, kolon.Substring(0, kolon.IndexOf(' ')), kolon.Substring(kolon.IndexOf(' ') + 1));
             foreach (string kolon in new string[] { "KOD2 NVARCHAR(50) NULL DEFAULT('')", "KOSULKODU NVARCHAR(50) NULL DEFAULT('')",
                 "PROJEKODU NVARCHAR(50) NULL", "SUBEKODU NVARCHAR(50) NULL DEFAULT('0')", "TESLIMMIKTAR FLOAT NULL DEFAULT(0)", "ZAMAN INT NULL DEFAULT(0)" })
-                kolonEkle("STOKHAR2", kolon.Substring(0, kolon.IndexOf(' ')), kolon.Substring(kolon.IndexOf(' ') + 1));
+                foreach (string tablo in new string[] { "STOKHAR2", "SIPARISDETAY2" })
+                    kolonEkle(tablo, kolon.Substring(0, kolon.IndexOf(' ')), kolon.Substring(kolon.IndexOf(' ') + 1));
+            // Sipariş (frmLogoEvrak) aynı kodla SIPARISMASTER2 / SIPARISDETAY2'ye yazılır; STOKHAR2'nin yukarıda ve
+            // güncellemede aldığı kolonlar SIPARISDETAY2'de de gerekir.
+            foreach (string kolon in new string[] { "BAGLISIPARISID NVARCHAR(50) NULL", "NORMALIADE NVARCHAR(50) NULL", "KDVDAHILFIYATI FLOAT NULL", "KDVDAHILGENELTOPLAM FLOAT NULL" })
+                kolonEkle("SIPARISDETAY2", kolon.Substring(0, kolon.IndexOf(' ')), kolon.Substring(kolon.IndexOf(' ') + 1));
             kolonEkle("STOKHAR", "NORMALIADE", "NVARCHAR(10) NULL");
             if (!kolonVarmiNorvelia("TICARISISTEM", "NORVELIASIRKETADI"))
                 sqlCalistirNorvelia("ALTER TABLE TICARISISTEM ADD NORVELIASIRKETADI NVARCHAR(50) NULL", false);

@@ -22,6 +22,8 @@ namespace Norvelia
         private bool silButonunaBastimi = false, degistirButonunaBasildimi = false, evrakSilYapildimi = false;
         // The order's lines in the commercial system: LOGICALREF, STOKKODU and KALAN (left to ship).
         private DataTable siparisSatirlari = new DataTable();
+        // False in frmLogoEvrak: a document with no order, whose read items are lines of their own.
+        protected bool siparisBagli = true;
 
         public frmSiparisSevk()
         {
@@ -48,7 +50,8 @@ namespace Norvelia
                 txtEvrakSira.Text = clsFaturaTek.evrakSiraBul(frmGiris.kullaniciKodu, txtEvrakSeri.Text, evrakTipimiz, alisSatisTipi, normalIade);
                 if (txtEvrakSira.Text == "")
                     txtEvrakSira.Text = clsFaturaTek.evrakSiraNumaramiz(txtEvrakSeri.Text, gelenTabloMaster, alisSatisTipi).ToString();
-                txtFisNo.Text = secilenFisNumarasi;
+                if (siparisBagli)
+                    txtFisNo.Text = secilenFisNumarasi;
             }
             // The waybill that goes with the invoice carries the invoice's series and number.
             siparisSerisi = txtEvrakSeri.Text;
@@ -75,7 +78,7 @@ namespace Norvelia
             foreach (DataRow satir in siparisSatirlari.Rows)
                 if (siparisSatiri == null && stokKodu != "" && satir["STOKKODU"].ToString() == stokKodu && (float)satir["KALAN"] >= miktar)
                     siparisSatiri = satir;
-            if (siparisSatiri == null)
+            if (siparisSatiri == null && siparisBagli)
             {
                 MessageBox.Show("Okutulan ürün siparişte yok ya da siparişte kalan miktarı aşıyor.\nBarkod: " + txtBarkod.Text, "...:::Uyarı:::...");
                 txtBarkod.SelectAll();
@@ -90,7 +93,7 @@ namespace Norvelia
             txtIskonto3.Text = clsStok.degerBosIse(clsStok.stokTablosuKolonOku("ISKONTO3", stokKodu), "0");
             txtIskonto4.Text = clsStok.degerBosIse(clsStok.stokTablosuKolonOku("ISKONTO4", stokKodu), "0");
             birimleriDoldur(clsStok, cmbBirim, stokKodu, txtBarkod.Text);
-            evrakKaydetTekSatir(siparisSatiri["LOGICALREF"].ToString());
+            evrakKaydetTekSatir(siparisSatiri == null ? "0" : siparisSatiri["LOGICALREF"].ToString());
             satirlariListele();
             siparisiListeleAnaEkran("KALAN");
             txtBarkod.Text = "";
@@ -253,9 +256,17 @@ namespace Norvelia
         /// (TRCODE 8, group 2 sales, IOCODE 4 goods out) with its waybill and lines, and marks it
         /// transferred once the invoice is there.
         /// </summary>
-        private void btnLogoKaydet_Click(object sender, EventArgs e)
+        protected virtual void btnLogoKaydet_Click(object sender, EventArgs e)
         {
-            IrsaliyeVeFaturaAktar("8", 2, 4, 4, "4", evrakTipimiz);
+            logoyaAktar("8", 2, 4);
+        }
+
+        /// <summary>
+        /// The transfer with the document kind's codes (trcode, group, IOCODE of slip and lines).
+        /// </summary>
+        protected void logoyaAktar(string trcode, int grpCode, int ioCode)
+        {
+            IrsaliyeVeFaturaAktar(trcode, grpCode, ioCode, ioCode, ioCode.ToString(), evrakTipimiz);
             if (mob.evrakMasterLogodaVarmiFatura(txtEvrakSeri.Text + txtEvrakSira.Text) > 0)
                 clsFaturaTek.evrakAktarildiDurumuGuncelle(txtEvrakSeri.Text, txtEvrakSira.Text, evrakTipimiz, gelenTabloMaster, gelenMusteriKodu, 1);
         }

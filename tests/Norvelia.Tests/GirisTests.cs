@@ -21,7 +21,7 @@ namespace Norvelia.Tests
         private static frmGiris GirisEkrani(string kullanici, string sifre)
         {
             frmGiris frm = new frmGiris();
-            frm.Show();
+            Assert.Empty(KutulariKapatarak(frm.Show));
             ((ComboBox)frm.Controls["cmbSirket"]).SelectedItem = VeritabaniSunucusu.Sirket;
             frm.Controls["txtKullaniciAdi"].Text = kullanici;
             frm.Controls["txtSifre"].Text = sifre;
@@ -29,16 +29,19 @@ namespace Norvelia.Tests
         }
 
         // Runs a step while the boxes that pop up meanwhile (refusal, the update's notices) are
-        // closed from a timer; returns their titles.
+        // closed from a timer; returns their titles. Forms other tests left open are not touched.
         private static List<string> KutulariKapatarak(Action islem)
         {
             List<string> kutular = new List<string>();
+            List<Form> onceden = new List<Form>();
+            foreach (Form acik in Application.OpenForms)
+                onceden.Add(acik);
             using (Timer zamanlayici = new Timer { Interval = 100 })
             {
                 zamanlayici.Tick += delegate
                 {
                     foreach (Form acik in Application.OpenForms)
-                        if (!(acik is frmGiris))
+                        if (!onceden.Contains(acik))
                         {
                             kutular.Add(acik.Text);
                             acik.Close();
@@ -84,7 +87,7 @@ namespace Norvelia.Tests
 
             // The next start on this computer offers the remembered user.
             frmGiris sonraki = new frmGiris();
-            sonraki.Show();
+            Assert.Empty(KutulariKapatarak(sonraki.Show));
             Assert.Equal("admin", sonraki.Controls["txtKullaniciAdi"].Text);
             Assert.True(((CheckBox)sonraki.Controls["chkBeniHatirla"]).Checked);
             sonraki.Close();

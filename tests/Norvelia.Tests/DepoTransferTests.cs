@@ -24,6 +24,8 @@ namespace Norvelia.Tests
             // The program runs with Turkish number formats; its decimal separator is read at start.
             Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
             frmGiris.clsParseDegeri = ",";
+            // The company's currency as the login sets it when no currency parameter is stored.
+            frmGiris.sirketDovizTipi = "TL";
             logo = frmGiris.ulasilacakBaglantiSorgusuLogo;
             sirket = frmGiris.connString;
             // Answers message boxes with Yes and closes error screens that would block the test

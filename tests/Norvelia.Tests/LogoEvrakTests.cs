@@ -57,9 +57,15 @@ namespace Norvelia.Tests
             Thread.CurrentThread.CurrentCulture = eskiKultur;
         }
 
-        private static string Metin(frmSiparisSevk frm, string ad)
+        private static Control Alan(frmSiparisSevk frm, string ad)
         {
-            return ((Control)typeof(frmSiparisSevk).GetField(ad, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm)).Text;
+            return (Control)typeof(frmSiparisSevk).GetField(ad, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm);
+        }
+
+        private static void Barkod(frmSiparisSevk frm, string barkod)
+        {
+            Alan(frm, "txtBarkod").Text = barkod;
+            Cagir(frm, "txtBarkod_KeyDown", null, new KeyEventArgs(Keys.Return));
         }
 
         private static void Cagir(frmSiparisSevk frm, string ad, params object[] degerler)
@@ -111,13 +117,10 @@ namespace Norvelia.Tests
             frmLogoEvrak.gelenIskontoKodu = "";
             frmLogoEvrak frm = pos ? new frmLogoEvrakPOS() : new frmLogoEvrak();
             frm.Show();
-            seri = Metin(frm, "txtEvrakSeri");
-            sira = Metin(frm, "txtEvrakSira");
-            foreach (string barkod in new[] { kod + "-0-BAR", kod + "-1-BAR" })
-            {
-                ((TextBox)typeof(frmSiparisSevk).GetField("txtBarkod", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm)).Text = barkod;
-                Cagir(frm, "txtBarkod_KeyDown", null, new KeyEventArgs(Keys.Return));
-            }
+            seri = Alan(frm, "txtEvrakSeri").Text;
+            sira = Alan(frm, "txtEvrakSira").Text;
+            Barkod(frm, kod + "-0-BAR");
+            Barkod(frm, kod + "-1-BAR");
             Cagir(frm, "btnKaydet_Click");
             Assert.True(hatalar.Count == 0, string.Join("\n", hatalar));
             Assert.Empty(mesajlar);
@@ -130,8 +133,9 @@ namespace Norvelia.Tests
         }
 
         // J4, order: the lines and header go to SIPARISDETAY2 / SIPARISMASTER2; no account
-        // movement and nothing in the commercial system. Deleting the last line leaves the first in
-        // the totals; deleting the document removes header and lines.
+        // movement and nothing in the commercial system. With no order to check against, an
+        // unknown barcode is still refused. Deleting the last line leaves the first in the
+        // totals; deleting the document removes header and lines.
         [Fact]
         public void Siparis_SiparisTablolarinaYazilir_AktarilmazSilinir()
         {
@@ -142,6 +146,9 @@ namespace Norvelia.Tests
             foreach (string tablo in new[] { "CARIHAREKETLER", "CARIHAREKETLER2" })
                 Assert.Equal(0.0, Sayi(sirket, "SELECT COUNT(*) FROM " + tablo + " WHERE MUSTERIKODU='LEV1-M'"));
             Assert.Equal(0.0, Sayi(logo, "SELECT COUNT(*) FROM LG_001_01_INVOICE I, LG_001_CLCARD C WHERE I.CLIENTREF=C.LOGICALREF AND C.CODE='LEV1-M'"));
+            Barkod(frm, "LEV1-YOK");
+            Assert.Single(mesajlar);
+            Assert.Equal(2.0, Evrak("SELECT COUNT(*) FROM SIPARISDETAY2"));
 
             Cagir(frm, "btnSatirSil_Click");
             Assert.Equal(10.62, Evrak("SELECT GENELTOPLAM FROM SIPARISMASTER2"), 2);
@@ -180,7 +187,7 @@ namespace Norvelia.Tests
             frmLogoEvrak frm = new frmLogoEvrak();
             frm.Show();
             Assert.EndsWith("Kalem Adedi:2", frm.Text);
-            Assert.Equal("16,02", Metin(frm, "txtGenelToplam"));
+            Assert.Equal("16,02", Alan(frm, "txtGenelToplam").Text);
             frm.Close();
         }
 

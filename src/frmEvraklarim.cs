@@ -137,12 +137,12 @@ namespace Norvelia
             if (cmbTipi.Text == "SATIŞ FATURA" || cmbTipi.Text == "ALIŞ FATURA" || cmbTipi.Text == "MÜŞTERİ İADE" ||
                 cmbTipi.Text == "FATURA İADE" || cmbTipi.Text == "DEPOTRANSFER")
             {
-                depoKoduSart = "AND (SELECT TOP 1 SH.BAGLISIPARISID FROM STOKHAR2 SH WHERE SH.EVRAKSERI=FM.EVRAKSERI " +
+                depoKoduSart = " AND (SELECT TOP 1 SH.BAGLISIPARISID FROM STOKHAR2 SH WHERE SH.EVRAKSERI=FM.EVRAKSERI " +
                     "AND SH.EVRAKSIRA=FM.EVRAKSIRA AND SH.NORMALIADE=FM.NORMALIADE AND SH.EVRAKTIPI=FM.EVRAKTIPI AND SH.MUSTERIKODU=FM.MUSTERIKODU)=''" + digerDepoStr;
             }
             else if (cmbTipi.Text == "SEVK")
             {
-                depoKoduSart = "AND (SELECT TOP 1 SH.BAGLISIPARISID FROM STOKHAR2 SH WHERE SH.EVRAKSERI=FM.EVRAKSERI " +
+                depoKoduSart = " AND (SELECT TOP 1 SH.BAGLISIPARISID FROM STOKHAR2 SH WHERE SH.EVRAKSERI=FM.EVRAKSERI " +
                     "AND SH.EVRAKSIRA=FM.EVRAKSIRA AND SH.NORMALIADE=FM.NORMALIADE AND SH.EVRAKTIPI=FM.EVRAKTIPI AND SH.MUSTERIKODU=FM.MUSTERIKODU)>0" + digerDepoStr;
             }
             SqlConnection baglan = new SqlConnection(frmGiris.connString);

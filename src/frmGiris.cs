@@ -111,7 +111,15 @@ namespace Norvelia
             else
                 login.kullaniciHatirlaSil(kullaniciAdi);
 
-            // Kullanıcının açılış menüsü (clsLogin.acilisFormu) "The menus" işiyle burada açılacak.
+            // Kullanıcının açılış menüsü (KULLANICILAR.ACILISMENU ya da PLASIYERLER.ACILIS) POS'u
+            // gösteriyorsa masa menüsü, yoksa el terminali menüsü; menü kapanınca program biter.
+            Hide();
+            Form menu;
+            if ((login.acilisFormu(kullaniciAdi) + PlasiyerBilgileri.acilisFormu).ToUpper().Contains("POS"))
+                menu = new frmSatisNoktasiIslemleriPOS();
+            else
+                menu = new frmSatisNoktasiIslemleri();
+            menu.ShowDialog();
 
             DialogResult = DialogResult.OK;
             Close();

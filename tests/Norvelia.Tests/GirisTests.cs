@@ -70,7 +70,8 @@ namespace Norvelia.Tests
             frmGiris.firmNr = 0;
             frmGiris frm = GirisEkrani("admin", "1234");
             ((CheckBox)frm.Controls["chkBeniHatirla"]).Checked = true;
-            GirisTikla(frm);
+            // The user's start menu (ANAMENU: the handheld menu) opens; closing it ends the login.
+            Assert.Contains("İŞLEMLER", GirisTikla(frm));
 
             Assert.Equal(DialogResult.OK, frm.DialogResult);
             Assert.Equal("admin", frmGiris.kullaniciKodu);

@@ -16,18 +16,7 @@ namespace Norvelia.Tests
         [Fact]
         public void GuncellemeSonSurumuYazarTablolariVeFonksiyonlariKurar()
         {
-            // The update's boxes (the ALVER payment type's "Kayıt Tamamlandı." of block 2181, the
-            // 2132 note) wait for a click: answer them.
-            using (var bekci = new Timer { Interval = 100 })
-            {
-                bekci.Tick += delegate
-                {
-                    foreach (Form acik in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
-                        acik.DialogResult = DialogResult.OK;
-                };
-                bekci.Start();
-                db.Guncelle();
-            }
+            db.Guncelle();
             var g = new clsGuncelle();
             Assert.Equal("4007", VeritabaniSunucusu.Deger(frmGiris.connStringNorvelia, "SELECT VERSIYON FROM SIRKETLER WHERE SIRKETADI=@p0", "DEMO"));
             Assert.True(g.kolonVarmi("STOKHAR2", "BAGLISIPARISID"));

@@ -83,13 +83,27 @@ namespace Norvelia.Tests
             }
         }
 
+        // After a shipment is saved the customer gets the SMS text with its title, document and
+        // date; a customer without a valid mobile number gets none.
         [Fact]
-        public void SmsSaglayicisinaKullaniciSifreGonderenNumaraVeMetinGider()
+        public void IrsaliyeSmsi_GecerliGsmliMusteriyeGider_GecersizGsmeGitmez()
         {
-            jetSMS.smsGonder("hbkullanici", "ş&=1", "NORVELIA", "5321112233", "Sayın ÇAĞ A.Ş. HB-7 irsaliyeniz 01-02-2026 tarihinde çıktı.");
+            db.Guncelle();
+            VeritabaniSunucusu.Calistir(frmGiris.connString, "UPDATE PARAMETRELERIMIZ SET IRSALIYESMS='1', FATURAMESAJSMS=@p0",
+                "Sayın @unvan, @evrakSeri-@evrakSira irsaliyeniz @tarih tarihinde çıktı.");
+            VeritabaniSunucusu.Calistir(frmGiris.connString, "INSERT INTO MUSTERI (MUSTERIKODU, UNVAN, GSM) VALUES ('HB-SMS1', 'ÇAĞ A.Ş.', '0532 111-22 33')");
+            VeritabaniSunucusu.Calistir(frmGiris.connString, "INSERT INTO MUSTERI (MUSTERIKODU, UNVAN, GSM) VALUES ('HB-SMS2', 'GSMSİZ', '0212 111 22 33')");
+            frmGiris.smsKullaniciAdi = "hbkullanici";
+            frmGiris.smsSifre = "ş&=1";
+            frmGiris.smsGonderen = "NORVELIA";
+
+            frmSiparisSevk.irsaliyeEmailSMSGonder("HB-SMS1", "HB", "7");
+            int gonderilen = posta.Kayitlar("sms").Length;
+            frmSiparisSevk.irsaliyeEmailSMSGonder("HB-SMS2", "HB", "8");
 
             Assert.Equal("POST /sms\nkullaniciAdi=hbkullanici\nsifre=ş&=1\ngonderen=NORVELIA\ngsm=5321112233\n" +
-                "mesaj=Sayın ÇAĞ A.Ş. HB-7 irsaliyeniz 01-02-2026 tarihinde çıktı.\n", posta.Kayitlar("sms").Last());
+                "mesaj=Sayın ÇAĞ A.Ş., HB-7 irsaliyeniz " + DateTime.Today.ToString("dd-MM-yyyy") + " tarihinde çıktı.\n", posta.Kayitlar("sms").Last());
+            Assert.Equal(gonderilen, posta.Kayitlar("sms").Length);
         }
 
         [Fact]

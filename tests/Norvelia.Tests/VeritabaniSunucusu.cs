@@ -83,7 +83,18 @@ namespace Norvelia.Tests
             string exeKlasoru = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
             foreach (string ini in new[] { "mesajlar.ini", "parametreler.ini" })
                 File.Copy(Path.Combine(Kok, "src", ini), Path.Combine(exeKlasoru, ini), true);
-            new clsGuncelle().veritabaniGuncelle();
+            // The update's own message boxes wait for a click: answer them as the user would.
+            using (var bekci = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                bekci.Tick += delegate
+                {
+                    foreach (var kutu in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>()
+                        .Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+                        kutu.DialogResult = System.Windows.Forms.DialogResult.OK;
+                };
+                bekci.Start();
+                new clsGuncelle().veritabaniGuncelle();
+            }
             guncellendi = true;
         }
 

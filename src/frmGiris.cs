@@ -171,10 +171,10 @@ namespace Norvelia
             virguldenSonraKacHaneFiyat = clsDiger.isNullToInt(clsDiger.parametrelerimizOku("ONDALIKFIYAT"), 2);
             virguldenSonraOkunacakMiktarUzunluk = clsDiger.isNullToInt(clsDiger.parametrelerimizOku("ONDALIK"), 2);
             kdvDahilmi = clsDiger.isNullToInt(clsDiger.parametrelerimizOku("PERAKENDEKDVDAHIL"), 1);
-            koliTakipVarmi = clsDiger.parametrelerimizOku("KOLITAKIP") == "1";
             smsAktif = clsDiger.parametrelerimizOku("IRSALIYESMS") == "1" || clsDiger.parametrelerimizOku("FATURASMS") == "1";
-            string dovizTipi = clsDiger.parametrelerimizOku("DOVIZTIPI");
-            sirketDovizTipi = dovizTipi == "" ? "TL" : dovizTipi;
+            // No table holds the company's currency or parcel tracking: the currency is TL and
+            // parcel tracking stays off.
+            sirketDovizTipi = "TL";
         }
     }
 }

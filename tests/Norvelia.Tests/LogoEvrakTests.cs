@@ -14,10 +14,10 @@ namespace Norvelia.Tests
     public class LogoEvrakTests : IDisposable
     {
         private readonly CultureInfo eskiKultur = Thread.CurrentThread.CurrentCulture;
-        private readonly List<string> hatalar = new List<string>();
-        private readonly List<string> mesajlar = new List<string>();
-        private readonly Timer bekci = new Timer { Interval = 100 };
-        private DialogResult mesajCevabi = DialogResult.OK;
+        private readonly KutuBekcisi bekci = new KutuBekcisi();
+        private List<string> hatalar { get { return bekci.Hatalar; } }
+        private List<string> mesajlar { get { return bekci.Mesajlar; } }
+        private DialogResult mesajCevabi { set { bekci.Cevap = value; } }
         private readonly string logo, sirket;
         private string seri, sira;
 
@@ -30,22 +30,6 @@ namespace Norvelia.Tests
             PlasiyerBilgileri.plasiyerCikisDepo = "0";
             frmGiris.koliTakipVarmi = false;
             frmGiris.smsAktif = false;
-            // Answers message boxes and closes error screens that would block the test.
-            bekci.Tick += delegate
-            {
-                foreach (Form acik in Application.OpenForms.Cast<Form>().ToList())
-                    if (acik is frmException)
-                    {
-                        hatalar.Add(frmException.hataMesaji + " | " + frmException.sql);
-                        acik.Close();
-                    }
-                    else if (acik.GetType().Name.Contains("MessageBox"))
-                    {
-                        mesajlar.Add(string.Join(" ", acik.Controls.Cast<Control>().Select(c => c.Text)) + acik.Text);
-                        acik.DialogResult = mesajCevabi;
-                    }
-            };
-            bekci.Start();
             db.Guncelle();
             mesajlar.Clear();
             hatalar.Clear();

@@ -102,6 +102,10 @@ sealed partial class Session : IDisposable
         var c = new Conn { Owner = this };
         c.Cn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = Path.Combine(Dir, Canon(Db) + ".sqlite"), Pooling = false, DefaultTimeout = 60 }.ToString());
         c.Cn.Open();
+        // A double-quoted name that is no column is an error, as a bracketed one is on SQL Server
+        // (SQLite would otherwise read it as a string).
+        SQLitePCL.raw.sqlite3_db_config(c.Cn.Handle, SQLitePCL.raw.SQLITE_DBCONFIG_DQS_DML, 0, out int _);
+        SQLitePCL.raw.sqlite3_db_config(c.Cn.Handle, SQLitePCL.raw.SQLITE_DBCONFIG_DQS_DDL, 0, out int _);
         V.Register(c.Cn, () => c.Owner);
         conn = c; Cn = c.Cn; attached = c.Attached;
         X("PRAGMA synchronous=OFF");
@@ -257,7 +261,7 @@ sealed partial class Session : IDisposable
         Match g;
         string Last(string n) => n.Trim('"').Split('.').Last().Trim('"');
         if ((g = Regex.Match(m, @"no such table: (.+)")).Success) return (208, $"Invalid object name '{Last(g.Groups[1].Value)}'.");
-        if ((g = Regex.Match(m, @"no such column: (.+)|has no column named (.+)")).Success) return (207, $"Invalid column name '{Last(g.Groups[1].Success ? g.Groups[1].Value : g.Groups[2].Value)}'.");
+        if ((g = Regex.Match(m, @"no such column: ""?([^""]+?)""?(?: - should .*)?$|has no column named (.+)")).Success) return (207, $"Invalid column name '{Last(g.Groups[1].Success ? g.Groups[1].Value : g.Groups[2].Value)}'.");
         if ((g = Regex.Match(m, @"no such column: (.+)")).Success) return (207, $"Invalid column name '{Last(g.Groups[1].Value)}'.");
         if ((g = Regex.Match(m, @"(?:table|index|view) (.+) already exists")).Success) return (2714, $"There is already an object named '{Last(g.Groups[1].Value)}' in the database.");
         if ((g = Regex.Match(m, @"UNIQUE constraint failed: ([^.,\s]+)")).Success) return (2627, $"Violation of PRIMARY KEY constraint 'PK_{g.Groups[1].Value}'. Cannot insert duplicate key in object 'dbo.{g.Groups[1].Value}'.");

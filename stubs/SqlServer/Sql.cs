@@ -315,6 +315,8 @@ sealed class Rewriter
             if ((x.Is("ON") || x.Is("TEXTIMAGE_ON")) && i + 1 < a.Count && (a[i + 1].Is("PRIMARY") || (a[i + 1].k == K.Q && a[i + 1].s.Equals("PRIMARY", StringComparison.OrdinalIgnoreCase))) && (i + 2 >= a.Count || !a[i + 2].Is("KEY")))
             { i++; continue; }
             if (x.Is("CLUSTERED") || x.Is("NONCLUSTERED")) continue;
+            // SQL Server has no empty IN list (SQLite takes it as false).
+            if (x.Is("IN") && i + 2 < a.Count && a[i + 1].IsP("(") && a[i + 2].IsP(")")) throw new SqlErr(102, "Incorrect syntax near ')'.");
             r.Add(x);
         }
         return r;

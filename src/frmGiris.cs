@@ -105,6 +105,7 @@ namespace Norvelia
             ayarlariYukle();
             new clsGuncelle().veritabaniGuncelle();
             ayarlariYukle();
+            new PlasiyerBilgileri();
             clsLogin.plasiyerBilgileriYukle();
             if (chkBeniHatirla.Checked)
                 login.kullaniciHatirla(kullaniciAdi, "", 1, 0, 0, dbSirket, bilgisayarAdi);

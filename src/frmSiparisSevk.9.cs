@@ -93,7 +93,7 @@ namespace Norvelia
             txtIskonto3.Text = clsStok.degerBosIse(clsStok.stokTablosuKolonOku("ISKONTO3", stokKodu), "0");
             txtIskonto4.Text = clsStok.degerBosIse(clsStok.stokTablosuKolonOku("ISKONTO4", stokKodu), "0");
             birimleriDoldur(clsStok, cmbBirim, stokKodu, txtBarkod.Text);
-            evrakKaydetTekSatir(siparisSatiri == null ? "0" : siparisSatiri["LOGICALREF"].ToString());
+            evrakKaydetTekSatir(siparisSatiri == null ? "" : siparisSatiri["LOGICALREF"].ToString());
             satirlariListele();
             siparisiListeleAnaEkran("KALAN");
             txtBarkod.Text = "";

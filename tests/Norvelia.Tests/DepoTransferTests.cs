@@ -24,12 +24,10 @@ namespace Norvelia.Tests
             // The program runs with Turkish number formats; its decimal separator is read at start.
             Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
             frmGiris.clsParseDegeri = ",";
-            // The company's currency as the login sets it when no currency parameter is stored.
-            frmGiris.sirketDovizTipi = "TL";
+            db.Giris();
             logo = frmGiris.ulasilacakBaglantiSorgusuLogo;
             sirket = frmGiris.connString;
-            // Answers message boxes with Yes and closes error screens that would block the test
-            // (the update's own boxes too, so it starts before db.Guncelle).
+            // Answers message boxes with Yes and closes error screens that would block the test.
             bekci.Tick += delegate
             {
                 foreach (Form acik in Application.OpenForms.Cast<Form>().ToList())
@@ -45,7 +43,6 @@ namespace Norvelia.Tests
                     }
             };
             bekci.Start();
-            db.Guncelle();
             mesajlar.Clear();
             hatalar.Clear();
         }

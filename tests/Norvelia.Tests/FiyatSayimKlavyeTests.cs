@@ -11,9 +11,7 @@ namespace Norvelia.Tests
     {
         public FiyatSayimKlavyeTests(VeritabaniSunucusu db)
         {
-            db.Guncelle();
-            PlasiyerBilgileri.plasiyerCikisDepo = "01";
-            frmGiris.kullaniciKodu = "admin";
+            db.Giris();
         }
 
         static void StokEkle(string stokKodu, string stokAdi, string barkod, double fiyat)

@@ -16,7 +16,7 @@ namespace Norvelia.Tests
         [Fact]
         public void GuncellemeSonSurumuYazarTablolariVeFonksiyonlariKurar()
         {
-            db.Guncelle();
+            db.Giris();
             var g = new clsGuncelle();
             Assert.Equal("4007", VeritabaniSunucusu.Deger(frmGiris.connStringNorvelia, "SELECT VERSIYON FROM SIRKETLER WHERE SIRKETADI=@p0", "DEMO"));
             Assert.True(g.kolonVarmi("STOKHAR2", "BAGLISIPARISID"));

@@ -64,7 +64,7 @@ namespace Norvelia.Tests
         [Fact]
         public void EpostaSunucusunaUlasilamazsa_HataEkraniKapanir_GonderilemedigiKayitlaraYazilir()
         {
-            db.Guncelle();
+            db.Giris();
             string port = Properties.Settings.Default.EpostaPortu;
             Properties.Settings.Default.EpostaPortu = PostaSmsSunucusu.BosPort().ToString();
             try
@@ -88,28 +88,35 @@ namespace Norvelia.Tests
         [Fact]
         public void IrsaliyeSmsi_GecerliGsmliMusteriyeGider_GecersizGsmeGitmez()
         {
-            db.Guncelle();
+            db.Giris();
+            // The company's SMS account (the row the update makes), read at login.
+            VeritabaniSunucusu.Calistir(frmGiris.connString, "UPDATE SMSPARAMETRELERI SET KULLANICIADI='hbkullanici', SIFRE='ş&=1', GONDERENINADI='NORVELIA'");
+            db.Giris(true);
             VeritabaniSunucusu.Calistir(frmGiris.connString, "UPDATE PARAMETRELERIMIZ SET IRSALIYESMS='1', FATURAMESAJSMS=@p0",
                 "Sayın @unvan, @evrakSeri-@evrakSira irsaliyeniz @tarih tarihinde çıktı.");
             VeritabaniSunucusu.Calistir(frmGiris.connString, "INSERT INTO MUSTERI (MUSTERIKODU, UNVAN, GSM) VALUES ('HB-SMS1', 'ÇAĞ A.Ş.', '0532 111-22 33')");
             VeritabaniSunucusu.Calistir(frmGiris.connString, "INSERT INTO MUSTERI (MUSTERIKODU, UNVAN, GSM) VALUES ('HB-SMS2', 'GSMSİZ', '0212 111 22 33')");
-            frmGiris.smsKullaniciAdi = "hbkullanici";
-            frmGiris.smsSifre = "ş&=1";
-            frmGiris.smsGonderen = "NORVELIA";
+            try
+            {
+                frmSiparisSevk.irsaliyeEmailSMSGonder("HB-SMS1", "HB", "7");
+                int gonderilen = posta.Kayitlar("sms").Length;
+                frmSiparisSevk.irsaliyeEmailSMSGonder("HB-SMS2", "HB", "8");
 
-            frmSiparisSevk.irsaliyeEmailSMSGonder("HB-SMS1", "HB", "7");
-            int gonderilen = posta.Kayitlar("sms").Length;
-            frmSiparisSevk.irsaliyeEmailSMSGonder("HB-SMS2", "HB", "8");
-
-            Assert.Equal("POST /sms\nkullaniciAdi=hbkullanici\nsifre=ş&=1\ngonderen=NORVELIA\ngsm=5321112233\n" +
-                "mesaj=Sayın ÇAĞ A.Ş., HB-7 irsaliyeniz " + DateTime.Today.ToString("dd-MM-yyyy") + " tarihinde çıktı.\n", posta.Kayitlar("sms").Last());
-            Assert.Equal(gonderilen, posta.Kayitlar("sms").Length);
+                Assert.Equal("POST /sms\nkullaniciAdi=hbkullanici\nsifre=ş&=1\ngonderen=NORVELIA\ngsm=5321112233\n" +
+                    "mesaj=Sayın ÇAĞ A.Ş., HB-7 irsaliyeniz " + DateTime.Today.ToString("dd-MM-yyyy") + " tarihinde çıktı.\n", posta.Kayitlar("sms").Last());
+                Assert.Equal(gonderilen, posta.Kayitlar("sms").Length);
+            }
+            finally
+            {
+                // Other tests' shipments send no SMS.
+                VeritabaniSunucusu.Calistir(frmGiris.connString, "UPDATE PARAMETRELERIMIZ SET IRSALIYESMS=NULL");
+            }
         }
 
         [Fact]
         public void SmsSaglayicisinaUlasilamazsa_HataAtilmaz_KayitlaraYazilir()
         {
-            db.Guncelle();
+            db.Giris();
             string adres = Properties.Settings.Default.SmsAdresi;
             Properties.Settings.Default.SmsAdresi = "http://127.0.0.1:" + PostaSmsSunucusu.BosPort() + "/sms";
             try

@@ -25,12 +25,9 @@ namespace Norvelia.Tests
         {
             // The program is written for Turkish number formats ("1,00", "#,##0.00").
             Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
+            db.Giris();
             logo = frmGiris.ulasilacakBaglantiSorgusuLogo;
             sirket = frmGiris.connString;
-            PlasiyerBilgileri.plasiyerCikisDepo = "0";
-            frmGiris.koliTakipVarmi = false;
-            frmGiris.smsAktif = false;
-            db.Guncelle();
             mesajlar.Clear();
             hatalar.Clear();
         }
@@ -41,18 +38,18 @@ namespace Norvelia.Tests
             Thread.CurrentThread.CurrentCulture = eskiKultur;
         }
 
-        private static Control Alan(frmSiparisSevk frm, string ad)
+        internal static Control Alan(frmSiparisSevk frm, string ad)
         {
             return (Control)typeof(frmSiparisSevk).GetField(ad, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frm);
         }
 
-        private static void Barkod(frmSiparisSevk frm, string barkod)
+        internal static void Barkod(frmSiparisSevk frm, string barkod)
         {
             Alan(frm, "txtBarkod").Text = barkod;
             Cagir(frm, "txtBarkod_KeyDown", null, new KeyEventArgs(Keys.Return));
         }
 
-        private static void Cagir(frmSiparisSevk frm, string ad, params object[] degerler)
+        internal static void Cagir(frmSiparisSevk frm, string ad, params object[] degerler)
         {
             typeof(frmSiparisSevk).GetMethod(ad, BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(frm, degerler.Length > 0 ? degerler : new object[] { null, EventArgs.Empty });
@@ -64,15 +61,12 @@ namespace Norvelia.Tests
         }
 
         /// <summary>
-        /// Customer kod-M (commercial system and MUSTERI) and items kod-0 (10, 18% VAT, 10%
-        /// discount) and kod-1 (5, 8% VAT) with barcodes kod-i-BAR. Opens the screen with the
-        /// static fields a menu button sets (gelenEvrakSeri empty: a new document), reads both
-        /// barcodes and saves: 9 + 1.62 and 5 + 0.40 make 16.02 with 2.02 VAT.
+        /// Items kod-0 (10, 18% VAT, 10% discount) and kod-1 (5, 8% VAT) with barcodes kod-i-BAR,
+        /// in the commercial system and the item tables: read once each they make 9 + 1.62 and
+        /// 5 + 0.40, 16.02 with 2.02 VAT.
         /// </summary>
-        private frmLogoEvrak EvrakGir(string kod, string evrakTipi, string normalIade, string alisSatis, string girisCikis, bool pos = false)
+        internal static void KalemleriEkle(string logo, string sirket, string kod)
         {
-            VeritabaniSunucusu.Calistir(logo, "INSERT INTO LG_001_CLCARD (CODE, DEFINITION_, ACTIVE) VALUES (@p0, @p0, 0)", kod + "-M");
-            VeritabaniSunucusu.Calistir(sirket, "INSERT INTO MUSTERI (MUSTERIKODU, UNVAN) VALUES (@p0, @p0)", kod + "-M");
             object[][] kalemler = { new object[] { 10, "18", 10 }, new object[] { 5, "8", 0 } };
             for (int i = 0; i < kalemler.Length; i++)
             {
@@ -83,6 +77,18 @@ namespace Norvelia.Tests
                 VeritabaniSunucusu.Calistir(sirket, "INSERT INTO BIRIMLER (STOKKODU, BIRIMKODU, BIRIMADI, SIRANO, PAY, PAYDA) VALUES (@p0, 'ADET', 'ADET', 1, 1, 1)", stok);
                 VeritabaniSunucusu.Calistir(sirket, "INSERT INTO BARKODLAR (BARKOD, STOKKODU, BIRIMADI) VALUES (@p0, @p1, 'ADET')", stok + "-BAR", stok);
             }
+        }
+
+        /// <summary>
+        /// Customer kod-M (commercial system and MUSTERI) and the items of KalemleriEkle. Opens the
+        /// screen with the static fields a menu button sets (gelenEvrakSeri empty: a new
+        /// document), reads both barcodes and saves.
+        /// </summary>
+        private frmLogoEvrak EvrakGir(string kod, string evrakTipi, string normalIade, string alisSatis, string girisCikis, bool pos = false)
+        {
+            VeritabaniSunucusu.Calistir(logo, "INSERT INTO LG_001_CLCARD (CODE, DEFINITION_, ACTIVE) VALUES (@p0, @p0, 0)", kod + "-M");
+            VeritabaniSunucusu.Calistir(sirket, "INSERT INTO MUSTERI (MUSTERIKODU, UNVAN) VALUES (@p0, @p0)", kod + "-M");
+            KalemleriEkle(logo, sirket, kod);
             bool siparis = evrakTipi == "SIPARIS";
             frmLogoEvrak.gelenEvrakSeri = "";
             frmLogoEvrak.gelenEvrakSira = "";

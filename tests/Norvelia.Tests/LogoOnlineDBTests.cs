@@ -18,7 +18,7 @@ namespace Norvelia.Tests
                     if (acik.GetType().Name.Contains("MessageBox")) { acik.Close(); break; }
             };
             bekci.Start();
-            db.Guncelle();
+            db.Giris();
         }
 
         public void Dispose()

@@ -18,22 +18,47 @@ namespace Norvelia.Tests
         // The document screens that opened: "type normal/return buy/sell series/number plan".
         private readonly List<string> evraklar = new List<string>();
         private readonly Timer bekci = new Timer { Interval = 100 };
-        private readonly string logo = frmGiris.ulasilacakBaglantiSorgusuLogo, sirket = frmGiris.connString;
+        // What a test does on the document screen or on "Evraklarım" when a menu opens it, before
+        // the screen is closed; errors it meets.
+        private Action<frmLogoEvrak> evrakEkraninda;
+        private Action<frmEvraklarim> evraklarimEkraninda;
+        private readonly List<Form> islenenler = new List<Form>();
+        private readonly List<Exception> hatalar = new List<Exception>();
+        private readonly string logo, sirket;
 
         public MenuTests(VeritabaniSunucusu db)
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
-            PlasiyerBilgileri.plasiyerCikisDepo = "0";
-            // Answers message boxes and error screens; notes and closes the document screens the
-            // menus open with ShowDialog.
+            db.Giris();
+            logo = frmGiris.ulasilacakBaglantiSorgusuLogo;
+            sirket = frmGiris.connString;
+            // Answers message boxes and error screens; notes the document screens the menus open
+            // with ShowDialog, lets the test work on them and closes them.
             bekci.Tick += delegate
             {
                 foreach (Form acik in Application.OpenForms.Cast<Form>().ToList())
-                    if (acik is frmLogoEvrak && acik.Visible)
+                    if ((acik is frmLogoEvrak || acik is frmEvraklarim) && acik.Visible && !islenenler.Contains(acik))
                     {
-                        evraklar.Add(frmLogoEvrak.evrakTipimiz + " " + frmLogoEvrak.normalIade + " " + frmLogoEvrak.alisSatisTipi + " " +
-                            frmLogoEvrak.gelenEvrakSeri + "/" + frmLogoEvrak.gelenEvrakSira + " " + frmLogoEvrak.gelenOdemePlani);
-                        acik.DialogResult = DialogResult.Cancel;
+                        islenenler.Add(acik);
+                        if (acik is frmLogoEvrak)
+                            evraklar.Add(frmLogoEvrak.evrakTipimiz + " " + frmLogoEvrak.normalIade + " " + frmLogoEvrak.alisSatisTipi + " " +
+                                frmLogoEvrak.gelenEvrakSeri + "/" + frmLogoEvrak.gelenEvrakSira + " " + frmLogoEvrak.gelenOdemePlani);
+                        // Outside the tick, so that the timer goes on answering the boxes it pops.
+                        acik.BeginInvoke((Action)delegate
+                        {
+                            try
+                            {
+                                if (acik is frmLogoEvrak)
+                                    evrakEkraninda?.Invoke((frmLogoEvrak)acik);
+                                else
+                                    evraklarimEkraninda?.Invoke((frmEvraklarim)acik);
+                            }
+                            catch (Exception hata)
+                            {
+                                hatalar.Add(hata);
+                            }
+                            acik.DialogResult = DialogResult.Cancel;
+                        });
                     }
                     else if (acik is frmException || acik.GetType().Name.Contains("MessageBox"))
                     {
@@ -42,7 +67,6 @@ namespace Norvelia.Tests
                     }
             };
             bekci.Start();
-            db.Guncelle();
             // The customer type that musteriKaydet gives, so saving a customer pops no "saved" box.
             VeritabaniSunucusu.Calistir(sirket, "INSERT INTO MUSTERITIPLERI (KOD, ACIKLAMA) SELECT 'ALICI', 'ALICI' WHERE NOT EXISTS (SELECT 1 FROM MUSTERITIPLERI WHERE KOD='ALICI')");
             mesajlar.Clear();
@@ -54,14 +78,23 @@ namespace Norvelia.Tests
             Thread.CurrentThread.CurrentCulture = eskiKultur;
         }
 
+        // A field or handler of the screen's own class or of the one it is built on.
         private static T Alan<T>(object nesne, string ad)
         {
-            return (T)nesne.GetType().GetField(ad, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(nesne);
+            for (Type tip = nesne.GetType(); ; tip = tip.BaseType)
+            {
+                FieldInfo alan = tip.GetField(ad, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (alan != null)
+                    return (T)alan.GetValue(nesne);
+            }
         }
 
         private static void Cagir(object nesne, string ad)
         {
-            nesne.GetType().GetMethod(ad, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(nesne, new object[] { null, EventArgs.Empty });
+            Type tip = nesne.GetType();
+            while (tip.GetMethod(ad, BindingFlags.Instance | BindingFlags.NonPublic) == null)
+                tip = tip.BaseType;
+            tip.GetMethod(ad, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(nesne, new object[] { null, EventArgs.Empty });
         }
 
         /// <summary>
@@ -120,29 +153,57 @@ namespace Norvelia.Tests
             menu.Close();
         }
 
-        // J9: a sales invoice saved today is listed and reopened in frmLogoEvrak with its series
-        // and number.
+        // J9: sales invoices entered with "Fatura" on the handheld menu (two) and on the POS menu
+        // (one) and saved are listed in "Evraklarım" of either menu for today; "Evrak Detayını
+        // Göster" reopens the selected one with its lines and total.
         [Fact]
-        public void Evraklarim_GununFaturasiListelenir_SecilenAcilir()
+        public void Evraklarim_MenulerdeKesilenFaturalarListelenir_SecilenAcilir()
         {
-            VeritabaniSunucusu.Calistir(sirket, "INSERT INTO MUSTERI (MUSTERIKODU, UNVAN) VALUES ('MEN-E1', 'MEN-E1 UNVAN')");
-            VeritabaniSunucusu.Calistir(sirket, "INSERT INTO FATURAMASTER2 (EVRAKSERI, EVRAKSIRA, MUSTERIKODU, EVRAKTIPI, TARIH, NORMALIADE, TIPI, IRSALIYESERI, IRSALIYENO, AKTARILDI) " +
-                "VALUES ('MENE', 71, 'MEN-E1', 'FATURA', @p0, 'NORMAL', 'SATIS', '', '0', 0)", DateTime.Today.AddHours(10));
-            VeritabaniSunucusu.Calistir(sirket, "INSERT INTO STOKHAR2 (EVRAKSERI, EVRAKSIRA, MUSTERIKODU, EVRAKTIPI, NORMALIADE, BAGLISIPARISID) " +
-                "VALUES ('MENE', 71, 'MEN-E1', 'FATURA', 'NORMAL', '')");
-            PlasiyerBilgileri.digerDepolar = "";
-            frmEvraklarim frm = new frmEvraklarim();
-            frm.Show();
-            Cagir(frm, "btnSorgula_Click");
-            ListViewItem satir = Alan<ListView>(frm, "lvListe").Items.Cast<ListViewItem>().Single(s => s.SubItems[2].Text == "MENE");
-            Assert.Equal("MEN-E1 UNVAN", satir.Text);
-            satir.Selected = true;
-            Cagir(frm, "lvListe_Click");
-            Cagir(frm, "btnIslemeGec_Click");
-            Assert.True(evraklar.Count == 1, string.Join("\n", mesajlar));
-            Assert.Equal(new[] { "FATURA NORMAL SATIS MENE/71 " }, evraklar);
-            Assert.Equal("MEN-E1", frmLogoEvrak.gelenMusteriKodu);
-            frm.Close();
+            LogoEvrakTests.KalemleriEkle(logo, sirket, "MEN-K");
+            List<string> kaydedilen = new List<string>();
+            string acilan = null;
+            evrakEkraninda = ekran =>
+            {
+                if (frmLogoEvrak.gelenEvrakSeri != "")
+                {
+                    acilan = ekran.Text + " " + LogoEvrakTests.Alan(ekran, "txtGenelToplam").Text;
+                    return;
+                }
+                LogoEvrakTests.Barkod(ekran, "MEN-K-0-BAR");
+                LogoEvrakTests.Barkod(ekran, "MEN-K-1-BAR");
+                LogoEvrakTests.Cagir(ekran, "btnKaydet_Click");
+                kaydedilen.Add(LogoEvrakTests.Alan(ekran, "txtEvrakSeri").Text + "/" + LogoEvrakTests.Alan(ekran, "txtEvrakSira").Text);
+            };
+            Form el = MusteriSec(new frmSatisNoktasiIslemleri(), "MEN-E1", "MEN-E1P");
+            Cagir(el, "btnFatura_Click");
+            Cagir(el, "btnFatura_Click");
+            Form pos = MusteriSec(new frmSatisNoktasiIslemleriPOS(), "MEN-E2", "MEN-E2P");
+            Cagir(pos, "btnFatura_Click");
+            Assert.True(hatalar.Count == 0 && mesajlar.Count == 0, string.Join("\n", hatalar.Concat<object>(mesajlar)));
+            Assert.Equal(3, kaydedilen.Distinct().Count());
+
+            foreach (Form menu in new[] { el, pos })
+            {
+                List<string> listelenen = new List<string>();
+                acilan = null;
+                evraklarimEkraninda = ekran =>
+                {
+                    Cagir(ekran, "btnSorgula_Click");
+                    foreach (ListViewItem satir in Alan<ListView>(ekran, "lvListe").Items)
+                    {
+                        listelenen.Add(satir.SubItems[2].Text + "/" + satir.SubItems[3].Text);
+                        satir.Selected = satir.SubItems[2].Text + "/" + satir.SubItems[3].Text == kaydedilen[0];
+                    }
+                    Cagir(ekran, "lvListe_Click");
+                    Cagir(ekran, "btnIslemeGec_Click");
+                };
+                Cagir(menu, "btnEvraklarim_Click");
+                Assert.True(hatalar.Count == 0, string.Join("\n", hatalar));
+                Assert.Subset(new HashSet<string>(listelenen), new HashSet<string>(kaydedilen));
+                Assert.EndsWith("Kalem Adedi:2 16,02", acilan);
+            }
+            el.Close();
+            pos.Close();
         }
     }
 }

@@ -24,12 +24,9 @@ namespace Norvelia.Tests
         {
             // The program is written for Turkish number formats ("1,00", "#,##0.00").
             Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
+            db.Giris();
             logo = frmGiris.ulasilacakBaglantiSorgusuLogo;
             sirket = frmGiris.connString;
-            PlasiyerBilgileri.plasiyerCikisDepo = "0";
-            frmGiris.koliTakipVarmi = false;
-            frmGiris.smsAktif = false;
-            db.Guncelle();
             mesajlar.Clear();
             hatalar.Clear();
         }
@@ -66,8 +63,9 @@ namespace Norvelia.Tests
         {
             VeritabaniSunucusu.Calistir(logo, "INSERT INTO LG_001_CLCARD (CODE, DEFINITION_, ACTIVE) VALUES (@p0, @p1, 0)", kod + "-M", kod + " MUSTERI");
             VeritabaniSunucusu.Calistir(sirket, "INSERT INTO MUSTERI (MUSTERIKODU, UNVAN) VALUES (@p0, @p1)", kod + "-M", kod + " MUSTERI");
+            // From warehouse 1, the first-start user's (PLASIYERCIKISDEPO 01).
             VeritabaniSunucusu.Calistir(logo, "INSERT INTO LG_001_01_ORFICHE (CLIENTREF, FICHENO, NETTOTAL, SOURCEINDEX, STATUS, TRCODE) " +
-                "SELECT LOGICALREF, @p0, 100, 0, 4, 1 FROM LG_001_CLCARD WHERE CODE=@p1", kod + "-SIP", kod + "-M");
+                "SELECT LOGICALREF, @p0, 100, 1, 4, 1 FROM LG_001_CLCARD WHERE CODE=@p1", kod + "-SIP", kod + "-M");
             var refler = new List<int>();
             for (int i = 0; i < kalemler.Length; i++)
             {

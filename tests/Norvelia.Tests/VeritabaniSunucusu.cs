@@ -1,11 +1,15 @@
 using System;
 using System.Data.SqlClient;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
+using Timer = System.Windows.Forms.Timer;
 
 // The program keeps its session in static fields and its forms on one UI: tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -14,8 +18,8 @@ namespace Norvelia.Tests
 {
     /// <summary>
     /// Starts the SQL Server stand-in (stubs/SqlServer) on a free port with a fresh data folder,
-    /// loads sql/*.sql and the commercial system's schema, and points the program's session
-    /// fields at it as the login does.
+    /// loads sql/*.sql and the commercial system's schema, and points the program's settings and
+    /// the company's link to the commercial system at it.
     /// </summary>
     public class VeritabaniSunucusu : IDisposable
     {
@@ -25,7 +29,7 @@ namespace Norvelia.Tests
 
         private readonly Process sunucu;
         private readonly string veriKlasoru;
-        private bool guncellendi;
+        private bool girildi;
         public int Port { get; }
 
         public VeritabaniSunucusu()
@@ -57,15 +61,7 @@ namespace Norvelia.Tests
             }
 
             Properties.Settings.Default.VeritabaniSunucusu = "127.0.0.1," + Port;
-            frmGiris.dbSirket = Sirket;
-            frmGiris.connStringNorvelia = Baglanti("NORVELIA");
-            frmGiris.connString = Baglanti(Sirket);
-            frmGiris.ulasilacakBaglantiSorgusuLogo = Baglanti(TicariVeritabani);
-            frmGiris.sirketDonemi = "LG_001_";
-            frmGiris.calismaDonemi = "01_";
-            frmGiris.firmNr = 1;
-            frmGiris.ticariSistemTipi = "LOGO";
-            Calistir(frmGiris.connStringNorvelia, "UPDATE TICARISISTEM SET SUNUCU='127.0.0.1," + Port + "'");
+            Calistir(Baglanti("NORVELIA"), "UPDATE TICARISISTEM SET SUNUCU='127.0.0.1," + Port + "'");
         }
 
         public string Baglanti(string veritabani)
@@ -73,29 +69,71 @@ namespace Norvelia.Tests
             return "Data Source=127.0.0.1," + Port + ";Initial Catalog=" + veritabani + ";User Id=sa;Password=norvelia;Pooling=false";
         }
 
-        /// <summary>Runs the database update once, as the login does (J2).</summary>
-        public void Guncelle()
+        /// <summary>
+        /// Logs in once as the first-start user through frmGiris, as the program starts: the login
+        /// fills the session and runs the database update (J2); the update's boxes are answered
+        /// and the start menu that opens is closed. again: log in once more (a setting changed).
+        /// </summary>
+        public void Giris(bool again = false)
         {
-            if (guncellendi)
+            if (girildi && !again)
                 return;
             // The update reads mesajlar.ini and parametreler.ini from beside the executable, which
             // here is the test host.
-            string exeKlasoru = Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
+            string exeKlasoru = Path.GetDirectoryName(Application.ExecutablePath);
             foreach (string ini in new[] { "mesajlar.ini", "parametreler.ini" })
                 File.Copy(Path.Combine(Kok, "src", ini), Path.Combine(exeKlasoru, ini), true);
-            // The update's own message boxes wait for a click: answer them as the user would.
-            using (var bekci = new System.Windows.Forms.Timer { Interval = 100 })
+            frmGiris frm = GirisEkrani("admin", "1234");
+            GirisTikla(frm);
+            if (frm.DialogResult != DialogResult.OK)
+                throw new InvalidOperationException("login refused");
+            girildi = true;
+        }
+
+        /// <summary>The login screen as Program.Main opens it, with a user and password typed.</summary>
+        public static frmGiris GirisEkrani(string kullanici, string sifre)
+        {
+            frmGiris frm = new frmGiris();
+            // Showing it lists the companies and pops no box.
+            Assert.Empty(KutulariKapatarak(frm.Show));
+            ((ComboBox)frm.Controls["cmbSirket"]).SelectedItem = Sirket;
+            frm.Controls["txtKullaniciAdi"].Text = kullanici;
+            frm.Controls["txtSifre"].Text = sifre;
+            return frm;
+        }
+
+        /// <summary>"Giriş" clicked; returns the titles of the screens and boxes that opened meanwhile.</summary>
+        public static List<string> GirisTikla(frmGiris frm)
+        {
+            return KutulariKapatarak(() => typeof(frmGiris).GetMethod("btnGiris_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(frm, new object[] { frm, EventArgs.Empty }));
+        }
+
+        // Runs a step while the boxes and screens that open meanwhile (refusal, the update's
+        // notices, the start menu) are answered OK or closed from a timer; returns their titles.
+        // Forms other tests left open are not touched.
+        public static List<string> KutulariKapatarak(Action islem)
+        {
+            List<string> kutular = new List<string>();
+            List<Form> onceden = Application.OpenForms.Cast<Form>().ToList();
+            using (Timer zamanlayici = new Timer { Interval = 100 })
             {
-                bekci.Tick += delegate
+                zamanlayici.Tick += delegate
                 {
-                    foreach (var kutu in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>()
-                        .Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
-                        kutu.DialogResult = System.Windows.Forms.DialogResult.OK;
+                    foreach (Form acik in Application.OpenForms.Cast<Form>().ToList())
+                        if (!onceden.Contains(acik) && acik.Visible && acik.DialogResult == DialogResult.None)
+                        {
+                            kutular.Add(acik.Text);
+                            if (acik.Modal)
+                                acik.DialogResult = DialogResult.OK;
+                            else
+                                acik.Close();
+                        }
                 };
-                bekci.Start();
-                new clsGuncelle().veritabaniGuncelle();
+                zamanlayici.Start();
+                islem();
             }
-            guncellendi = true;
+            return kutular;
         }
 
         public static int Calistir(string baglanti, string sql, params object[] degerler)

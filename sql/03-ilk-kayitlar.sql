@@ -1,7 +1,9 @@
 -- The rows a first start needs: one company (DEMO, whose database is DEMO), one active user
 -- (admin, password 1234, stored as its MD5 as clsLogin compares it) with its salesperson row,
--- two warehouses, and the company's link to the commercial system's database (LOGO, firm 001,
--- period 01) on the SQL Server stand-in. Add rows of your own in a file of your own in this folder.
+-- two warehouses, the company's link to the commercial system's database (LOGO, firm 001,
+-- period 01) on the SQL Server stand-in, and the user's document number counters: each kind that
+-- the menus open has a series of its own (the commercial system knows a slip by series + number),
+-- starting at 1. Add rows of your own in a file of your own in this folder.
 USE NORVELIA
 INSERT INTO SIRKETLER (SIRKETADI) VALUES ('DEMO')
 INSERT INTO KULLANICILAR (KULLANICIADI, SIFRE, ADI, AKTIF, ACILISMENU, SIRANO, DEPOKODU, SIRKET, SIFRELI, KAYITTARIHI)
@@ -14,3 +16,8 @@ INSERT INTO DEPOLAR (DEPOKODU, DEPOADI) VALUES ('02', 'ŞUBE')
 INSERT INTO PLASIYERLER (PLASIYERKODU, PLASIYERADI, ACILIS, KASAKODU, PLASIYERCIKISDEPO, PLASIYERIADEDEPO,
     FIYATAMUDAHALE, ISKONTOMUDAHALE, IKINCIBIRIM, NEGATIFSATIS, SATISIPTAL, SIPARISIPTAL, TAHSILATIPTAL)
     VALUES ('admin', 'Yönetici', 'ANAMENU', '01', '01', '01', 1, 1, 0, 1, 1, 1, 1)
+INSERT INTO FISNO (EVRAKSERI, EVRAKSIRA, EVRAKTIPI, TIPI, NORMALIADE, KULLANICIKODU) VALUES ('S', '0', 'SIPARIS', 'SATIS', 'NORMAL', 'admin')
+INSERT INTO FISNO (EVRAKSERI, EVRAKSIRA, EVRAKTIPI, TIPI, NORMALIADE, KULLANICIKODU) VALUES ('F', '0', 'FATURA', 'SATIS', 'NORMAL', 'admin')
+INSERT INTO FISNO (EVRAKSERI, EVRAKSIRA, EVRAKTIPI, TIPI, NORMALIADE, KULLANICIKODU) VALUES ('M', '0', 'FATURA', 'ALIS', 'IADE', 'admin')
+INSERT INTO FISNO (EVRAKSERI, EVRAKSIRA, EVRAKTIPI, TIPI, NORMALIADE, KULLANICIKODU) VALUES ('T', '0', 'FATURA', 'SATIS', 'IADE', 'admin')
+INSERT INTO FISNO (EVRAKSERI, EVRAKSIRA, EVRAKTIPI, TIPI, NORMALIADE, KULLANICIKODU) VALUES ('D', '0', 'DEPOTRANSFER', 'ALIS', 'NORMAL', 'admin')

@@ -201,5 +201,18 @@ namespace Norvelia.Tests
             Assert.Equal(iocode, Sayi(logo, "SELECT IOCODE FROM LG_001_01_STFICHE WHERE FICHENO=@p0", fisNo));
             Assert.Equal(2.0 * iocode, Sayi(logo, "SELECT SUM(L.IOCODE) FROM LG_001_01_STLINE L, LG_001_01_INVOICE I WHERE L.INVOICEREF=I.LOGICALREF AND I.FICHENO=@p0 AND L.LINETYPE=0", fisNo));
         }
+
+        // Each kind counts in a series of its own (the user's FISNO rows): a customer return and
+        // then a sales invoice, both passed on, keep their own slips in the commercial system.
+        [Fact]
+        public void IadeSonraFatura_KendiSerileriyle_IkisiDeTicariSistemdeKalir()
+        {
+            EvrakGir("LEV4I", "FATURA", "IADE", "ALIS", "GIRIS").Close();
+            string iadeSerisi = seri, iade = seri + sira;
+            EvrakGir("LEV4F", "FATURA", "NORMAL", "SATIS", "CIKIS").Close();
+            Assert.NotEqual(iadeSerisi, seri);
+            Assert.Equal(3.0, Sayi(logo, "SELECT TRCODE FROM LG_001_01_INVOICE WHERE FICHENO=@p0", iade));
+            Assert.Equal(8.0, Sayi(logo, "SELECT TRCODE FROM LG_001_01_INVOICE WHERE FICHENO=@p0", seri + sira));
+        }
     }
 }

@@ -173,9 +173,9 @@ namespace Norvelia
             virguldenSonraOkunacakMiktarUzunluk = clsDiger.isNullToInt(clsDiger.parametrelerimizOku("ONDALIK"), 2);
             kdvDahilmi = clsDiger.isNullToInt(clsDiger.parametrelerimizOku("PERAKENDEKDVDAHIL"), 1);
             smsAktif = clsDiger.parametrelerimizOku("IRSALIYESMS") == "1" || clsDiger.parametrelerimizOku("FATURASMS") == "1";
-            // No table holds the company's currency or parcel tracking: the currency is TL and
-            // parcel tracking stays off.
+            // No table holds the company's currency: it is TL. Parcel tracking is a setting.
             sirketDovizTipi = "TL";
+            koliTakipVarmi = Properties.Settings.Default.KoliTakibi;
         }
     }
 }

@@ -96,5 +96,14 @@ namespace Norvelia.Properties {
                 this["SmsAdresi"] = value;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("False")]
+        public bool KoliTakibi {
+            get {
+                return ((bool)(this["KoliTakibi"]));
+            }
+        }
     }
 }

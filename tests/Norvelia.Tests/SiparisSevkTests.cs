@@ -20,8 +20,11 @@ namespace Norvelia.Tests
         private DialogResult mesajCevabi { set { bekci.Cevap = value; } }
         private readonly string logo, sirket;
 
+        private readonly VeritabaniSunucusu db;
+
         public SiparisSevkTests(VeritabaniSunucusu db)
         {
+            this.db = db;
             // The program is written for Turkish number formats ("1,00", "#,##0.00").
             Thread.CurrentThread.CurrentCulture = new CultureInfo("tr-TR");
             db.Giris();
@@ -221,29 +224,58 @@ namespace Norvelia.Tests
             Assert.Equal(0.0, Sayi(sirket, "SELECT COUNT(*) FROM CARIHAREKETLER2 WHERE EVRAKSERI=@p0 AND EVRAKSIRANO=@p1", seri, sira));
         }
 
-        // The parcel screen lists the parcel lines of its document only and hands back the
-        // quantity the user enters.
+        // With parcel tracking on (setting KoliTakibi, read at login), deleting a shipped line
+        // warns with the deleted quantity and opens the parcel screen of that document: its
+        // KOLI_DETAY lines only, the deleted quantity to confirm, handed back as the user enters it.
         [Fact]
-        public void KoliDetay_EvragininSatirlariniGosterir_DegisenMiktariVerir()
+        public void KoliTakibiAcikken_SatirSilinince_EvraginKoliDetayiAcilir()
         {
-            string ekle = "INSERT INTO KOLI_DETAY (EVRAKSERI, EVRAKSIRA, EVRAKTIPI, GIRISCIKISTIPI, NORMALIADE) VALUES (@p0, @p1, 'FATURA', 'CIKIS', 'NORMAL')";
-            VeritabaniSunucusu.Calistir(sirket, ekle, "KD", "1");
-            VeritabaniSunucusu.Calistir(sirket, ekle, "KD", "2");
-            frmKoliDetay.gelenEvrakSeri = "KD";
-            frmKoliDetay.gelenEvrakSira = "1";
-            frmKoliDetay.gelenEvrakTipi = "FATURA";
-            frmKoliDetay.gelenGirisCikisTipi = "CIKIS";
-            frmKoliDetay.gelenNormalIade = "NORMAL";
-            frmKoliDetay.secilenGuncellemeMiktari = 2;
-            frmKoliDetay frm = new frmKoliDetay();
-            frm.Show();
-            Assert.Single(((ListView)Alan(frm, "lvListe")).Items);
-            TextBox txtMiktar = (TextBox)Alan(frm, "txtMiktar");
-            Assert.Equal("2", txtMiktar.Text);
-            txtMiktar.Text = "1,5";
-            Cagir(frm, "btnTamam_Click");
-            frm.Close();
-            Assert.Equal(1.5f, frmKoliDetay.secilenGuncellemeMiktari);
+            SiparisEkle("SSV4", new object[] { 10, "0", 0, 3 });
+            Properties.Settings.Default["KoliTakibi"] = true;
+            db.Giris(true);
+            try
+            {
+                frmSiparisSevk sevk = SevkEkrani("SSV4");
+                Barkod(sevk, "SSV4-0-BAR");
+                Barkod(sevk, "SSV4-0-BAR");
+                Cagir(sevk, "btnKaydet_Click");
+                string seri = ((TextBox)Alan(sevk, "txtEvrakSeri")).Text, sira = ((TextBox)Alan(sevk, "txtEvrakSira")).Text;
+                // The parcels of this document and of another, as the back office writes them.
+                string ekle = "INSERT INTO KOLI_DETAY (EVRAKSERI, EVRAKSIRA, EVRAKTIPI, GIRISCIKISTIPI, NORMALIADE) VALUES (@p0, @p1, 'FATURA', 'CIKIS', 'NORMAL')";
+                VeritabaniSunucusu.Calistir(sirket, ekle, seri, sira);
+                VeritabaniSunucusu.Calistir(sirket, ekle, "KD", "1");
+
+                int koliSatirlari = -1;
+                string koliMiktari = null;
+                Timer surucu = new Timer { Interval = 100 };
+                surucu.Tick += delegate
+                {
+                    frmKoliDetay koli = Application.OpenForms.OfType<frmKoliDetay>().FirstOrDefault();
+                    if (koli == null)
+                        return;
+                    surucu.Stop();
+                    koliSatirlari = ((ListView)Alan(koli, "lvListe")).Items.Count;
+                    TextBox txtMiktar = (TextBox)Alan(koli, "txtMiktar");
+                    koliMiktari = txtMiktar.Text;
+                    txtMiktar.Text = "1,5";
+                    Cagir(koli, "btnTamam_Click");
+                };
+                surucu.Start();
+                Cagir(sevk, "btnSatirSil_Click");
+                surucu.Dispose();
+                sevk.Close();
+                Assert.True(hatalar.Count == 0, string.Join("\n", hatalar));
+                // The confirmation, then the warning to change the parcel contents.
+                Assert.Equal(2, mesajlar.Count);
+                Assert.Equal(1, koliSatirlari);
+                Assert.Equal("2", koliMiktari);
+                Assert.Equal(1.5f, frmKoliDetay.secilenGuncellemeMiktari);
+            }
+            finally
+            {
+                Properties.Settings.Default["KoliTakibi"] = false;
+                db.Giris(true);
+            }
         }
     }
 }

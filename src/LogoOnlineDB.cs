@@ -112,7 +112,11 @@ namespace Norvelia
         /// <summary>Saati Logo'nun FTIME/TIME_ biçimine çevirir (şirket veritabanındaki dbo.logodakiZaman).</summary>
         public string logodakiZaman(int saat, int dakika, int saniye) { return sayi(deger(frmGiris.connString, "SELECT dbo.logodakiZaman(@p0,@p1,@p2)", saat, dakika, saniye)).ToString(); }
 
-        /// <summary>Sipariş satırının sevk edilen miktarını (SHIPPEDAMOUNT) bu belgedeki miktara eşitler.</summary>
-        public void SiparisTeslimMiktarGuncelle(int orflineRef, float miktar) { logo("UPDATE " + donem("ORFLINE") + " SET SHIPPEDAMOUNT=@p0 WHERE LOGICALREF=@p1", miktar, orflineRef); }
+        /// <summary>
+        /// Sipariş satırının sevk edilen miktarı (SHIPPEDAMOUNT): aktarılmış bütün belgelerin bu satıra
+        /// bağlı (ORDTRANSREF) stok satırlarının toplamı. Belgenin satırı STLINE'a yazıldıktan sonra
+        /// çağrılır, miktar (bu belgedeki) o toplamın içindedir; belge yeniden aktarılınca bir kez sayılır.
+        /// </summary>
+        public void SiparisTeslimMiktarGuncelle(int orflineRef, float miktar) { logo("UPDATE " + donem("ORFLINE") + " SET SHIPPEDAMOUNT=(SELECT ISNULL(SUM(AMOUNT),0) FROM " + donem("STLINE") + " WHERE ORDTRANSREF=@p0 AND LINETYPE=0) WHERE LOGICALREF=@p0", orflineRef); }
     }
 }

@@ -178,6 +178,38 @@ namespace Norvelia.Tests
             Assert.Equal(1.0, Sayi(logo, "SELECT SHIPPEDAMOUNT FROM LG_001_01_ORFLINE WHERE LOGICALREF=@p0", satirRef[1]));
         }
 
+        // J8 in parts: an order line of 5 shipped as 3 and then 2 in two documents is shipped in
+        // full and leaves the open-order list; passing the first document on again counts it once.
+        [Fact]
+        public void SiparisIkiSevkte_TamamiSevkEdilir_AcikListedenCikar()
+        {
+            int satirRef = SiparisEkle("SSV5", new object[] { 10, "0", 0, 5 })[0];
+            string[] ilk = null;
+            foreach (int adet in new[] { 3, 2 })
+            {
+                frmSiparisSevk sevk = SevkEkrani("SSV5");
+                for (int i = 0; i < adet; i++)
+                    Barkod(sevk, "SSV5-0-BAR");
+                Cagir(sevk, "btnKaydet_Click");
+                ilk = ilk ?? new[] { ((TextBox)Alan(sevk, "txtEvrakSeri")).Text, ((TextBox)Alan(sevk, "txtEvrakSira")).Text };
+                sevk.Close();
+            }
+            Assert.True(hatalar.Count == 0 && mesajlar.Count == 0, string.Join("\n", hatalar.Concat(mesajlar)));
+            Assert.Equal(5.0, Sayi(logo, "SELECT SHIPPEDAMOUNT FROM LG_001_01_ORFLINE WHERE LOGICALREF=@p0", satirRef));
+            frmAcikSiparisListesi liste = new frmAcikSiparisListesi();
+            liste.Show();
+            Assert.DoesNotContain(((ListView)Alan(liste, "lvListe")).Items.Cast<ListViewItem>(), s => s.SubItems[2].Text == "SSV5-SIP");
+            liste.Close();
+
+            frmSiparisSevk.gelenEvrakSeri = ilk[0];
+            frmSiparisSevk.gelenEvrakSira = ilk[1];
+            frmSiparisSevk yeniden = new frmSiparisSevk();
+            yeniden.Show();
+            Cagir(yeniden, "btnKaydet_Click");
+            yeniden.Close();
+            Assert.Equal(5.0, Sayi(logo, "SELECT SHIPPEDAMOUNT FROM LG_001_01_ORFLINE WHERE LOGICALREF=@p0", satirRef));
+        }
+
         // A barcode that no item has, and an item read beyond what the order has left, are refused
         // with a message and nothing is saved.
         [Fact]

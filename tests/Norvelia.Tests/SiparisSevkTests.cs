@@ -257,8 +257,9 @@ namespace Norvelia.Tests
         }
 
         // With parcel tracking on (setting KoliTakibi, read at login), deleting a shipped line
-        // warns with the deleted quantity and opens the parcel screen of that document: its
-        // KOLI_DETAY lines only, the deleted quantity to confirm, handed back as the user enters it.
+        // warns (Mono draws the box's text, so only the box is seen) and opens the parcel screen
+        // of that document: its KOLI_DETAY lines only, the deleted quantity to confirm, handed
+        // back as the user enters it.
         [Fact]
         public void KoliTakibiAcikken_SatirSilinince_EvraginKoliDetayiAcilir()
         {

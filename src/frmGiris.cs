@@ -108,7 +108,18 @@ namespace Norvelia
             new PlasiyerBilgileri();
             clsLogin.plasiyerBilgileriYukle();
             if (chkBeniHatirla.Checked)
+            {
+                // Hatırlanan giriş bilgisayarındır (anahtarı OTURUMADI): burada hatırlanan başka kullanıcı yenisine yer açar.
+                using (SqlConnection conn = new SqlConnection(connStringNorvelia))
+                {
+                    SqlCommand komut = new SqlCommand("DELETE FROM KULLANICIHATIRLA WHERE OTURUMADI=@oturumAdi AND KULLANICIADI<>@kullaniciAdi", conn);
+                    komut.Parameters.AddWithValue("@oturumAdi", bilgisayarAdi);
+                    komut.Parameters.AddWithValue("@kullaniciAdi", kullaniciAdi);
+                    conn.Open();
+                    komut.ExecuteNonQuery();
+                }
                 login.kullaniciHatirla(kullaniciAdi, "", 1, 0, 0, dbSirket, bilgisayarAdi);
+            }
             else
                 login.kullaniciHatirlaSil(kullaniciAdi);
 

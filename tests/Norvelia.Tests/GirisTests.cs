@@ -47,7 +47,28 @@ namespace Norvelia.Tests
             Assert.Empty(VeritabaniSunucusu.KutulariKapatarak(sonraki.Show));
             Assert.Equal("admin", sonraki.Controls["txtKullaniciAdi"].Text);
             Assert.True(((CheckBox)sonraki.Controls["chkBeniHatirla"]).Checked);
-            sonraki.Close();
+
+            // A second user (a POS desk's) logs in on this computer over the remembered one, also
+            // remembered: only the user's menu opens, and the next start offers the second user.
+            VeritabaniSunucusu.Calistir(db.Baglanti("NORVELIA"), "INSERT INTO KULLANICILAR (KULLANICIADI, SIFRE, ADI, AKTIF, ACILISMENU, SIRANO, DEPOKODU, SIRKET, SIFRELI, KAYITTARIHI) " +
+                "VALUES ('kasa', '81dc9bdb52d04dc20036dbd8313ed055', 'Kasa', 1, 'POS', 2, '01', 'DEMO', 1, GETDATE())");
+            try
+            {
+                sonraki.Controls["txtKullaniciAdi"].Text = "kasa";
+                sonraki.Controls["txtSifre"].Text = "1234";
+                Assert.Equal(new[] { "POS İŞLEMLER" }, VeritabaniSunucusu.GirisTikla(sonraki));
+                frmGiris ucuncu = new frmGiris();
+                Assert.Empty(VeritabaniSunucusu.KutulariKapatarak(ucuncu.Show));
+                Assert.Equal("kasa", ucuncu.Controls["txtKullaniciAdi"].Text);
+                Assert.True(((CheckBox)ucuncu.Controls["chkBeniHatirla"]).Checked);
+                ucuncu.Close();
+            }
+            finally
+            {
+                // The session other tests share is admin's.
+                VeritabaniSunucusu.Calistir(db.Baglanti("NORVELIA"), "DELETE FROM KULLANICILAR WHERE KULLANICIADI='kasa'");
+                db.Giris(true);
+            }
         }
 
         [Fact]

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -14,9 +13,8 @@ namespace Norvelia.Tests
     public class DepoTransferTests : IDisposable
     {
         private readonly CultureInfo eskiKultur = Thread.CurrentThread.CurrentCulture;
-        private readonly List<string> hatalar = new List<string>();
-        private readonly List<string> mesajlar = new List<string>();
-        private readonly Timer bekci = new Timer { Interval = 100 };
+        // Answers message boxes with Yes and closes error screens that would block the test.
+        private readonly KutuBekcisi kutular;
         private readonly string logo, sirket;
 
         public DepoTransferTests(VeritabaniSunucusu db)
@@ -27,29 +25,12 @@ namespace Norvelia.Tests
             db.Giris();
             logo = frmGiris.ulasilacakBaglantiSorgusuLogo;
             sirket = frmGiris.connString;
-            // Answers message boxes with Yes and closes error screens that would block the test.
-            bekci.Tick += delegate
-            {
-                foreach (Form acik in Application.OpenForms.Cast<Form>().ToList())
-                    if (acik is frmException)
-                    {
-                        hatalar.Add(frmException.hataMesaji + " | " + frmException.sql);
-                        acik.Close();
-                    }
-                    else if (acik.GetType().Name.Contains("MessageBox"))
-                    {
-                        mesajlar.Add(acik.Text);
-                        acik.DialogResult = DialogResult.Yes;
-                    }
-            };
-            bekci.Start();
-            mesajlar.Clear();
-            hatalar.Clear();
+            kutular = new KutuBekcisi { Cevap = DialogResult.Yes };
         }
 
         public void Dispose()
         {
-            bekci.Dispose();
+            kutular.Dispose();
             Thread.CurrentThread.CurrentCulture = eskiKultur;
             frmGiris.clsParseDegeri = eskiKultur.NumberFormat.NumberDecimalSeparator;
         }
@@ -80,29 +61,50 @@ namespace Norvelia.Tests
             VeritabaniSunucusu.Calistir(sirket, "INSERT INTO BARKODLAR (BARKOD, STOKKODU, BIRIMADI) VALUES (@p0, @p1, 'ADET')", kod + "-BAR", kod);
         }
 
-        /// <summary>Opens the transfer screen as frmSatisNoktasiIslemleri.btnAmbar_Click does.</summary>
-        private static frmDAT TransferEkrani(string seri)
+        /// <summary>
+        /// "Ambar" on the handheld menu opens the transfer screen (modal); islem works on it, with
+        /// its own series (the slip number is series + number, kept apart from other tests'
+        /// slips), outside the timer's tick so that boxes are answered, and the screen is closed
+        /// unless islem closed it; returns whether islem closed it.
+        /// </summary>
+        private static bool TransferEkraninda(string seri, Action<frmDAT> islem)
         {
-            frmDAT.gelenEvrakSeri = "";
-            frmDAT.gelenEvrakSira = "";
-            frmDAT.evrakTipimiz = "DEPOTRANSFER";
-            frmDAT.normalIade = "NORMAL";
-            frmDAT.alisSatisTipi = "ALIS";
-            frmDAT.girisCikisTipi = "GIRIS";
-            frmDAT.tabloCariHareketler = "CARIHAREKETLER2";
-            frmDAT.gelenTabloMaster = "IRSALIYEMASTER2";
-            frmDAT.gelenTabloDetay = "STOKHAR2";
-            frmDAT.gelenMusteriKodu = "0";
-            frmDAT.gelenUnvan = "";
-            frmDAT.kdvDahilmi = 1;
-            frmDAT.priceType = 2;
-            frmDAT.gelenOdemePlani = "";
-            frmDAT.gelenIskontoKodu = "";
-            frmDAT frm = new frmDAT();
-            frm.Show();
-            // Its own series keeps the slip number (series + number) apart from other tests' slips.
-            Alan<TextBox>(frm, "txtEvrakSeri").Text = seri;
-            return frm;
+            Form menu = new frmSatisNoktasiIslemleri();
+            menu.Show();
+            Exception hata = null;
+            bool kapandi = false, islemKapadi = false;
+            using (Timer izle = new Timer { Interval = 100 })
+            {
+                izle.Tick += delegate
+                {
+                    frmDAT frm = Application.OpenForms.OfType<frmDAT>().FirstOrDefault(f => f.Visible);
+                    if (frm == null)
+                        return;
+                    izle.Stop();
+                    frm.BeginInvoke((Action)delegate
+                    {
+                        frm.FormClosed += delegate { kapandi = true; };
+                        try
+                        {
+                            Alan<TextBox>(frm, "txtEvrakSeri").Text = seri;
+                            islem(frm);
+                        }
+                        catch (Exception e)
+                        {
+                            hata = e;
+                        }
+                        islemKapadi = kapandi;
+                        if (!kapandi)
+                            frm.Close();
+                    });
+                };
+                izle.Start();
+                Cagir(menu, "btnAmbar_Click");
+            }
+            menu.Close();
+            if (hata != null)
+                throw new Exception("transfer screen", hata);
+            return islemKapadi;
         }
 
         private static double Sayi(string baglanti, string sql, params object[] degerler)
@@ -118,19 +120,21 @@ namespace Norvelia.Tests
         {
             StokEkle("DAT1-0", 10);
             StokEkle("DAT1-1", 4);
-            frmDAT frm = TransferEkrani("DTA");
-            Assert.Equal(new object[] { "01", "02" }, Alan<ComboBox>(frm, "cmbHedefDepoKodu").Items.Cast<object>());
-            Alan<ComboBox>(frm, "cmbDepoKodu").Text = "01";
-            Alan<ComboBox>(frm, "cmbHedefDepoKodu").Text = "02";
-            Alan<TextBox>(frm, "txtMiktar").Text = "2";
-            Barkod(frm, "DAT1-0-BAR");
-            Alan<TextBox>(frm, "txtMiktar").Text = "1";
-            Barkod(frm, "DAT1-1-BAR");
-            Cagir(frm, "btnKaydet_Click");
-            string sira = Alan<TextBox>(frm, "txtEvrakSira").Text;
-            frm.Close();
-            Assert.Empty(hatalar);
-            Assert.Empty(mesajlar);
+            string sira = null;
+            TransferEkraninda("DTA", frm =>
+            {
+                Assert.Equal(new object[] { "01", "02" }, Alan<ComboBox>(frm, "cmbHedefDepoKodu").Items.Cast<object>());
+                Alan<ComboBox>(frm, "cmbDepoKodu").Text = "01";
+                Alan<ComboBox>(frm, "cmbHedefDepoKodu").Text = "02";
+                Alan<TextBox>(frm, "txtMiktar").Text = "2";
+                Barkod(frm, "DAT1-0-BAR");
+                Alan<TextBox>(frm, "txtMiktar").Text = "1";
+                Barkod(frm, "DAT1-1-BAR");
+                Cagir(frm, "btnKaydet_Click");
+                sira = Alan<TextBox>(frm, "txtEvrakSira").Text;
+            });
+            Assert.Empty(kutular.Hatalar);
+            Assert.Empty(kutular.Mesajlar);
 
             string evrak = " WHERE EVRAKSERI='DTA' AND EVRAKSIRA=@p0 AND EVRAKTIPI='DEPOTRANSFER'";
             Assert.Equal(2.0, Sayi(sirket, "SELECT MIKTAR FROM STOKHAR2" + evrak + " AND STOKKODU='DAT1-0' AND DEPOKODU='01' AND HEDEFDEPO='02'", sira));
@@ -152,15 +156,18 @@ namespace Norvelia.Tests
         public void BilinmeyenBarkodReddedilir_KaydedilmedenKapatilanTransferSilinir()
         {
             StokEkle("DAT2-0", 5);
-            frmDAT frm = TransferEkrani("DTB");
-            string sira = Alan<TextBox>(frm, "txtEvrakSira").Text;
-            Barkod(frm, "DAT2-YOK");
-            Assert.Single(mesajlar);
-            Barkod(frm, "DAT2-0-BAR");
-            Assert.Equal(1.0, Sayi(sirket, "SELECT COUNT(*) FROM STOKHAR2 WHERE EVRAKSERI='DTB' AND EVRAKSIRA=@p0", sira));
-            Cagir(frm, "btnKapat2_Click");
-            Assert.Empty(hatalar);
-            Assert.True(frm.IsDisposed);
+            string sira = null;
+            bool kapandi = TransferEkraninda("DTB", frm =>
+            {
+                sira = Alan<TextBox>(frm, "txtEvrakSira").Text;
+                Barkod(frm, "DAT2-YOK");
+                Assert.Single(kutular.Mesajlar);
+                Barkod(frm, "DAT2-0-BAR");
+                Assert.Equal(1.0, Sayi(sirket, "SELECT COUNT(*) FROM STOKHAR2 WHERE EVRAKSERI='DTB' AND EVRAKSIRA=@p0", sira));
+                Cagir(frm, "btnKapat2_Click");
+            });
+            Assert.Empty(kutular.Hatalar);
+            Assert.True(kapandi);
             foreach (string tablo in new[] { "IRSALIYEMASTER2", "STOKHAR2" })
                 Assert.Equal(0.0, Sayi(sirket, "SELECT COUNT(*) FROM " + tablo + " WHERE EVRAKSERI='DTB' AND EVRAKSIRA=@p0", sira));
         }

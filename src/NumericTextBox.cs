@@ -44,7 +44,7 @@ namespace Norvelia
                 else
                     this.Text = '-'.ToString();
 
-                this.SelectionStart = this.Text.Length - PosFromEnd;
+                this.SelectionStart = Math.Max(0, this.Text.Length - PosFromEnd);
             }
             else if (DecimalChar == e.KeyChar)
             {

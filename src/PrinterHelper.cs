@@ -310,12 +310,15 @@ namespace Norvelia
                 string strDefaultPrinter = yaziciAdi;
                 if (strDefaultPrinter == "")
                     throw new Exception("No default printer is set.Printing failed!");
+                prnDoc.PrinterSettings.PrinterName = strDefaultPrinter;
                 System.IO.TextReader tr = new System.IO.StreamReader(dosyaAdi);
-                while (tr.ReadLine() != null)
+                prnData = string.Empty;
+                string satir;
+                while ((satir = tr.ReadLine()) != null)
                 {                     
-                    prnData = tr.ReadLine().ToString();                    
-                    prnDoc.PrintPage += new PrintPageEventHandler(prnDoc_PrintPage);
+                    prnData += satir + Environment.NewLine;
                 }               
+                prnDoc.PrintPage += new PrintPageEventHandler(prnDoc_PrintPage);
                 tr.Close();
                 prnDoc.Print();
                 return true;

@@ -17,8 +17,8 @@ namespace Norvelia
             bool isNew;
 
             // The named mutex is held for the whole Main call, so a second launch sees isNew false
-            // and only shows the warning. Nothing references myMutex after this line, so in an
-            // optimized build the garbage collector may reclaim it while the login form is still
+            // and only shows the warning. GC.KeepAlive after Application.Run keeps myMutex
+            // referenced, so the garbage collector cannot reclaim it while the login form is still
             // open.
             System.Threading.Mutex myMutex = new System.Threading.Mutex(true, "BribeLia", out isNew);
 
@@ -33,6 +33,7 @@ namespace Norvelia
                 // Application.Run blocks until the login form closes; when it returns, Main ends
                 // and the process exits.
                 Application.Run(new frmGiris());
+                GC.KeepAlive(myMutex);
                 
             }
             else

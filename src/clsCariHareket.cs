@@ -23,8 +23,8 @@ namespace Norvelia
 
         /// <summary>
         /// Records the running paid total and the payment date on one instalment row found by ID.
-        /// Any failure is swallowed with no message, so the caller cannot tell whether the update
-        /// happened.
+        /// Any failure is shown to the user in a message, so it is clear when the update did not
+        /// happen.
         /// </summary>
         public void taksitOde(string id, float toplamOdenen, DateTime tarihBugun)
         {
@@ -41,7 +41,7 @@ namespace Norvelia
 
                 DataTable vDataTable = vDataSet.Tables["TAKSITLER"];
                 // Find returns null when no row has this ID. The indexer on the next line then
-                // throws, and the catch swallows it silently.
+                // throws, and the catch shows the error message.
                 DataRow vDataRow = vDataTable.Rows.Find(id);
                 // This stores the total paid so far, not the amount of this payment. The caller
                 // must pass the accumulated sum.
@@ -54,7 +54,11 @@ namespace Norvelia
                 MessageBox.Show("Taksit Ödemesi Tamamlandı !!! ", "...:::Bilgilendirme:::...", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 connCls.Close();
             }
-            catch (System.Exception excep) { connCls.Close(); }
+            catch (System.Exception excep)
+            {
+                connCls.Close();
+                MessageBox.Show("TAKSITLER Odeme " + excep.Message.ToString());
+            }
         }
         /// <summary>
         /// Deletes every instalment row that matches all five keys. This removes the whole plan of
@@ -423,7 +427,11 @@ namespace Norvelia
 
 
                 }
-                catch { connCls.Close(); }
+                catch (System.Exception excep)
+                {
+                    connCls.Close();
+                    MessageBox.Show("CARIHAREKET Kaydet " + excep.Message.ToString());
+                }
 
             }
             else//////////////////Degısım

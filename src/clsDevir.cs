@@ -73,9 +73,9 @@ namespace Norvelia
 
             try
             {
-                // The check matches on every key column plus FIYAT and OZELKOD. A row that differs
-                // only in price is treated as absent, and the insert path is taken.
-                if (!stokFiyatiVarmi(stokKodu, birimAdi, subeKodu, kdvDahilmi, musteriKodu, baslangicTarihi, bitisTarihi, tipi, dovizTipi, siraNo, fiyat, ozelKod))
+                // The check matches on every key column plus OZELKOD, but not FIYAT. A row that
+                // differs only in price is treated as present, and the update path is taken.
+                if (!stokFiyatKaydiVarmi(stokKodu, birimAdi, subeKodu, kdvDahilmi, musteriKodu, baslangicTarihi, bitisTarihi, tipi, dovizTipi, siraNo, ozelKod))
                 {
                     try
                     {
@@ -138,6 +138,11 @@ namespace Norvelia
                             cmd.ExecuteNonQuery();
                             baglanti.Close();
                         }
+                        catch (SqlException ex)
+                        {
+                            baglanti.Close();
+                            clsDiger.sqlExceptionGoster(ex, komut, "Stok fiyat listesi kaydet", "clsDevir");
+                        }
                         catch
                         {
                             baglanti.Close();
@@ -148,7 +153,7 @@ namespace Norvelia
                 {
                     // This re-runs the same existence query, so a second round trip is made before
                     // the update.
-                    if (stokFiyatiVarmi(stokKodu, birimAdi, subeKodu, kdvDahilmi, musteriKodu, baslangicTarihi, bitisTarihi, tipi, dovizTipi, siraNo, fiyat, ozelKod))
+                    if (stokFiyatKaydiVarmi(stokKodu, birimAdi, subeKodu, kdvDahilmi, musteriKodu, baslangicTarihi, bitisTarihi, tipi, dovizTipi, siraNo, ozelKod))
                     {
                         try
                         {
@@ -159,18 +164,17 @@ namespace Norvelia
                             komut = "UPDATE STOK_FIYAT_LISTELERI SET FIYAT=@fiyat WHERE STOKKODU=@stokKodu AND BIRIMLER=@birimAdi AND SUBEKODU=@subeKodu AND KDVDAHIL=@kdvDahil AND MUSTERIKODU=@musteriKodu AND BASLANGICTARIHI=@baslangic AND BITISTARIHI=@bitis AND TIPI=@tipi AND DOVIZTIPI=@dovizTipi";
 
                             SqlCommand cmd = new SqlCommand(komut, baglanti);
-                            // The price is sent without the comma-to-dot swap used in the insert
-                            // path, so it carries the culture's decimal separator.
-                            cmd.Parameters.AddWithValue("@fiyat", fiyat.ToString());
+                            // The price gets the same comma-to-dot swap used in the insert path.
+                            cmd.Parameters.AddWithValue("@fiyat", fiyat.ToString().Replace(",", "."));
                             cmd.Parameters.AddWithValue("@stokKodu", stokKodu);
                             cmd.Parameters.AddWithValue("@birimAdi", birimAdi);
                             cmd.Parameters.AddWithValue("@subeKodu", subeKodu);
                             cmd.Parameters.AddWithValue("@kdvDahil", kdvDahilmi.ToString());
                             cmd.Parameters.AddWithValue("@musteriKodu", musteriKodu);
-                            // Both dates use month-first text with a 00:00:00 time, including the
-                            // end date.
+                            // Both dates use month-first text; the end date carries the 23:59:29
+                            // time that the insert writes.
                             cmd.Parameters.AddWithValue("@baslangic", baslangicTarihi.ToString("MM/dd/yyyy  00:00:00"));
-                            cmd.Parameters.AddWithValue("@bitis", bitisTarihi.ToString("MM/dd/yyyy  00:00:00"));
+                            cmd.Parameters.AddWithValue("@bitis", bitisTarihi.ToString("MM/dd/yyyy  23:59:29"));
                             cmd.Parameters.AddWithValue("@tipi", tipi.ToString());
                             cmd.Parameters.AddWithValue("@dovizTipi", dovizTipi);
                             cmd.ExecuteNonQuery();
@@ -185,7 +189,7 @@ namespace Norvelia
                                 baglanti.Open();
                                 komut = "UPDATE STOK_FIYAT_LISTELERI SET FIYAT=@fiyat WHERE STOKKODU=@stokKodu AND BIRIMLER=@birimAdi AND SUBEKODU=@subeKodu AND KDVDAHIL=@kdvDahil AND MUSTERIKODU=@musteriKodu AND BASLANGICTARIHI=@baslangic AND BITISTARIHI=@bitis AND TIPI=@tipi AND DOVIZTIPI=@dovizTipi";
                                 SqlCommand cmd = new SqlCommand(komut, baglanti);
-                                cmd.Parameters.AddWithValue("@fiyat", fiyat.ToString());
+                                cmd.Parameters.AddWithValue("@fiyat", fiyat.ToString().Replace(",", "."));
                                 cmd.Parameters.AddWithValue("@stokKodu", stokKodu);
                                 cmd.Parameters.AddWithValue("@birimAdi", birimAdi);
                                 cmd.Parameters.AddWithValue("@subeKodu", subeKodu);
@@ -194,7 +198,7 @@ namespace Norvelia
                                 // This is the fallback with day-first text, tried once after the
                                 // month-first update fails.
                                 cmd.Parameters.AddWithValue("@baslangic", baslangicTarihi.ToString("dd-MM-yyyy  00:00:00"));
-                                cmd.Parameters.AddWithValue("@bitis", bitisTarihi.ToString("dd-MM-yyyy  00:00:00"));
+                                cmd.Parameters.AddWithValue("@bitis", bitisTarihi.ToString("dd-MM-yyyy  23:59:29"));
                                 cmd.Parameters.AddWithValue("@tipi", tipi.ToString());
                                 cmd.Parameters.AddWithValue("@dovizTipi", dovizTipi);
                                 cmd.ExecuteNonQuery();
@@ -314,6 +318,43 @@ namespace Norvelia
             }
 
             return cevap;
+        }
+
+        /// <summary>
+        /// Returns true when a price row exists for the key columns and OZELKOD, whatever its
+        /// price. Year-first date text is tried first, then day-first.
+        /// </summary>
+        private bool stokFiyatKaydiVarmi(string stokKodu, string birimler, string subeKodu, int kdvDahilmi, string musteriKodu, DateTime baslangicTarihi, DateTime bitisTarihi, int tipi, string dovizTipi, string siraNo, string ozelKod)
+        {
+            foreach (string bicim in new string[] { "yyyy-MM-dd", "dd-MM-yyyy" })
+            {
+                SqlConnection baglanti = new SqlConnection(frmGiris.connString);
+                try
+                {
+                    baglanti.Open();
+                    SqlCommand komut = new SqlCommand("SELECT COUNT(*) FROM STOK_FIYAT_LISTELERI WHERE STOKKODU=@stokKodu AND BIRIMLER=@birimler AND SUBEKODU=@subeKodu AND KDVDAHIL=@kdvDahil AND MUSTERIKODU=@musteriKodu AND BASLANGICTARIHI=@baslangic AND BITISTARIHI=@bitis AND TIPI=@tipi AND DOVIZTIPI=@dovizTipi AND SIRANO=@siraNo AND OZELKOD=@ozelKod", baglanti);
+                    komut.Parameters.AddWithValue("@stokKodu", stokKodu);
+                    komut.Parameters.AddWithValue("@birimler", birimler);
+                    komut.Parameters.AddWithValue("@subeKodu", subeKodu);
+                    komut.Parameters.AddWithValue("@kdvDahil", kdvDahilmi.ToString());
+                    komut.Parameters.AddWithValue("@musteriKodu", musteriKodu);
+                    komut.Parameters.AddWithValue("@baslangic", baslangicTarihi.ToString(bicim + " 00:00:00"));
+                    komut.Parameters.AddWithValue("@bitis", bitisTarihi.ToString(bicim + " 23:59:29"));
+                    komut.Parameters.AddWithValue("@tipi", tipi.ToString());
+                    komut.Parameters.AddWithValue("@dovizTipi", dovizTipi);
+                    komut.Parameters.AddWithValue("@siraNo", siraNo);
+                    komut.Parameters.AddWithValue("@ozelKod", ozelKod);
+                    return Convert.ToInt32(komut.ExecuteScalar()) != 0;
+                }
+                catch (SqlException)
+                {
+                }
+                finally
+                {
+                    baglanti.Close();
+                }
+            }
+            return false;
         }
 
         /// <summary>

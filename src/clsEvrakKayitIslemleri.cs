@@ -70,6 +70,7 @@ namespace Norvelia
                 // "0".
                 if (dovizKuru == 0) dovizKuru = 1;
                 if (depoKodu == "") depoKodu = "0";
+                cevap = true;
 
             }
             catch
@@ -110,9 +111,10 @@ namespace Norvelia
                 try
                 {
                     cn.Open();
-                    string sqs = "SELECT * FROM " + detayTabloAdi + " WHERE EVRAKSIRA=@evrakSeri AND TIPI=@tipi AND NORMALIADE=@normalIade AND EVRAKTIPI=@evrakTipi";
+                    string sqs = "SELECT * FROM " + detayTabloAdi + " WHERE EVRAKSERI=@evrakSeri AND EVRAKSIRA=@evrakSira AND TIPI=@tipi AND NORMALIADE=@normalIade AND EVRAKTIPI=@evrakTipi";
                     SqlCommand komut_Select = new SqlCommand(sqs, cn);
                     komut_Select.Parameters.AddWithValue("@evrakSeri", evrakSeri ?? "");
+                    komut_Select.Parameters.AddWithValue("@evrakSira", evrakSira ?? "");
                     komut_Select.Parameters.AddWithValue("@tipi", alisSatisTipi ?? "");
                     komut_Select.Parameters.AddWithValue("@normalIade", normalIade ?? "");
                     komut_Select.Parameters.AddWithValue("@evrakTipi", evrakTipi ?? "");
@@ -337,6 +339,7 @@ namespace Norvelia
                 // This writes a log line such as "A-12-FATURA-0 C001 . Kayıt Edildi.İptal
                 // Durumu:0", built from seri, sira, type, return flag, customer and cancel flag.
                 clsDiger.kayitKaydet(evrakSeri + "-" + evrakSira + "-" + ETipi + "-" + normalIade + " " + musteriKodu + " . Kayıt Edildi.İptal Durumu:" + iptal, ETipi);
+                cevap = true;
 
             }
             catch

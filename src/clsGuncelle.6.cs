@@ -31,9 +31,9 @@ namespace Norvelia
 
         public void guncellemeTablosunaYaz(string aciklama, string modulAdi)
         {
-            if (!tabloVarmi("SISTEMGUNCELLEME"))
+            if (!tabloVarmi("GUNCELLEMELER"))
             {
-                string parameter = "CREATE TABLE [dbo].[SISTEMGUNCELLEME]([ID] [int] IDENTITY(1,1) NOT NULL, [PARAMETREADI] [nvarchar](100) NOT NULL, [DEGER] [int] NULL, PRIMARY KEY(PARAMETREADI))";
+                string parameter = "CREATE TABLE [dbo].[GUNCELLEMELER]([ID] [int] IDENTITY(1,1) PRIMARY KEY NOT NULL,[TARIH] DATETIME NOT NULL,[ACIKLAMA] NVARCHAR (255) NOT NULL,[MODUL] NVARCHAR (50) NOT NULL)";
                 sqlCalistir(parameter, false);
             }
             SQLCalistir("INSERT INTO GUNCELLEMELER (TARIH,ACIKLAMA,MODUL) VALUES ('" +

@@ -79,10 +79,10 @@ namespace Norvelia
                 try
                 {
                     sayi += "0000";
-                    deger = float.Parse(sayi.Substring(0, sayiVirgulindex)).ToString();
+                    deger = decimal.Parse(sayi.Substring(0, sayiVirgulindex)).ToString();
 
                     //Virgülden sonraki verinin boyutunu alıyorum
-                    virgulden_sonrasi_len = sayi.Length - deger.Length - 1;
+                    virgulden_sonrasi_len = sayi.Length - sayiVirgulindex - 1;
 
                     //Girilen uzunluğu geçiyorsa o uzunlukta alıyoruz, yoksa kendi boyutunda alıyoruz
                     if (virgulden_sonrasi_len > uzunluk)

@@ -66,9 +66,10 @@ namespace Norvelia
 
                     clsDiger.logKaydet(""+evrakseri+"-"+evraksira+"-"+musteriKodu+"-"+aciklama+"-"+aciklama2+"-"+kasaKodu+"-"+alacak+"--"+borc+"- Carihareket Kaydı yapıldı", "clsKasa.cariHareketKaydet");
                 }
-                catch
+                catch (Exception ex)
                 {
                     this.connCls.Close();
+                    MessageBox.Show("CARIHAREKETLER Kaydet" + ex.Message.ToString());
                 }
 
             }
@@ -80,7 +81,7 @@ namespace Norvelia
                     String SQL_myCommand;
                     if (alacak == 0 && borc == 0)
                     {
-                        SQL_myCommand = "DELETE FROM CARIHAREKETLER WHERE EVRAKSERI=@evrakseri AND EVRAKSIRANO=@evraksira AND MUSTERIKODU=@musteriKodu AND ACIKLAMA=@aciklama";
+                        SQL_myCommand = "DELETE FROM CARIHAREKETLER WHERE EVRAKSERI=@evrakseri AND EVRAKSIRANO=@evraksira AND MUSTERIKODU=@musteriKodu AND ACIKLAMA=@aciklama AND PORTFOYNO=" + portFoyNumarasi;
                     }
                     else
                     {
@@ -101,9 +102,10 @@ namespace Norvelia
 
                     clsDiger.logKaydet("" + evrakseri + "-" + evraksira + "-" + musteriKodu + "-" + aciklama + "-" + aciklama2 + "-" + kasaKodu + "-" + alacak + "--" + borc + "-"+SQL_myCommand+"- Carihareket Kaydı değiştirildi", "clsKasa.cariHareketKaydet");
                 }
-                catch
+                catch (Exception ex)
                 {
                     this.connCls.Close();
+                    MessageBox.Show("CARIHAREKETLER Kaydet" + ex.Message.ToString());
                 }
             }
         }
@@ -146,7 +148,7 @@ namespace Norvelia
             try
             {
                 float miktar = 0;
-                miktar = this.kasayaGirenMiktarTariheGoreDovizliCH(kasaKodu, baslangicTarihi,bitisTarihi) - this.kasadanCikanMiktarTariheGoreDovizliCHTerminal(kasaKodu, baslangicTarihi,bitisTarihi);
+                miktar = this.kasayaGirenMiktarTariheGoreDovizliCHTerminal(kasaKodu, baslangicTarihi,bitisTarihi) - this.kasadanCikanMiktarTariheGoreDovizliCHTerminal(kasaKodu, baslangicTarihi,bitisTarihi);
                 return miktar;
             }
             catch
@@ -154,6 +156,25 @@ namespace Norvelia
                 return 0;
             }
 
+        }
+        private float kasayaGirenMiktarTariheGoreDovizliCHTerminal(string kasaKodu, string baslangicTarihi, string bitisTarihi)
+        {
+            try
+            {
+                this.connCls.Open();
+                SqlCommand myCommand = new SqlCommand("SELECT SUM(ALACAK/DOVIZKURU) AS MIKTAR FROM CARIHAREKETLER2 WHERE KASAKODU=@kasaKodu AND KAYITZAMANI BETWEEN @baslangicTarihi AND @bitisTarihi AND HAREKETTURU='A' AND IPTAL=0", this.connCls);
+                myCommand.Parameters.AddWithValue("@kasaKodu", kasaKodu ?? "");
+                myCommand.Parameters.AddWithValue("@baslangicTarihi", baslangicTarihi ?? "");
+                myCommand.Parameters.AddWithValue("@bitisTarihi", bitisTarihi ?? "");
+                object sonuc = myCommand.ExecuteScalar();
+                this.connCls.Close();
+                return (sonuc == null || sonuc == DBNull.Value) ? 0 : float.Parse(sonuc.ToString());
+            }
+            catch
+            {
+                this.connCls.Close();
+                return 0;
+            }
         }
         public float kasayaGirenMiktarTariheGoreCHTerminal(string kasaKodu, string baslangicTarihi, string bitisTarihi)
         {
@@ -1922,11 +1943,11 @@ namespace Norvelia
                 try
                 {
                     this.connCls.Open();
-                    SqlDataAdapter adaptor = new SqlDataAdapter("SELECT * FROM CARIHAREKETLER WHERE ID='" + id + "'", frmGiris.connString);
+                    SqlDataAdapter adaptor = new SqlDataAdapter("SELECT * FROM " + tabloCarihareket + " WHERE ID='" + id + "'", frmGiris.connString);
                     DataSet ds1 = new DataSet("Norvelia");
-                    adaptor.FillSchema(ds1, SchemaType.Source, "CARIHAREKETLER");
-                    adaptor.Fill(ds1, "CARIHAREKETLER");
-                    DataTable dt1 = ds1.Tables["CARIHAREKETLER"];
+                    adaptor.FillSchema(ds1, SchemaType.Source, tabloCarihareket);
+                    adaptor.Fill(ds1, tabloCarihareket);
+                    DataTable dt1 = ds1.Tables[tabloCarihareket];
 
                     DataRow yeniSatir = dt1.Rows.Find(id);
 
@@ -1970,7 +1991,7 @@ namespace Norvelia
                     yeniSatir["ODENENTUTAR"] = odenenTutar;
 
                     SqlCommandBuilder cb = new SqlCommandBuilder(adaptor);
-                    adaptor.Update(ds1, "CARIHAREKETLER");
+                    adaptor.Update(ds1, tabloCarihareket);
                     System.Windows.Forms.MessageBox.Show("Kayıt Güncellendi.", "...:::Bilgilendirme:::...", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     this.connCls.Close();
 

@@ -372,7 +372,7 @@ namespace Norvelia
                 try
                 {
                     sayi += "000000000000000";
-                    ilkKisim = float.Parse(sayi.Substring(0, virgul)).ToString();
+                    ilkKisim = decimal.Parse(sayi.Substring(0, virgul)).ToString();
                     virgulKaec = sayi.Length - ilkKisim.Length - 1;
                     if (virgulKaec <= uzunluk)
                     {
@@ -430,6 +430,7 @@ namespace Norvelia
             catch
             {
                 connCls.Close();
+                throw;
             }
             return kur;
         }

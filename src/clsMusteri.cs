@@ -1410,15 +1410,15 @@ namespace Norvelia
             try
             {
 
-                if (musteriAdresleriVarmi(musteriKodu.Trim(), sevkMusteriKodu, ""))
+                if (musteriAdresleriVarmi(sevkMusteriKodu.Trim(), musteriKodu, ""))
                 {
                     SqlCommand cmdSil = new SqlCommand("DELETE FROM MUSTERIADRESLERI WHERE MUSTERIKODU=@MUSTERIKODU AND SEVKMUSTERIKODU=@SEVKMUSTERIKODU");
-                    cmdSil.Parameters.AddWithValue("@MUSTERIKODU", musteriKodu ?? "");
-                    cmdSil.Parameters.AddWithValue("@SEVKMUSTERIKODU", sevkMusteriKodu ?? "");
+                    cmdSil.Parameters.AddWithValue("@MUSTERIKODU", sevkMusteriKodu ?? "");
+                    cmdSil.Parameters.AddWithValue("@SEVKMUSTERIKODU", musteriKodu ?? "");
                     komutCalistir(cmdSil, 0, "SQLCalistir", "clsMusteri");
                 }
 
-                if (!musteriAdresleriVarmi(musteriKodu.Trim(), sevkMusteriKodu.ToString(), ""))
+                if (!musteriAdresleriVarmi(sevkMusteriKodu.Trim(), musteriKodu, ""))
                 {
                     int kayitNo = 0;
 
@@ -1427,7 +1427,7 @@ namespace Norvelia
                     else
                         kayitNo = musteriAdresNo(sevkMusteriKodu);
 
-                    if (anaCarimi == 0 && kayitNo == 0)
+                    if (anaCarimi == 0 && kayitNo == 0 && musteriKodu != sevkMusteriKodu)
                     {
                         //Ana cari değilse ve henüz adres kaydı yoksa 0 sıralı adres bilgileri kullanılıyor.
                         adres = musteriAdresiNe("0", musteriKodu);

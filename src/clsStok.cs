@@ -636,6 +636,7 @@ namespace Norvelia
                         DataRow satir = SAYIMGUNUSONUCLARI_TABLE.NewRow();
                         satir[ "STOKKODU" ] = stokKodu;
                         satir[ "DEPOKODU" ] = depoKodu;
+                        satir[ "TARIH" ] = tarih.Date;
                         satir[ "MIKTAR" ] = miktar;
                         satir[ "BIRIMKODU" ] = birimKodu;
                         satir[ "DEPOKODU" ] = depoKodu;
@@ -661,10 +662,9 @@ namespace Norvelia
                     float toplamMiktar = miktar + stokDurumu;
 
                     // Replacing the comma keeps a decimal point in SQL when the culture writes
-                    // decimals with a comma. Example: 12,5 becomes 12.5. The update does not
-                    // filter on TARIH, so every date's row for that stock, warehouse and unit gets
-                    // the new total.
-                    string sorgu2 = "UPDATE SAYIMGUNUSONUCLARI SET MIKTAR=" + toplamMiktar.ToString().Replace( ",", "." ) + " WHERE STOKKODU=@stokKodu AND DEPOKODU=@depoKodu AND BIRIMKODU=@birimKodu";
+                    // decimals with a comma. Example: 12,5 becomes 12.5. The update filters on
+                    // TARIH, so only that date's row for the stock, warehouse and unit changes.
+                    string sorgu2 = "UPDATE SAYIMGUNUSONUCLARI SET MIKTAR=" + toplamMiktar.ToString().Replace( ",", "." ) + " WHERE STOKKODU=@stokKodu AND DEPOKODU=@depoKodu AND BIRIMKODU=@birimKodu AND TARIH='" + string.Format( "{0:yyyy-MM-dd 00:00:00}", tarih ) + "'";
 
                     SqlCommand komut2 = new SqlCommand( sorgu2, connCls );
                     komut2.Parameters.Add( parametre( "@stokKodu", stokKodu ) );
@@ -682,9 +682,9 @@ namespace Norvelia
 
 
         /// <summary>
-        /// Adds a counted quantity to a count slip. The lookup finds existing lines by barcode
-        /// only, and the update then narrows by stock, customer, sales rep, barcode, slip and
-        /// series. A quantity of 0 is skipped in neither branch but adds nothing.
+        /// Adds a counted quantity to a count slip. The lookup and the update both match existing
+        /// lines by barcode, slip and series. A quantity of 0 is skipped in neither branch but
+        /// adds nothing.
         /// </summary>
         public void sayimKaydet( string barkod, string stokKodu, string musteriKodu, DateTime tarih, float miktar, string birimKodu, string depoKodu, string plasiyerKodu, string evrakSeri, string fisno )
         {
@@ -734,12 +734,14 @@ namespace Norvelia
                 }
                 else
                 {
-                    // Unlike the insert branch, this path has no try; a SQL error here reaches the
-                    // caller.
+                    // Unlike the insert branch, a SQL error here reaches the caller; the finally
+                    // still closes connCls.
+                    try
+                    {
                     connCls.Open();
                     float toplamMiktar = miktar + stokDurumu;
 
-                    string sorgu2 = "UPDATE SAYIM SET MIKTAR=" + toplamMiktar.ToString().Replace( ",", "." ) + " WHERE AKTARILDI=0 AND STOKKODU=@stokKodu AND MUSTERIKODU=@musteriKodu AND PLASIYERKODU=@plasiyerKodu AND BARKOD=@barkod AND FISNO=@fisno AND EVRAKSERI=@evrakSeri";
+                    string sorgu2 = "UPDATE SAYIM SET MIKTAR=" + toplamMiktar.ToString().Replace( ",", "." ) + " WHERE AKTARILDI=0 AND BARKOD=@barkod AND FISNO=@fisno AND EVRAKSERI=@evrakSeri";
 
                     SqlCommand komut2 = new SqlCommand( sorgu2, connCls );
                     komut2.Parameters.Add( parametre( "@stokKodu", stokKodu ) );
@@ -749,8 +751,11 @@ namespace Norvelia
                     komut2.Parameters.Add( parametre( "@fisno", fisno ) );
                     komut2.Parameters.Add( parametre( "@evrakSeri", evrakSeri ) );
                     komut2.ExecuteNonQuery();
-
+                    }
+                    finally
+                    {
                     connCls.Close();
+                    }
 
                 }
 
@@ -1384,8 +1389,8 @@ namespace Norvelia
 
                 satir[ "MUSTERIKODU" ] = musteriKodu;
                 satir[ "DEPOKODU" ] = depoKodu;
-                // HEDEFDEPO is set from depoKodu; the hedefdepo argument is not used.
-                satir[ "HEDEFDEPO" ] = depoKodu;
+                // HEDEFDEPO is set from the hedefdepo argument.
+                satir[ "HEDEFDEPO" ] = hedefdepo;
                 satir[ "PLASIYERKODU" ] = plasiyerKodu;
                 // EvrakSiraNoBul opens its own connection, so it does not clash with the open
                 // connCls.
@@ -1553,8 +1558,8 @@ namespace Norvelia
 
         /// <summary>
         /// Inserts or updates an OZELKODLAR row without messages. The existence check includes
-        /// plasiyerKodu, but the update loads by KOD only. The insert branch leaves PLASIYERKODU
-        /// unset.
+        /// plasiyerKodu, but the update loads by KOD only. The insert branch also stores
+        /// PLASIYERKODU.
         /// </summary>
         public void ozelKodKaydetMesajVermeden( string ozelKod, string aciklama, string modulKodu, string plasiyerKodu )
         {
@@ -1572,6 +1577,7 @@ namespace Norvelia
                     satir[ "KOD" ] = ozelKod;
                     satir[ "ACIKLAMA" ] = aciklama;
                     satir[ "MODULKODU" ] = modulKodu;
+                    satir[ "PLASIYERKODU" ] = plasiyerKodu;
 
 
                     OZELKODLAR_TABLE.Rows.Add( satir );
@@ -2332,8 +2338,8 @@ namespace Norvelia
         }
 
         /// <summary>
-        /// Inserts a main unit when its code is new. The else branch looks up by birimAdi, so a
-        /// name that is not also a code skips the update.
+        /// Inserts a main unit when its code is new. The else branch renames the unit with that
+        /// code.
         /// </summary>
         public void anaBirimKaydet( string birimAdi, string birimKodu )
         {
@@ -2363,7 +2369,7 @@ namespace Norvelia
                     cmd.Update( ds, "ANABIRIMLER" );
                     connCls.Close();
                 }
-                else if ( anaBirimVarmi( birimAdi.Trim() ) )
+                else if ( anaBirimVarmi( birimKodu.Trim() ) )
                 {
                     SQLCalistir( "UPDATE ANABIRIMLER SET BIRIMADI=@birimAdi WHERE BIRIMKODU=@birimKodu", 0,
                         parametre( "@birimAdi", birimAdi ), parametre( "@birimKodu", birimKodu ) );
@@ -2400,6 +2406,7 @@ namespace Norvelia
             }
             catch ( SqlException s )
             {
+                connCls.Close();
                 clsDiger.sqlExceptionGoster( s, sorgu, "BIRIMLER SIRANO bulma", "clsstok" );
                 return 1;
             }
@@ -2775,9 +2782,9 @@ namespace Norvelia
                 {
                     if ( !stokHareketGormusmu( stokKodu, birimKodu ) )
                     {
-                        // Here pay and payda are written with the culture's decimal separator,
-                        // unlike the other updates.
-                        SQLCalistir( "UPDATE BIRIMLER SET EN='" + en.ToString().Replace( ",", "." ) + "',BOY='" + boy.ToString().Replace( ",", "." ) + "',YUKSEKLIK='" + yukseklik.ToString().Replace( ",", "." ) + "',AGIRLIK='" + agirlik.ToString().Replace( ",", "." ) + "',DESI='" + desi.ToString().Replace( ",", "." ) + "',PAY='" + pay + "',PAYDA='" + payda + "' WHERE BIRIMKODU=@birimKodu AND STOKKODU=@stokKodu AND SIRANO=@siraNo ", 0,
+                        // Here pay and payda are written with a decimal point, like the other
+                        // updates.
+                        SQLCalistir( "UPDATE BIRIMLER SET EN='" + en.ToString().Replace( ",", "." ) + "',BOY='" + boy.ToString().Replace( ",", "." ) + "',YUKSEKLIK='" + yukseklik.ToString().Replace( ",", "." ) + "',AGIRLIK='" + agirlik.ToString().Replace( ",", "." ) + "',DESI='" + desi.ToString().Replace( ",", "." ) + "',PAY='" + pay.ToString().Replace( ",", "." ) + "',PAYDA='" + payda.ToString().Replace( ",", "." ) + "' WHERE BIRIMKODU=@birimKodu AND STOKKODU=@stokKodu AND SIRANO=@siraNo ", 0,
                             birimParametreleri( birimAdi, birimKodu, anaBirimKodu, stokKodu, siraNo, barkod, "" ) );
 
                     }

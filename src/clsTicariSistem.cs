@@ -343,6 +343,7 @@ namespace Norvelia
             catch
             {
                 connClsMob.Close();
+                throw;
             }
         }
 

@@ -138,6 +138,19 @@ namespace Norvelia
             if (doviz == 0) doviz = 1;
 
 
+            if (txtEvrakSeri.Text == "")
+            {
+                MessageBox.Show("Evrak Seri Giriniz", "...:::Uyarı:::...");
+                txtEvrakSeri.Focus();
+                return;
+            }
+            if (txtEvrakSira.Text == "")
+            {
+                MessageBox.Show("Evrak Sıra Giriniz", "...:::Uyarı:::...");
+                txtEvrakSira.Focus();
+                return;
+            }
+
             SqlConnection con = new SqlConnection(frmGiris.connString);
             con.Open();
 
@@ -279,8 +292,8 @@ namespace Norvelia
                 STISK4FIAT = doviz * STISK3FIAT;
                 STISK5FIAT = STISK3FIAT;
 
-                // The series and number checks run once per line, inside the loop. When either one
-                // is empty, the line is not written and a warning appears for every row read.
+                // The series and number checks run once per line, inside the loop. The method
+                // returns before the loop when either one is empty, so the line is always written here.
                 if (txtEvrakSeri.Text == "")
                 {
                     MessageBox.Show("Evrak Seri Giriniz", "...:::Uyarı:::...");

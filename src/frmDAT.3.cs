@@ -77,15 +77,21 @@ namespace Norvelia
                         // different trigger name.
                         cmdSilFiche.CommandText = "DISABLE TRIGGER " + frmGiris.sirketDonemi.Replace("LG_", "LG_STLINE_DEL_") + frmGiris.calismaDonemi.Replace("_", "") + " ON " + frmGiris.sirketDonemi + frmGiris.calismaDonemi + "STLINE;";
                         cmdSilFiche.ExecuteNonQuery();
-                        // Lines are deleted before their header so no line row is left pointing at
-                        // a missing slip reference while the header delete runs.
-                        cmdSilFiche.CommandText = sorLineSil;
-                        cmdSilFiche.ExecuteNonQuery();
-                        cmdSilFiche.CommandText = sorFicheSil;
-                        cmdSilFiche.ExecuteNonQuery();
-                        cmdSilFiche.CommandText = "ENABLE TRIGGER " + frmGiris.sirketDonemi.Replace("LG_", "LG_STLINE_DEL_") + frmGiris.calismaDonemi.Replace("_", "") + " ON " + frmGiris.sirketDonemi + frmGiris.calismaDonemi + "STLINE;";
-                        cmdSilFiche.ExecuteNonQuery();
-                        baglaSilFiche.Close();
+                        try
+                        {
+                            // Lines are deleted before their header so no line row is left pointing at
+                            // a missing slip reference while the header delete runs.
+                            cmdSilFiche.CommandText = sorLineSil;
+                            cmdSilFiche.ExecuteNonQuery();
+                            cmdSilFiche.CommandText = sorFicheSil;
+                            cmdSilFiche.ExecuteNonQuery();
+                        }
+                        finally
+                        {
+                            cmdSilFiche.CommandText = "ENABLE TRIGGER " + frmGiris.sirketDonemi.Replace("LG_", "LG_STLINE_DEL_") + frmGiris.calismaDonemi.Replace("_", "") + " ON " + frmGiris.sirketDonemi + frmGiris.calismaDonemi + "STLINE;";
+                            cmdSilFiche.ExecuteNonQuery();
+                            baglaSilFiche.Close();
+                        }
 
                         evrakRefNo = 0;
                     }

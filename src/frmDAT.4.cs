@@ -683,9 +683,11 @@ namespace Norvelia
             {
                 // Only SqlException is caught here. Any other exception leaves this method with
                 // both connections still open. After a SQL error, rows already inserted for
-                // earlier lines stay in STLINE, and the user sees only the server message.
+                // earlier lines stay in STLINE; the server message is shown and the error is
+                // passed on to the caller.
                 kalemlerc.Close();
                 MessageBox.Show(se.Message);
+                throw;
             }
         }
     }

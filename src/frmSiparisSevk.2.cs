@@ -365,6 +365,11 @@ namespace Norvelia
             fatReader2.Close();
             fatConnection2.Close();
 
+            if (txtEvrakSeri.Text == "" || txtEvrakSira.Text == "")
+            {
+                return;
+            }
+
             float masterKdv1 = 0f, masterKdv2 = 0f, masterKdv3 = 0f, masterKdv4 = 0f, masterKdv5 = 0f;
             float masterKdv1Toplam = 0f, masterKdv2Toplam = 0f, masterKdv3Toplam = 0f, masterKdv4Toplam = 0f, masterKdv5Toplam = 0f;
 
@@ -677,6 +682,7 @@ namespace Norvelia
             // float.Parse in the current culture.
             txtGenelToplam.Text = String.Format("{0:#,##0.00}", genelToplam);
             txtFaturaAltiiskontoToplam.Text = String.Format("{0:#,##0.00}", faturaAltiIskontoTutari);
+            txtSonFaturaToplam.Text = String.Format("{0:#,##0.00}", sonFaturaToplami);
         }
 
         #endregion

@@ -17,9 +17,11 @@ using System.Windows.Forms;
                 {
                     silButonunaBastimi = true;
                     clsDiger.sqlCalistir("DELETE FROM " + gelenTabloDetay + " WHERE ID=" + secilenSatirID, false);
-                    if (secilenBagliSiparisID > 0)
+                    // The order line's shipped amount holds this line only once the document has
+                    // been passed on to the commercial system.
+                    if (secilenBagliSiparisID > 0 && mob.evrakMasterLogodaVarmiFatura(txtEvrakSeri.Text + txtEvrakSira.Text) > 0)
                     {
-                        LogoOnlineDB.sqlCalistir("UPDATE " + frmGiris.sirketDonemi + frmGiris.calismaDonemi + "ORFLINE SET SHIPPEDAMOUNT=0 WHERE LOGICALREF=" + secilenBagliSiparisID, false);
+                        LogoOnlineDB.sqlCalistir("UPDATE " + frmGiris.sirketDonemi + frmGiris.calismaDonemi + "ORFLINE SET SHIPPEDAMOUNT=SHIPPEDAMOUNT-(" + Convert.ToString(secilenMiktar, System.Globalization.CultureInfo.InvariantCulture) + ") WHERE LOGICALREF=" + secilenBagliSiparisID, false);
                     }
                     evrakKaydet();
                     satirlariListele();
@@ -62,7 +64,7 @@ using System.Windows.Forms;
                 {
                     evrakSilYapildimi = true;
                     clsFaturaTek.sqlCalistir("DELETE FROM " + evrakTipimiz + "ACIKLAMALARI WHERE EVRAKSERI='" + evrakSeri + "' AND EVRAKSIRA='" + evrakSira + "' AND TIPI='" + evrakTipimiz + "'", false);
-                    clsFaturaTek.sqlCalistir("DELETE FROM STOKHAR_BEDEN_HAREKETLERI WHERE EVRAKSERI='" + evrakSeri + "' AND EVRAKSIRA='" + evrakSira + "' AND GIRISCIKISTIPI='" + alisSatisTipi + "' AND EVRAKTIPI='" + evrakTipimiz + "' AND NORMALIADE='" + normalIade + "'", false);
+                    clsFaturaTek.sqlCalistir("DELETE FROM STOKHAR_BEDEN_HAREKETLERI WHERE EVRAKSERI='" + evrakSeri + "' AND EVRAKSIRA='" + evrakSira + "' AND GIRISCIKISTIPI='" + girisCikisTipi + "' AND EVRAKTIPI='" + evrakTipimiz + "' AND NORMALIADE='" + normalIade + "'", false);
 
                     if (evrakTipimiz == clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
                     {

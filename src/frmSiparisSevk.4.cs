@@ -94,6 +94,8 @@ namespace Norvelia
                             string sqlFaturaTriggerDisable = "DISABLE TRIGGER " + frmGiris.sirketDonemi.Replace("LG_", "LG_" + "STLINE_DEL_") + frmGiris.calismaDonemi.Replace("_", "") + " ON " + frmGiris.sirketDonemi + frmGiris.calismaDonemi + "STLINE;";
                             cmdFaturaTriggerDisable.CommandText = sqlFaturaTriggerDisable;
                             cmdFaturaTriggerDisable.ExecuteNonQuery();
+                            try
+                            {
 
                             // Stock lines are deleted first, while the trigger is off, so removing
                             // them does not fire it. The invoice, slip, ledger and payment rows
@@ -113,6 +115,9 @@ namespace Norvelia
 
                             cmdFaturaTriggerDisable.CommandText = sqlFaturaPayTransDel;
                             cmdFaturaTriggerDisable.ExecuteNonQuery();
+                            }
+                            finally
+                            {
 
                             // This must build exactly the same trigger name as the DISABLE
                             // statement. Otherwise the trigger that was switched off stays off for
@@ -120,6 +125,7 @@ namespace Norvelia
                             string sqlFaturaTriggerEnable = "ENABLE TRIGGER " + frmGiris.sirketDonemi.Replace("LG_", "LG_" + "STLINE_DEL_") + frmGiris.calismaDonemi.Replace("_", "") + " ON " + frmGiris.sirketDonemi + frmGiris.calismaDonemi + "STLINE;";
                             cmdFaturaTriggerDisable.CommandText = sqlFaturaTriggerEnable;
                             cmdFaturaTriggerDisable.ExecuteNonQuery();
+                            }
 
                             connLogo.Close();
                         }
@@ -509,7 +515,8 @@ namespace Norvelia
                         rowclf["ACCOUNTED"] = 0;
                         rowclf["SIGN"] = 0;
                         double odenenTutar = double.Parse(sqlReaderFaturaSiparis["GENELTOPLAM"].ToString());
-                        double invoiceCari = double.Parse(txtSonFaturaToplam.Text);
+                        double invoiceCari;
+                        double.TryParse(txtSonFaturaToplam.Text, out invoiceCari);
                         // AMOUNT and TRNET both take GENELTOPLAM, the total that already includes
                         // VAT and discounts from the order header.
                         rowclf["AMOUNT"] = sqlReaderFaturaSiparis["GENELTOPLAM"].ToString();
@@ -666,11 +673,12 @@ namespace Norvelia
                 sqlReaderFaturaSiparis.Close();
                 sqlCon.Close();
             }
-            catch (SqlException)
+            catch (SqlException ex)
             {
-                // A SqlException ends the transfer without a message to the caller. Rows committed
+                // A SqlException ends the transfer and its message is shown. Rows committed
                 // before the failing statement remain.
                 sqlCon.Close();
+                MessageBox.Show(ex.Message);
             }
         }
     }

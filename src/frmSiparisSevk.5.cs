@@ -874,7 +874,7 @@ namespace Norvelia
                         yeni["DELVRYCODE"] = "";
                         yeni["AMOUNT"] = "0";
                         yeni["PRICE"] = "0";
-                        yeni["TOTAL"] = oku["ISKONTO1TUTAR"].ToString();
+                        yeni["TOTAL"] = oku["ISKONTO2TUTAR"].ToString();
                         yeni["PRCURR"] = "160";
                         yeni["PRPRICE"] = "0";
                         yeni["TRCURR"] = "0";
@@ -885,7 +885,7 @@ namespace Norvelia
                         yeni["DISTEXP"] = "0";
                         yeni["DISTPROM"] = "0";
 
-                        yeni["DISCPER"]=oku["ISKONTO1"].ToString();
+                        yeni["DISCPER"]=oku["ISKONTO2"].ToString();
 
                         yeni["LINEEXP"]="";
                         yeni["UOMREF"]="0";
@@ -1175,7 +1175,7 @@ namespace Norvelia
                         yeni["PRICE"] = "0";
                         // The discount amount goes in TOTAL, with AMOUNT and PRICE left at 0 as in
                         // the other discount blocks.
-                        yeni["TOTAL"] = oku["ISKONTO1TUTAR"].ToString();
+                        yeni["TOTAL"] = oku["ISKONTO3TUTAR"].ToString();
                         yeni["PRCURR"] = "160";
                         yeni["PRPRICE"] = "0";
                         yeni["TRCURR"] = "0";
@@ -1186,7 +1186,7 @@ namespace Norvelia
                         yeni["DISTEXP"] = "0";
                         yeni["DISTPROM"] = "0";
 
-                        yeni["DISCPER"]=oku["ISKONTO1"].ToString();
+                        yeni["DISCPER"]=oku["ISKONTO3"].ToString();
 
                         yeni["LINEEXP"]="";
                         yeni["UOMREF"]="0";
@@ -1473,7 +1473,7 @@ namespace Norvelia
                         yeni["DELVRYCODE"] = "";
                         yeni["AMOUNT"] = "0";
                         yeni["PRICE"] = "0";
-                        yeni["TOTAL"] = oku["ISKONTO1TUTAR"].ToString();
+                        yeni["TOTAL"] = oku["ISKONTO4TUTAR"].ToString();
                         yeni["PRCURR"] = "160";
                         yeni["PRPRICE"] = "0";
                         yeni["TRCURR"] = "0";
@@ -1484,7 +1484,7 @@ namespace Norvelia
                         yeni["DISTEXP"] = "0";
                         yeni["DISTPROM"] = "0";
 
-                        yeni["DISCPER"]=oku["ISKONTO1"].ToString();
+                        yeni["DISCPER"]=oku["ISKONTO4"].ToString();
 
                         yeni["LINEEXP"]="";
                         yeni["UOMREF"]="0";

@@ -1279,7 +1279,7 @@ namespace Norvelia
                     sayi = sayi + "0000";
                     // Parsing and re-printing the integer part strips leading zeros ("007" → "7").
                     // kacRakamKaldi then counts from that shorter length.
-                    firstPart = float.Parse(sayi.Substring(0, commaIndex)).ToString();
+                    firstPart = decimal.Parse(sayi.Substring(0, commaIndex)).ToString();
                     kacRakamKaldi = sayi.Length - firstPart.Length - 1;
                     if (kacRakamKaldi <= uzunluk)
                     {
@@ -4097,7 +4097,7 @@ namespace Norvelia
                 try
                 {
                     sayi = sayi + "0000";
-                    firstPart = float.Parse(sayi.Substring(0, commaIndex)).ToString();
+                    firstPart = decimal.Parse(sayi.Substring(0, commaIndex)).ToString();
                     kacRakamKaldi = sayi.Length - firstPart.Length - 1;
                     if (kacRakamKaldi <= uzunluk)
                     {

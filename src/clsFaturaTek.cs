@@ -291,7 +291,7 @@ namespace Norvelia
                     // the end of the string. This is also what fills "2.5" out to "2.50" when
                     // uzunluk is 2.
                     sayi = sayi + "000000000000000";
-                    tanlarkismi = float.Parse(sayi.Substring(0, bol)).ToString();
+                    tanlarkismi = decimal.Parse(sayi.Substring(0, bol)).ToString();
                     ondalikhaneSayisi = sayi.Length - tanlarkismi.Length - 1;
 
                     if (ondalikhaneSayisi > uzunluk)

@@ -660,7 +660,7 @@ namespace Norvelia
                 try
                 {
                     sayi = sayi + "0000";
-                    donensayi = float.Parse(sayi.Substring(0, noktaYeri)).ToString();
+                    donensayi = decimal.Parse(sayi.Substring(0, noktaYeri)).ToString();
                     kusuratUzunlugu = sayi.Length - donensayi.Length - 1;
                     if (kusuratUzunlugu > uzunluk)
                         kuruslar = sayi.Substring(noktaYeri + 1, uzunluk);

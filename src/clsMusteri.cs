@@ -69,7 +69,7 @@ namespace Norvelia
                 try
                 {
                     sayi += "0000";
-                    tamKisim = float.Parse(sayi.Substring(0, virgulYeri)).ToString();
+                    tamKisim = decimal.Parse(sayi.Substring(0, virgulYeri)).ToString();
                     //"," dan sonraki sayıları çıkart ve uzunluğunu bul
                     virgulSonrasiYer = sayi.Length - tamKisim.Length - 1;
 

@@ -783,9 +783,9 @@ namespace Norvelia
                     // Four zeros are appended so the Substring below has enough digits for a short
                     // decimal part.
                     sayi = sayi + "0000";
-                    tamSayi = float.Parse( sayi.Substring( 0, virgulYeri ) ).ToString();
+                    tamSayi = decimal.Parse( sayi.Substring( 0, virgulYeri ) ).ToString();
                     // The count of characters after the separator is taken from the formatted
-                    // whole part. When float.Parse drops leading zeros (for example "007") this
+                    // whole part. When decimal.Parse drops leading zeros (for example "007") this
                     // count can differ from what follows the separator.
                     ondalikKadarTutacakUzunluk = sayi.Length - tamSayi.Length - 1;
 

@@ -256,6 +256,43 @@ namespace Norvelia.Tests
             Assert.Equal(0.0, Sayi(sirket, "SELECT COUNT(*) FROM CARIHAREKETLER2 WHERE EVRAKSERI=@p0 AND EVRAKSIRANO=@p1", seri, sira));
         }
 
+        // A line deleted before its document is passed on leaves what other documents shipped of
+        // its order line.
+        [Fact]
+        public void BaskaEvraktaSevkEdilen_SilinenSatirlaAzalmaz()
+        {
+            int satirRef = SiparisEkle("SSV7", new object[] { 10, "0", 0, 5 })[0];
+            frmSiparisSevk sevk = SevkEkrani("SSV7");
+            for (int i = 0; i < 3; i++)
+                Barkod(sevk, "SSV7-0-BAR");
+            Cagir(sevk, "btnKaydet_Click");
+            sevk.Close();
+            sevk = SevkEkrani("SSV7");
+            Barkod(sevk, "SSV7-0-BAR");
+            Cagir(sevk, "btnSatirSil_Click");
+            sevk.Close();
+            Assert.True(hatalar.Count == 0, string.Join("\n", hatalar));
+            Assert.Equal(3.0, Sayi(logo, "SELECT SHIPPEDAMOUNT FROM LG_001_01_ORFLINE WHERE LOGICALREF=@p0", satirRef));
+        }
+
+        // Each line discount goes to the commercial system as a discount line of its own rate and
+        // amount: 10 less 10% is 1, then 5% of 9 is 0.45.
+        [Fact]
+        public void IkinciIskonto_KendiOraniVeTutariylaAktarilir()
+        {
+            SiparisEkle("SSV6", new object[] { 10, "0", 10, 1 });
+            VeritabaniSunucusu.Calistir(sirket, "UPDATE STOK SET ISKONTO2=5 WHERE STOKKODU='SSV6-0'");
+            frmSiparisSevk sevk = SevkEkrani("SSV6");
+            Barkod(sevk, "SSV6-0-BAR");
+            Cagir(sevk, "btnKaydet_Click");
+            string fisNo = ((TextBox)Alan(sevk, "txtEvrakSeri")).Text + ((TextBox)Alan(sevk, "txtEvrakSira")).Text;
+            sevk.Close();
+            Assert.True(hatalar.Count == 0, string.Join("\n", hatalar));
+            string indirimler = " FROM LG_001_01_STLINE L, LG_001_01_INVOICE I WHERE L.INVOICEREF=I.LOGICALREF AND I.FICHENO=@p0 AND L.LINETYPE=2";
+            Assert.Equal(15.0, Sayi(logo, "SELECT SUM(DISCPER)" + indirimler, fisNo), 2);
+            Assert.Equal(1.45, Sayi(logo, "SELECT SUM(TOTAL)" + indirimler, fisNo), 2);
+        }
+
         // With parcel tracking on (setting KoliTakibi, read at login), deleting a shipped line
         // warns (Mono draws the box's text, so only the box is seen) and opens the parcel screen
         // of that document: its KOLI_DETAY lines only, the deleted quantity to confirm, handed

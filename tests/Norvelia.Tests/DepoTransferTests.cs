@@ -112,7 +112,7 @@ namespace Norvelia.Tests
             return Convert.ToDouble(VeritabaniSunucusu.Deger(baglanti, sql, degerler) ?? 0);
         }
 
-        // J7: pick the warehouses, read two items (the first with quantity 2), save: the program's
+        // Pick the warehouses, read two items (the first with quantity 2), save: the program's
         // transfer header and lines, and in the commercial system a transfer slip (TRCODE 25) with
         // two stock lines a line, out of the source and into the target.
         [Fact]

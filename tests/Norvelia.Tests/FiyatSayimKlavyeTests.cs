@@ -41,7 +41,7 @@ namespace Norvelia.Tests
             typeof(frmSayim).GetMethod("txtEvrakSeri_Leave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(frm, new object[] { null, EventArgs.Empty });
         }
 
-        // J5: the menu's price check shows the scanned item's code, name, unit and VAT-inclusive price.
+        // The menu's price check shows the scanned item's code, name, unit and VAT-inclusive price.
         [Fact]
         public void FiyatGor_BarkodOkununca_StokBilgisiVeKdvDahilFiyatGorunur()
         {
@@ -62,7 +62,7 @@ namespace Norvelia.Tests
             }
         }
 
-        // J6: two items counted (one scanned twice) give one SAYIM row each under the slip number,
+        // Two items counted (one scanned twice) give one SAYIM row each under the slip number,
         // the repeated scan adding to its row; an unknown barcode is refused; the next slip gets
         // the next number.
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Norvelia.Tests
 {
-    /// <summary>J2: the database update at login, from the base schema in sql/.</summary>
+    /// <summary>The database update at login, from the base schema in sql/.</summary>
     [Collection("Veritabani")]
     public class GuncellemeTests
     {

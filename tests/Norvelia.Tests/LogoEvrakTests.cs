@@ -122,7 +122,7 @@ namespace Norvelia.Tests
             return Sayi(sirket, sql + " WHERE EVRAKSERI=@p0 AND EVRAKSIRA=@p1", seri, sira);
         }
 
-        // J4, order: the lines and header go to SIPARISDETAY2 / SIPARISMASTER2; no account
+        // Order: the lines and header go to SIPARISDETAY2 / SIPARISMASTER2; no account
         // movement and nothing in the commercial system. With no order to check against, an
         // unknown barcode is still refused. Deleting the last line leaves the first in the
         // totals; deleting the document removes header and lines.
@@ -149,7 +149,7 @@ namespace Norvelia.Tests
             Assert.Equal(0.0, Evrak("SELECT COUNT(*) FROM SIPARISDETAY2"));
         }
 
-        // J4, sales invoice from either menu: invoice, waybill, lines and the customer's debit
+        // Sales invoice from either menu: invoice, waybill, lines and the customer's debit
         // are saved, the commercial system gets a wholesale sales invoice (TRCODE 8) with its
         // slip, stock lines and account line, the document is marked transferred; opened again
         // as frmEvraklarim opens it, the screen shows its two lines and total.
@@ -181,7 +181,7 @@ namespace Norvelia.Tests
             frm.Close();
         }
 
-        // J4, returns: a customer return (ALIS/GIRIS) credits the customer and goes on as a
+        // Returns: a customer return (ALIS/GIRIS) credits the customer and goes on as a
         // wholesale sales return (TRCODE 3, goods in); a supplier return (SATIS/CIKIS) debits the
         // supplier and goes on as a purchase return (TRCODE 6, goods out).
         [Theory]

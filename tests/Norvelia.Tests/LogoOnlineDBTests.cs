@@ -26,7 +26,7 @@ namespace Norvelia.Tests
             bekci.Dispose();
         }
 
-        // J3: a customer picked from the commercial system is copied into MUSTERI, and picking it
+        // A customer picked from the commercial system is copied into MUSTERI, and picking it
         // again after its card changed updates the copy.
         [Fact]
         public void MusteriKaydet_CariKartiMusteriyeYazar_SonraGunceller()

@@ -119,7 +119,7 @@ namespace Norvelia.Tests
             return menu;
         }
 
-        // J3 on the POS menu: the search lists the customer, picking it writes MUSTERI and sets
+        // On the POS menu: the search lists the customer, picking it writes MUSTERI and sets
         // the customer's payment plan in the combo (filled from PAYPLANS at Load).
         [Fact]
         public void PosMenu_MusteriAranirSecilir_MusteriyeYazilir()
@@ -134,7 +134,7 @@ namespace Norvelia.Tests
             menu.Close();
         }
 
-        // J3/J4 on the handheld menu: a customer without a payment plan is taken, but a return is
+        // On the handheld menu: a customer without a payment plan is taken, but a return is
         // refused until a plan is picked in the combo; then the return opens for that plan.
         [Fact]
         public void Menu_OdemePlaniYokken_IadeAcilmaz_PlanSecilinceAcilir()
@@ -153,7 +153,7 @@ namespace Norvelia.Tests
             menu.Close();
         }
 
-        // J9: sales invoices entered with "Fatura" on the handheld menu (two) and on the POS menu
+        // Sales invoices entered with "Fatura" on the handheld menu (two) and on the POS menu
         // (one) and saved are listed in "Evraklarım" of either menu for today; "Evrak Detayını
         // Göster" reopens the selected one with its lines and total.
         [Fact]

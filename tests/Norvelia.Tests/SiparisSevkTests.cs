@@ -111,7 +111,7 @@ namespace Norvelia.Tests
             return Convert.ToDouble(VeritabaniSunucusu.Deger(baglanti, sql, degerler) ?? 0);
         }
 
-        // J8: pick the order in the open-order list, read both items, save: the program's invoice,
+        // Pick the order in the open-order list, read both items, save: the program's invoice,
         // waybill, lines and account movement, and the commercial system's invoice, slip, stock
         // lines and account line are written, the order lines are shipped and the document is
         // marked transferred.
@@ -178,7 +178,7 @@ namespace Norvelia.Tests
             Assert.Equal(1.0, Sayi(logo, "SELECT SHIPPEDAMOUNT FROM LG_001_01_ORFLINE WHERE LOGICALREF=@p0", satirRef[1]));
         }
 
-        // J8 in parts: an order line of 5 shipped as 3 and then 2 in two documents is shipped in
+        // In parts: an order line of 5 shipped as 3 and then 2 in two documents is shipped in
         // full and leaves the open-order list; passing the first document on again counts it once.
         [Fact]
         public void SiparisIkiSevkte_TamamiSevkEdilir_AcikListedenCikar()

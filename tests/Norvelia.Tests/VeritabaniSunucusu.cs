@@ -71,7 +71,7 @@ namespace Norvelia.Tests
 
         /// <summary>
         /// Logs in once as the first-start user through frmGiris, as the program starts: the login
-        /// fills the session and runs the database update (J2); the update's boxes are answered
+        /// fills the session and runs the database update; the update's boxes are answered
         /// and the start menu that opens is closed. again: log in once more (a setting changed).
         /// </summary>
         public void Giris(bool again = false)

@@ -6,7 +6,7 @@ namespace Norvelia
     internal partial class clsGuncelle
     {
 
-        private void kulllaniciTablosunuSifrele()
+        private void kullaniciTablosunuSifrele()
         {
             SqlConnection con = new SqlConnection(frmGiris.connStringNorvelia);
             con.Open();
@@ -19,8 +19,8 @@ namespace Norvelia
             {
                 // Each stored password value is passed through Sifrele, so running this twice
                 // applies Sifrele to already-converted values.
-                string ifre = clsDiger.Sifrele(dr["SIFRE"].ToString());
-                parameter += ";UPDATE KULLANICILAR SET SIFRE='" + sqlMetni(ifre) + "' WHERE ID=" + dr["ID"].ToString();
+                string sifre = clsDiger.Sifrele(dr["SIFRE"].ToString());
+                parameter += ";UPDATE KULLANICILAR SET SIFRE='" + sqlMetni(sifre) + "' WHERE ID=" + dr["ID"].ToString();
             }
             // The reader and connection are closed before the batch runs, so the updates never
             // share this open reader.

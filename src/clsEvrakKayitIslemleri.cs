@@ -181,44 +181,44 @@ namespace Norvelia
                 float mIKT3 = 0;
                 mIKT3 = musteriIskontosu3Toplami;
 
-                float genelİskontoUygulanmisAraToplam = 0;
-                genelİskontoUygulanmisAraToplam = GenelIskontoUygulanmisAraToplam;
+                float genelIskontoluAraToplam = 0;
+                genelIskontoluAraToplam = GenelIskontoUygulanmisAraToplam;
                 float genelKDVT = 0;
                 genelKDVT = GenelKDV;
-                float fatürailetoplam = 0;
-                fatürailetoplam = SonFaturaToplam;
+                float faturaGenelToplami = 0;
+                faturaGenelToplami = SonFaturaToplam;
                 float faturaAltIskontoToplam = 0;
                 faturaAltIskontoToplam = FaturaAltiiskontoToplam;
 
 
 
-                string ETipi = "";
-                ETipi = evrakTipi;
-                string dtipi = "";
-                dtipi = detayTabloAdi;
+                string evrakTipimiz = "";
+                evrakTipimiz = evrakTipi;
+                string detayTablosu = "";
+                detayTablosu = detayTabloAdi;
                 
-                int akarild = 0;
-                if (aktarildi == true) akarild = 1;
+                int aktarimDurumu = 0;
+                if (aktarildi == true) aktarimDurumu = 1;
 
 
                 // Only invoices can carry a linked waybill header.
                 if (evrakTipi == _evrakTipi.FATURA.ToString())
                 {
-                   clsFaturaTek.faturaMasterKaydet(masterTabloAdi, detayTabloAdi, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, fisNo, tarih, genelİskontoUygulanmisAraToplam, clsFaturaTek.araToplamHesapla(dtipi, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), 0,
+                   clsFaturaTek.faturaMasterKaydet(masterTabloAdi, detayTabloAdi, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, fisNo, tarih, genelIskontoluAraToplam, clsFaturaTek.araToplamHesapla(detayTablosu, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0,
                         faturaAltIskontoToplam,
-                        clsFaturaTek.urunIskontoToplami(dtipi, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade),
+                        clsFaturaTek.urunIskontoToplami(detayTablosu, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade),
                         genelKDVT,
-                        clsFaturaTek.kdvToplamFatura(dtipi, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), odemeTarihi,
-                        clsFaturaTek.iskontosuzAraToplamHesapla(dtipi, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), 0,
-                        fatürailetoplam,
-                        clsFaturaTek.genelToplamFatura(dtipi, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), clsFaturaTek.iskontosuzKdvToplami(dtipi, musteriKodu, evrakSeri, evrakSira, ETipi, kdvdurum, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), aciklamaMaster, dovizTipi, dovizKuru,
-                        clsFaturaTek.dovizToplamHesapla(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), akarild, iptal, kdv1, kdv2, kdv3, kdv4, kdv5,
-                        clsFaturaTek.faturaKDVToplamiOranaGore(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade, kdv1),
-                        clsFaturaTek.faturaKDVToplamiOranaGore(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade, kdv2),
-                        clsFaturaTek.faturaKDVToplamiOranaGore(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade, kdv3),
-                        clsFaturaTek.faturaKDVToplamiOranaGore(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade, kdv4),
-                        clsFaturaTek.faturaKDVToplamiOranaGore(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade, kdv5),
-                        ETipi, plasiyerKodu, ozelKod, depoKodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresId, mIK1, mIK2, mIK3, mIKT1, mIKT2, mIKT3,
+                        clsFaturaTek.kdvToplamFatura(detayTablosu, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), odemeTarihi,
+                        clsFaturaTek.iskontosuzAraToplamHesapla(detayTablosu, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0,
+                        faturaGenelToplami,
+                        clsFaturaTek.genelToplamFatura(detayTablosu, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), clsFaturaTek.iskontosuzKdvToplami(detayTablosu, musteriKodu, evrakSeri, evrakSira, evrakTipimiz, kdvdurum, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), aciklamaMaster, dovizTipi, dovizKuru,
+                        clsFaturaTek.dovizToplamHesapla(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), aktarimDurumu, iptal, kdv1, kdv2, kdv3, kdv4, kdv5,
+                        clsFaturaTek.faturaKDVToplamiOranaGore(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdv1),
+                        clsFaturaTek.faturaKDVToplamiOranaGore(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdv2),
+                        clsFaturaTek.faturaKDVToplamiOranaGore(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdv3),
+                        clsFaturaTek.faturaKDVToplamiOranaGore(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdv4),
+                        clsFaturaTek.faturaKDVToplamiOranaGore(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdv5),
+                        evrakTipimiz, plasiyerKodu, ozelKod, depoKodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresId, mIK1, mIK2, mIK3, mIKT1, mIKT2, mIKT3,
                         irsaliyeEvrakSeri, irsaliyeEvrakSira, kalemadet, TimeStamp, teslimTarihi, kdvdurum, odemeTipi, faturalastirildimi, subeKodu, projeKodu, tevkifatOrani,tevkifatTutari);
 
                     if (irsaliyeliFatura == true)
@@ -226,91 +226,91 @@ namespace Norvelia
                         // This writes the linked waybill header with the same totals as the
                         // invoice. The table name swaps FATURA for IRSALIYE, so FATURAMASTER2
                         // becomes IRSALIYEMASTER2 and the "2" suffix is kept.
-                        clsFaturaTek.faturaMasterKaydet(masterTabloAdi.Replace("FATURA", "IRSALIYE"), detayTabloAdi, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, fisNo, tarih, genelİskontoUygulanmisAraToplam, clsFaturaTek.araToplamHesapla(dtipi, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), 0,
+                        clsFaturaTek.faturaMasterKaydet(masterTabloAdi.Replace("FATURA", "IRSALIYE"), detayTabloAdi, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, fisNo, tarih, genelIskontoluAraToplam, clsFaturaTek.araToplamHesapla(detayTablosu, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0,
                             faturaAltIskontoToplam,
-                            clsFaturaTek.urunIskontoToplami(dtipi, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade),
+                            clsFaturaTek.urunIskontoToplami(detayTablosu, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade),
                             genelKDVT,
-                            clsFaturaTek.kdvToplamFatura(dtipi, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), odemeTarihi,
-                            clsFaturaTek.iskontosuzAraToplamHesapla(dtipi, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), 0,
-                            fatürailetoplam,
-                            clsFaturaTek.genelToplamFatura(dtipi, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), clsFaturaTek.iskontosuzKdvToplami(dtipi, musteriKodu, evrakSeri, evrakSira, ETipi, kdvdurum, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), aciklamaMaster, dovizTipi, dovizKuru,
-                            clsFaturaTek.dovizToplamHesapla(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), akarild, iptal, kdv1, kdv2, kdv3, kdv4, kdv5,
-                            clsFaturaTek.faturaKDVToplamiOranaGore(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade, kdv1),
-                            clsFaturaTek.faturaKDVToplamiOranaGore(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade, kdv2),
-                            clsFaturaTek.faturaKDVToplamiOranaGore(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade, kdv3),
-                            clsFaturaTek.faturaKDVToplamiOranaGore(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade, kdv4),
-                            clsFaturaTek.faturaKDVToplamiOranaGore(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade, kdv5),
-                            ETipi, plasiyerKodu, ozelKod, depoKodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresId, mIK1, mIK2, mIK3, mIKT1, mIKT2, mIKT3,
+                            clsFaturaTek.kdvToplamFatura(detayTablosu, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), odemeTarihi,
+                            clsFaturaTek.iskontosuzAraToplamHesapla(detayTablosu, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0,
+                            faturaGenelToplami,
+                            clsFaturaTek.genelToplamFatura(detayTablosu, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), clsFaturaTek.iskontosuzKdvToplami(detayTablosu, musteriKodu, evrakSeri, evrakSira, evrakTipimiz, kdvdurum, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), aciklamaMaster, dovizTipi, dovizKuru,
+                            clsFaturaTek.dovizToplamHesapla(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), aktarimDurumu, iptal, kdv1, kdv2, kdv3, kdv4, kdv5,
+                            clsFaturaTek.faturaKDVToplamiOranaGore(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdv1),
+                            clsFaturaTek.faturaKDVToplamiOranaGore(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdv2),
+                            clsFaturaTek.faturaKDVToplamiOranaGore(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdv3),
+                            clsFaturaTek.faturaKDVToplamiOranaGore(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdv4),
+                            clsFaturaTek.faturaKDVToplamiOranaGore(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdv5),
+                            evrakTipimiz, plasiyerKodu, ozelKod, depoKodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresId, mIK1, mIK2, mIK3, mIKT1, mIKT2, mIKT3,
                             irsaliyeEvrakSeri, irsaliyeEvrakSira, kalemadet, TimeStamp, teslimTarihi, kdvdurum, odemeTipi, faturalastirildimi, subeKodu, projeKodu, tevkifatOrani,tevkifatTutari);
 
                         // This links the invoice to its waybill through irsaliyeEvrakSeri and
                         // irsaliyeEvrakSira.
-                        clsFaturaTek.bagliEvrakKaydet(evrakSeri, evrakSira, _evrakTipi.IRSALIYE.ToString(), irsaliyeEvrakSeri, irsaliyeEvrakSira.ToString(), musteriKodu, ETipi, normalIade, 0);
+                        clsFaturaTek.bagliEvrakKaydet(evrakSeri, evrakSira, _evrakTipi.IRSALIYE.ToString(), irsaliyeEvrakSeri, irsaliyeEvrakSira.ToString(), musteriKodu, evrakTipimiz, normalIade, 0);
                     }
                 }
                 else
                 {
-                    clsFaturaTek.faturaMasterKaydet(masterTabloAdi, detayTabloAdi, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, fisNo, tarih, genelİskontoUygulanmisAraToplam, clsFaturaTek.araToplamHesapla(dtipi, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), 0,
+                    clsFaturaTek.faturaMasterKaydet(masterTabloAdi, detayTabloAdi, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, fisNo, tarih, genelIskontoluAraToplam, clsFaturaTek.araToplamHesapla(detayTablosu, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0,
                       faturaAltIskontoToplam,
-                      clsFaturaTek.urunIskontoToplami(dtipi, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade),
+                      clsFaturaTek.urunIskontoToplami(detayTablosu, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade),
                       genelKDVT,
-                      clsFaturaTek.kdvToplamFatura(dtipi, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), odemeTarihi,
-                      clsFaturaTek.iskontosuzAraToplamHesapla(dtipi, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), 0,
-                      fatürailetoplam,
-                      clsFaturaTek.genelToplamFatura(dtipi, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), clsFaturaTek.iskontosuzKdvToplami(dtipi, musteriKodu, evrakSeri, evrakSira, evrakTipi, kdvdurum, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), aciklamaMaster, dovizTipi, dovizKuru,
-                      clsFaturaTek.dovizToplamHesapla(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), akarild, iptal, kdv1, kdv2, kdv3, kdv4, kdv5,
-                      clsFaturaTek.faturaKDVToplamiOranaGore(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade, kdv1),
-                      clsFaturaTek.faturaKDVToplamiOranaGore(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade, kdv2),
-                      clsFaturaTek.faturaKDVToplamiOranaGore(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade, kdv3),
-                      clsFaturaTek.faturaKDVToplamiOranaGore(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade, kdv4),
-                      clsFaturaTek.faturaKDVToplamiOranaGore(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade, kdv5),
-                      ETipi, plasiyerKodu, ozelKod, depoKodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresId, mIK1, mIK2, mIK3, mIKT1, mIKT2, mIKT3,
+                      clsFaturaTek.kdvToplamFatura(detayTablosu, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), odemeTarihi,
+                      clsFaturaTek.iskontosuzAraToplamHesapla(detayTablosu, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0,
+                      faturaGenelToplami,
+                      clsFaturaTek.genelToplamFatura(detayTablosu, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), clsFaturaTek.iskontosuzKdvToplami(detayTablosu, musteriKodu, evrakSeri, evrakSira, evrakTipi, kdvdurum, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), aciklamaMaster, dovizTipi, dovizKuru,
+                      clsFaturaTek.dovizToplamHesapla(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), aktarimDurumu, iptal, kdv1, kdv2, kdv3, kdv4, kdv5,
+                      clsFaturaTek.faturaKDVToplamiOranaGore(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdv1),
+                      clsFaturaTek.faturaKDVToplamiOranaGore(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdv2),
+                      clsFaturaTek.faturaKDVToplamiOranaGore(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdv3),
+                      clsFaturaTek.faturaKDVToplamiOranaGore(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdv4),
+                      clsFaturaTek.faturaKDVToplamiOranaGore(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdv5),
+                      evrakTipimiz, plasiyerKodu, ozelKod, depoKodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresId, mIK1, mIK2, mIK3, mIKT1, mIKT2, mIKT3,
                       irsaliyeEvrakSeri, irsaliyeEvrakSira, kalemadet, TimeStamp, teslimTarihi, kdvdurum, odemeTipi, faturalastirildimi, subeKodu, projeKodu, tevkifatOrani,tevkifatTutari);
                 }
 
                 //CARI MİKTAR
-                string ATipi = "", açıklama="", reeta = "", user="", sube="", dönem="", ses="", sqlkomut="", firmano="0";
-                ATipi = alisSatisTipi;
+                string hareketAciklamasi = "", kesideEden="", aciklama2 = "", banka="", bankaSubesi="", cekNo="", kefil="", krediKartNo="", karsiRef="0";
+                hareketAciklamasi = alisSatisTipi;
 
-                string CARIHAREKETTALISSATIS = "";
-                DateTime sonTarih = tarih;
-                DateTime baslangicTarih = tarih;
-                float lonborc = 0;
-                float lonalacak = 0;
-                float lonbakiye = 0;
-                float tutar2tl = 0;
-                int tahsilatdetaysiraslno = 0;
+                string hareketTuru = "";
+                DateTime vadeTarihi = tarih;
+                DateTime vade = tarih;
+                float borc = 0;
+                float alacak = 0;
+                float bakiye = 0;
+                float hareketMiktari = 0;
+                int portfoyNo = 0;
 
-                string tabloadi = "CARIHAREKETLER";
+                string cariHareketTabloAdi = "CARIHAREKETLER";
                 // A "2" anywhere in the master table name sends the account movements to
                 // CARIHAREKETLER2. For example, FATURAMASTER2 or SIPARISMASTER2 both go there.
                 if (masterTabloAdi.IndexOf("2") == -1)
                 {
-                    tabloadi = "CARIHAREKETLER";
+                    cariHareketTabloAdi = "CARIHAREKETLER";
                 }
                 else
                 {
-                    tabloadi = "CARIHAREKETLER2";
+                    cariHareketTabloAdi = "CARIHAREKETLER2";
                 }
                 
-                CARIHAREKETTALISSATIS = clsNorveliaEnum.cariHareketTuru.A.ToString();
+                hareketTuru = clsNorveliaEnum.cariHareketTuru.A.ToString();
                 // Only invoices post a customer-account movement. Quotes, orders and waybills
                 // write just the header.
-                if (ETipi == clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
+                if (evrakTipimiz == clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
                 {
                     // A CIKIS invoice posts the final total as borç with type B. Any other value
                     // posts it as alacak with type A.
                     if (girisCikisTipi == "CIKIS")
                     {
-                        CARIHAREKETTALISSATIS = clsNorveliaEnum.cariHareketTuru.B.ToString();
-                        lonborc = fatürailetoplam;
-                        clsCariHareket.cariHareketKaydet(tabloadi, musteriKodu, tarih, sonTarih, fisNo, ATipi, lonborc, lonalacak, lonbakiye, CARIHAREKETTALISSATIS, tutar2tl, plasiyerKodu, dovizTipi, dovizKuru, clsFaturaTek.dovizToplamHesapla(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), iptal, akarild, evrakSeri, evrakSira, reeta, "0", tahsilatdetaysiraslno, ozelKod, açıklama, user, sube, dönem, baslangicTarih, ses, sqlkomut, ETipi, "0", firmano, normalIade, tevkifatOrani, tevkifatTutari);
+                        hareketTuru = clsNorveliaEnum.cariHareketTuru.B.ToString();
+                        borc = faturaGenelToplami;
+                        clsCariHareket.cariHareketKaydet(cariHareketTabloAdi, musteriKodu, tarih, vadeTarihi, fisNo, hareketAciklamasi, borc, alacak, bakiye, hareketTuru, hareketMiktari, plasiyerKodu, dovizTipi, dovizKuru, clsFaturaTek.dovizToplamHesapla(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), iptal, aktarimDurumu, evrakSeri, evrakSira, aciklama2, "0", portfoyNo, ozelKod, kesideEden, banka, bankaSubesi, cekNo, vade, kefil, krediKartNo, evrakTipimiz, "0", karsiRef, normalIade, tevkifatOrani, tevkifatTutari);
                     }
                     else
                     {
-                        CARIHAREKETTALISSATIS = clsNorveliaEnum.cariHareketTuru.A.ToString();
-                        lonalacak = fatürailetoplam;
-                        clsCariHareket.cariHareketKaydet(tabloadi, musteriKodu, tarih, sonTarih, fisNo, ATipi, lonborc, lonalacak, lonbakiye, CARIHAREKETTALISSATIS, tutar2tl, plasiyerKodu, dovizTipi, dovizKuru, clsFaturaTek.dovizToplamHesapla(dtipi, evrakSeri, evrakSira, alisSatisTipi, ETipi, normalIade), iptal, akarild, evrakSeri, evrakSira, reeta, "0", tahsilatdetaysiraslno, ozelKod, açıklama, user, sube, dönem, baslangicTarih, ses, sqlkomut, ETipi, "0", firmano, normalIade, tevkifatOrani, tevkifatTutari);
+                        hareketTuru = clsNorveliaEnum.cariHareketTuru.A.ToString();
+                        alacak = faturaGenelToplami;
+                        clsCariHareket.cariHareketKaydet(cariHareketTabloAdi, musteriKodu, tarih, vadeTarihi, fisNo, hareketAciklamasi, borc, alacak, bakiye, hareketTuru, hareketMiktari, plasiyerKodu, dovizTipi, dovizKuru, clsFaturaTek.dovizToplamHesapla(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), iptal, aktarimDurumu, evrakSeri, evrakSira, aciklama2, "0", portfoyNo, ozelKod, kesideEden, banka, bankaSubesi, cekNo, vade, kefil, krediKartNo, evrakTipimiz, "0", karsiRef, normalIade, tevkifatOrani, tevkifatTutari);
                     }
                 }
 
@@ -318,27 +318,27 @@ namespace Norvelia
                 // side from the invoice movement: GIRIS posts borç (B) and anything else posts
                 // alacak (A). Either way, the invoice amount on the account is matched by the
                 // payment. It is recorded as a TAHSILAT movement carrying the cashier till code.
-                if (ETipi == clsNorveliaEnum.EvrakTipleri.FATURA.ToString() && kasaOdemeTipi != "")
+                if (evrakTipimiz == clsNorveliaEnum.EvrakTipleri.FATURA.ToString() && kasaOdemeTipi != "")
                 {
                     string KASIYER_KASAKODU = kasiyerKasaKodu;
-                    CARIHAREKETTALISSATIS = clsNorveliaEnum.cariHareketTuru.A.ToString();
+                    hareketTuru = clsNorveliaEnum.cariHareketTuru.A.ToString();
                     if (girisCikisTipi == "GIRIS")
                     {
-                        CARIHAREKETTALISSATIS = clsNorveliaEnum.cariHareketTuru.B.ToString();
-                        lonborc = fatürailetoplam;
-                        clsCariHareket.cariHareketKaydet(tabloadi, musteriKodu, tarih, sonTarih, fisNo, kasaOdemeTipi, lonborc, 0, lonbakiye, CARIHAREKETTALISSATIS, tutar2tl, plasiyerKodu, dovizTipi, dovizKuru, dovizTutari, iptal, akarild, evrakSeri, evrakSira, reeta, KASIYER_KASAKODU, tahsilatdetaysiraslno, ozelKod, açıklama, user, sube, dönem, baslangicTarih, ses, sqlkomut, _evrakTipi.TAHSILAT.ToString(), KASIYER_KASAKODU, firmano, normalIade, tevkifatOrani, tevkifatTutari);
+                        hareketTuru = clsNorveliaEnum.cariHareketTuru.B.ToString();
+                        borc = faturaGenelToplami;
+                        clsCariHareket.cariHareketKaydet(cariHareketTabloAdi, musteriKodu, tarih, vadeTarihi, fisNo, kasaOdemeTipi, borc, 0, bakiye, hareketTuru, hareketMiktari, plasiyerKodu, dovizTipi, dovizKuru, dovizTutari, iptal, aktarimDurumu, evrakSeri, evrakSira, aciklama2, KASIYER_KASAKODU, portfoyNo, ozelKod, kesideEden, banka, bankaSubesi, cekNo, vade, kefil, krediKartNo, _evrakTipi.TAHSILAT.ToString(), KASIYER_KASAKODU, karsiRef, normalIade, tevkifatOrani, tevkifatTutari);
                     }
                     else
                     {
-                        CARIHAREKETTALISSATIS = clsNorveliaEnum.cariHareketTuru.A.ToString();
-                        lonalacak = fatürailetoplam;
-                        clsCariHareket.cariHareketKaydet(tabloadi, musteriKodu, tarih, sonTarih, fisNo, kasaOdemeTipi, 0, lonalacak, lonbakiye, CARIHAREKETTALISSATIS, tutar2tl, plasiyerKodu, dovizTipi, dovizKuru, dovizTutari, iptal, akarild, evrakSeri, evrakSira, reeta, KASIYER_KASAKODU, tahsilatdetaysiraslno, ozelKod, açıklama, user, sube, dönem, baslangicTarih, ses, sqlkomut, _evrakTipi.TAHSILAT.ToString(), KASIYER_KASAKODU, firmano, normalIade, tevkifatOrani, tevkifatTutari);
+                        hareketTuru = clsNorveliaEnum.cariHareketTuru.A.ToString();
+                        alacak = faturaGenelToplami;
+                        clsCariHareket.cariHareketKaydet(cariHareketTabloAdi, musteriKodu, tarih, vadeTarihi, fisNo, kasaOdemeTipi, 0, alacak, bakiye, hareketTuru, hareketMiktari, plasiyerKodu, dovizTipi, dovizKuru, dovizTutari, iptal, aktarimDurumu, evrakSeri, evrakSira, aciklama2, KASIYER_KASAKODU, portfoyNo, ozelKod, kesideEden, banka, bankaSubesi, cekNo, vade, kefil, krediKartNo, _evrakTipi.TAHSILAT.ToString(), KASIYER_KASAKODU, karsiRef, normalIade, tevkifatOrani, tevkifatTutari);
                     }
                 }
                
                 // This writes a log line such as "A-12-FATURA-0 C001 . Kayıt Edildi.İptal
                 // Durumu:0", built from seri, sira, type, return flag, customer and cancel flag.
-                clsDiger.kayitKaydet(evrakSeri + "-" + evrakSira + "-" + ETipi + "-" + normalIade + " " + musteriKodu + " . Kayıt Edildi.İptal Durumu:" + iptal, ETipi);
+                clsDiger.kayitKaydet(evrakSeri + "-" + evrakSira + "-" + evrakTipimiz + "-" + normalIade + " " + musteriKodu + " . Kayıt Edildi.İptal Durumu:" + iptal, evrakTipimiz);
                 cevap = true;
 
             }
@@ -358,66 +358,66 @@ namespace Norvelia
         /// </summary>
         public void faturaHesapToplamlariYeni()
         {
-            string dtipi = detayTabloAdi;
-            string mtipi = masterTabloAdi;
-            string EvraKTipi = evrakTipi;
-            float iskonsuzgenelaratoplam = 0;
+            string detayTablosu = detayTabloAdi;
+            string masterTablosu = masterTabloAdi;
+            string evrakTipimiz = evrakTipi;
+            float iskontosuzAraToplam = 0;
             float SATIRISKONTOSUTOPLAMI = 0;
             float aratoplam = 0;
             float KDVTOPLAM = 0;
             float FATURAGENELTOPLAMI = 0;
-            float FATUTRAALTISKONTOTOPLAMI = 0;
-            float ARATOPLAMISKONTOYOK = 0;
+            float faturaAltiIskontoToplami = 0;
+            float iskontoluGenelToplam = 0;
 
-            iskonsuzgenelaratoplam = clsFaturaTek.iskontosuzAraToplam(dtipi, evrakSeri, evrakSira, alisSatisTipi, normalIade
-                , EvraKTipi);
-            SATIRISKONTOSUTOPLAMI = clsFaturaTek.satirIskontosuToplami(dtipi, evrakSeri, evrakSira, alisSatisTipi, normalIade
-                , EvraKTipi);
+            iskontosuzAraToplam = clsFaturaTek.iskontosuzAraToplam(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, normalIade
+                , evrakTipimiz);
+            SATIRISKONTOSUTOPLAMI = clsFaturaTek.satirIskontosuToplami(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, normalIade
+                , evrakTipimiz);
 
             // The subtotal is the gross amount minus line discounts. For example, 1000 with line
             // discounts of 50 gives 950.
-            aratoplam = iskonsuzgenelaratoplam - SATIRISKONTOSUTOPLAMI;
+            aratoplam = iskontosuzAraToplam - SATIRISKONTOSUTOPLAMI;
 
-            KDVTOPLAM = clsFaturaTek.kdvToplami(dtipi, evrakSeri, evrakSira, alisSatisTipi, normalIade
-                , EvraKTipi);
+            KDVTOPLAM = clsFaturaTek.kdvToplami(detayTablosu, evrakSeri, evrakSira, alisSatisTipi, normalIade
+                , evrakTipimiz);
 
             // For example, a subtotal of 950 with 171 VAT gives 1121.
             FATURAGENELTOPLAMI = aratoplam + KDVTOPLAM;
 
-            string adresno = clsFaturaTek.faturaMasterKolonDegerOkuString(mtipi, evrakSeri, evrakSira, alisSatisTipi, EvraKTipi, normalIade, "ADRESNO");
+            string adresno = clsFaturaTek.faturaMasterKolonDegerOkuString(masterTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "ADRESNO");
 
             float KDV1TOPLAM = 0;
-            KDV1TOPLAM = clsFaturaTek.faturaMasterKolonDegerOkuFloat(mtipi, evrakSeri, evrakSira, alisSatisTipi, EvraKTipi, normalIade, "KDV1TOPLAM");
+            KDV1TOPLAM = clsFaturaTek.faturaMasterKolonDegerOkuFloat(masterTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV1TOPLAM");
 
             float KDV2TOPLAM = 0;
-            KDV2TOPLAM = clsFaturaTek.faturaMasterKolonDegerOkuFloat(mtipi, evrakSeri, evrakSira, alisSatisTipi, EvraKTipi, normalIade, "KDV2TOPLAM");
+            KDV2TOPLAM = clsFaturaTek.faturaMasterKolonDegerOkuFloat(masterTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV2TOPLAM");
 
             float KDV3TOPLAM = 0;
-            KDV3TOPLAM = clsFaturaTek.faturaMasterKolonDegerOkuFloat(mtipi, evrakSeri, evrakSira, alisSatisTipi, EvraKTipi, normalIade, "KDV3TOPLAM");
+            KDV3TOPLAM = clsFaturaTek.faturaMasterKolonDegerOkuFloat(masterTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV3TOPLAM");
 
             float KDV4TOPLAM = 0;
-            KDV4TOPLAM = clsFaturaTek.faturaMasterKolonDegerOkuFloat(mtipi, evrakSeri, evrakSira, alisSatisTipi, EvraKTipi, normalIade, "KDV4TOPLAM");
+            KDV4TOPLAM = clsFaturaTek.faturaMasterKolonDegerOkuFloat(masterTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV4TOPLAM");
 
             float KDV5TOPLAM = 0;
-            KDV5TOPLAM = clsFaturaTek.faturaMasterKolonDegerOkuFloat(mtipi, evrakSeri, evrakSira, alisSatisTipi, EvraKTipi, normalIade, "KDV5TOPLAM");
+            KDV5TOPLAM = clsFaturaTek.faturaMasterKolonDegerOkuFloat(masterTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV5TOPLAM");
 
-            FATUTRAALTISKONTOTOPLAMI = clsFaturaTek.faturaAltiiskontoToplam(mtipi, evrakSeri, evrakSira, alisSatisTipi, EvraKTipi, normalIade);
+            faturaAltiIskontoToplami = clsFaturaTek.faturaAltiiskontoToplam(masterTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade);
             // The below-invoice discount is taken off the grand total. For example, 1121 minus 21
             // gives 1100.
-            ARATOPLAMISKONTOYOK = FATURAGENELTOPLAMI - FATUTRAALTISKONTOTOPLAMI;
+            iskontoluGenelToplam = FATURAGENELTOPLAMI - faturaAltiIskontoToplami;
 
 
             // Values are rounded to two decimals by formatting them as "#,##0.00" and parsing the
             // text back. For example, 1234.567 becomes "1,234.57" and then 1234.57. The parse uses
             // the current culture's separators.
-            iskonsuzgenelaratoplam = float.Parse(string.Format("{0:#,##0.00}", iskonsuzgenelaratoplam));
+            iskontosuzAraToplam = float.Parse(string.Format("{0:#,##0.00}", iskontosuzAraToplam));
             this.UrunIskontoToplami = float.Parse(string.Format("{0:#,##0.00}", SATIRISKONTOSUTOPLAMI));
-            FaturaAltiiskontoToplam = float.Parse(string.Format("{0:#,##0.00}", FATUTRAALTISKONTOTOPLAMI));
+            FaturaAltiiskontoToplam = float.Parse(string.Format("{0:#,##0.00}", faturaAltiIskontoToplami));
 
             // The withholding rate and amount are read from the stored header, not worked out from
             // the lines.
-            tevkifatOrani = clsFaturaTek.faturaMasterKolonDegerOkuFloat(mtipi, evrakSeri, evrakSira, alisSatisTipi, EvraKTipi, normalIade, "TEVKIFATORANI");
-            tevkifatTutari = clsFaturaTek.faturaMasterKolonDegerOkuFloat(mtipi, evrakSeri, evrakSira, alisSatisTipi, EvraKTipi, normalIade, "TEVKIFATTUTARI");
+            tevkifatOrani = clsFaturaTek.faturaMasterKolonDegerOkuFloat(masterTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "TEVKIFATORANI");
+            tevkifatTutari = clsFaturaTek.faturaMasterKolonDegerOkuFloat(masterTablosu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "TEVKIFATTUTARI");
 
         }
 

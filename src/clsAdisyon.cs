@@ -455,7 +455,7 @@ namespace Norvelia
             {
                 conn.Close();
                 ret = false;
-                MessageBox.Show("faturamaster Varmı Hatası" + x.Message.ToString());
+                MessageBox.Show("faturamaster Varmı Hatası" + x.Message);
             }
             return ret;
         }
@@ -495,7 +495,7 @@ namespace Norvelia
             {
                 conn.Close();
                 ret = false;
-                MessageBox.Show("irsaliyemaster Varmı Hatası" + x.Message.ToString());
+                MessageBox.Show("irsaliyemaster Varmı Hatası" + x.Message);
             }
             return ret;
         }
@@ -801,7 +801,7 @@ namespace Norvelia
             catch (SqlException x)
             {
                 conn.Close();
-                MessageBox.Show("IRSALIYEMASTER Kaydet" + x.Message.ToString());
+                MessageBox.Show("IRSALIYEMASTER Kaydet" + x.Message);
             }
         }
               
@@ -1042,7 +1042,7 @@ namespace Norvelia
             catch (SqlException x)
             {
                 conn.Close();
-                MessageBox.Show(tabloMaster + " Kaydet" + x.Message.ToString());
+                MessageBox.Show(tabloMaster + " Kaydet" + x.Message);
             }
 
         }
@@ -1485,7 +1485,7 @@ namespace Norvelia
                 }
                 catch (System.Data.SqlClient.SqlException x)
                 {
-                    MessageBox.Show(x.Message.ToString(), "UYARI", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(x.Message, "UYARI", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     conn.Close();
                 }
             }
@@ -2946,7 +2946,7 @@ namespace Norvelia
             catch (SqlException x)
             {
                 conn.Close();
-                MessageBox.Show(x.Message.ToString());
+                MessageBox.Show(x.Message);
             }
         }
 

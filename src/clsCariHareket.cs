@@ -57,7 +57,7 @@ namespace Norvelia
             catch (System.Exception excep)
             {
                 connCls.Close();
-                MessageBox.Show("TAKSITLER Odeme " + excep.Message.ToString());
+                MessageBox.Show("TAKSITLER Odeme " + excep.Message);
             }
         }
         /// <summary>
@@ -87,7 +87,7 @@ namespace Norvelia
             catch (SqlException SQLExp)
             {
                 connCls.Close();
-                MessageBox.Show("TAKSITLER Sil" + SQLExp.Message.ToString());
+                MessageBox.Show("TAKSITLER Sil" + SQLExp.Message);
 
             }
 
@@ -110,7 +110,7 @@ namespace Norvelia
             catch (SqlException SQLExp)
             {
                 connCls.Close();
-                MessageBox.Show("TAKSITLER SATIR Sil" + SQLExp.Message.ToString());
+                MessageBox.Show("TAKSITLER SATIR Sil" + SQLExp.Message);
             }
 
         }
@@ -199,7 +199,7 @@ namespace Norvelia
             catch (SqlException SQLExp)
             {
                 connCls.Close();
-                MessageBox.Show("TAKSITLER" + SQLExp.Message.ToString());
+                MessageBox.Show("TAKSITLER" + SQLExp.Message);
 
             }
 
@@ -430,7 +430,7 @@ namespace Norvelia
                 catch (System.Exception excep)
                 {
                     connCls.Close();
-                    MessageBox.Show("CARIHAREKET Kaydet " + excep.Message.ToString());
+                    MessageBox.Show("CARIHAREKET Kaydet " + excep.Message);
                 }
 
             }
@@ -682,7 +682,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 varmi = false;
-                MessageBox.Show("Carihareket  Varmı Hatası" + SQLExp.Message.ToString());
+                MessageBox.Show("Carihareket  Varmı Hatası" + SQLExp.Message);
             }
             return varmi;
         }

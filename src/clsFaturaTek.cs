@@ -459,7 +459,7 @@ namespace Norvelia
                 // A failed count is reported as 0 rows, which looks the same as an empty document
                 // to the caller.
                 gelenDeger = 0;
-                MessageBox.Show(detayTabloAdi+ "Satır sayısı hatası" + ex.Message.ToString());
+                MessageBox.Show(detayTabloAdi+ "Satır sayısı hatası" + ex.Message);
             }
             return gelenDeger;
         }
@@ -816,7 +816,7 @@ namespace Norvelia
             catch (SqlException ex)
             {
                 conn.Close();
-                MessageBox.Show(detayTabloAdi + " Kaydet" + ex.Message.ToString());
+                MessageBox.Show(detayTabloAdi + " Kaydet" + ex.Message);
                 gelenDeger = false;
             }
             return gelenDeger;
@@ -1074,7 +1074,7 @@ namespace Norvelia
             catch (SqlException ex)
             {
                 conn.Close();
-                MessageBox.Show(detayTabloAdi + " Kaydet" + ex.Message.ToString());
+                MessageBox.Show(detayTabloAdi + " Kaydet" + ex.Message);
                 gelenDeger = false;
             }
             return gelenDeger;
@@ -1116,7 +1116,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 geriGelenDeger = false;
-                MessageBox.Show(masterTabloAdi + " Varmı Hatası" + ex.Message.ToString());
+                MessageBox.Show(masterTabloAdi + " Varmı Hatası" + ex.Message);
             }
             return geriGelenDeger;
         }
@@ -1194,7 +1194,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 deger = false;
-                MessageBox.Show("EVRAKBAGLAMA Varmı Hatası" + ex.Message.ToString());
+                MessageBox.Show("EVRAKBAGLAMA Varmı Hatası" + ex.Message);
             }
             return deger;
         }
@@ -1760,7 +1760,7 @@ namespace Norvelia
             catch (SqlException ex)
             {
                 connCls.Close();
-                MessageBox.Show(masterTabloAdi + " Kaydet" + ex.Message.ToString());
+                MessageBox.Show(masterTabloAdi + " Kaydet" + ex.Message);
             }
         }
 
@@ -2809,7 +2809,7 @@ namespace Norvelia
             catch (SqlException ex)
             {
                 connCls.Close();
-                MessageBox.Show("FATURAACIKLAMALARI Kaydet" + ex.Message.ToString());
+                MessageBox.Show("FATURAACIKLAMALARI Kaydet" + ex.Message);
             }
         }
 

@@ -69,7 +69,7 @@ namespace Norvelia
                 catch (Exception ex)
                 {
                     this.connCls.Close();
-                    MessageBox.Show("CARIHAREKETLER Kaydet" + ex.Message.ToString());
+                    MessageBox.Show("CARIHAREKETLER Kaydet" + ex.Message);
                 }
 
             }
@@ -105,7 +105,7 @@ namespace Norvelia
                 catch (Exception ex)
                 {
                     this.connCls.Close();
-                    MessageBox.Show("CARIHAREKETLER Kaydet" + ex.Message.ToString());
+                    MessageBox.Show("CARIHAREKETLER Kaydet" + ex.Message);
                 }
             }
         }
@@ -997,7 +997,7 @@ namespace Norvelia
             {
                 this.connCls.Close();
                 varmi = false;
-                MessageBox.Show("Musteri Varmı Hatası" + ex.Message.ToString());
+                MessageBox.Show("Musteri Varmı Hatası" + ex.Message);
             }
 
             return varmi;
@@ -1508,7 +1508,7 @@ namespace Norvelia
             catch (SqlException ex)
             {
                 this.connCls.Close();
-                MessageBox.Show("KASAKODLARI Kaydet" + ex.Message.ToString());
+                MessageBox.Show("KASAKODLARI Kaydet" + ex.Message);
             }
         }
         public bool kasaKoduVarmi(string kasaKodu)
@@ -1541,7 +1541,7 @@ namespace Norvelia
             {
                 this.connCls.Close();
                 varmi = false;
-                MessageBox.Show("KASAKODLARI Varmı Hatası" + ex.Message.ToString());
+                MessageBox.Show("KASAKODLARI Varmı Hatası" + ex.Message);
             }
 
             return varmi;
@@ -1600,7 +1600,7 @@ namespace Norvelia
             catch (SqlException ex)
             {
                 this.connCls.Close();
-                MessageBox.Show("ODEMETIPLERI Kaydet" + ex.Message.ToString());
+                MessageBox.Show("ODEMETIPLERI Kaydet" + ex.Message);
             }
         }
         public bool cariHareketKaydiVarmi(string evrakSeri, string evrakSiraNo, string musteriKodu, string tipi, int portFoyNo)
@@ -2035,7 +2035,7 @@ namespace Norvelia
             {
                 this.connCls.Close();
                 varmi = false;
-                MessageBox.Show("KASAKODLARI Varmı Hatası" + ex.Message.ToString());
+                MessageBox.Show("KASAKODLARI Varmı Hatası" + ex.Message);
             }
 
             return varmi;

@@ -547,7 +547,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 varmi = false;
-                MessageBox.Show("Musteri Varmı Hatası" + exc.Message.ToString());
+                MessageBox.Show("Musteri Varmı Hatası" + exc.Message);
             }
             return varmi;
         }
@@ -713,7 +713,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 varmi = false;
-                MessageBox.Show("Musteri Varmı Hatası" + exc.Message.ToString());
+                MessageBox.Show("Musteri Varmı Hatası" + exc.Message);
             }
             return varmi;
         }
@@ -755,7 +755,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 varmi = false;
-                MessageBox.Show("Musteri Varmı Hatası" + exc.Message.ToString());
+                MessageBox.Show("Musteri Varmı Hatası" + exc.Message);
             }
             return varmi;
         }
@@ -880,7 +880,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 varmi = false;
-                MessageBox.Show("Musteri Varmı Hatası" + exc.Message.ToString());
+                MessageBox.Show("Musteri Varmı Hatası" + exc.Message);
             }
             return varmi;
         }
@@ -1108,7 +1108,7 @@ namespace Norvelia
                 connCls.Close();
                 if (mesajCiksinmi == 1)
                 {
-                    MessageBox.Show("Müşteri Kaydet" + exc.Message.ToString());
+                    MessageBox.Show("Müşteri Kaydet" + exc.Message);
                 }
             }
         }
@@ -1170,7 +1170,7 @@ namespace Norvelia
             catch (SqlException exc)
             {
                 connCls.Close();
-                MessageBox.Show("Müşteritipi Kaydet" + exc.Message.ToString());
+                MessageBox.Show("Müşteritipi Kaydet" + exc.Message);
             }
         }
 
@@ -1210,7 +1210,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 varmi = false;
-                MessageBox.Show("Musteri Varmı Hatası" + exc.Message.ToString());
+                MessageBox.Show("Musteri Varmı Hatası" + exc.Message);
             }
             return varmi;
         }
@@ -1250,7 +1250,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 varmi = false;
-                MessageBox.Show("Musteri Varmı Hatası" + exc.Message.ToString());
+                MessageBox.Show("Musteri Varmı Hatası" + exc.Message);
             }
             return varmi;
         }
@@ -1398,7 +1398,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 clsDiger.logKaydet(musteriKodu, "MUSTERI");
-                MessageBox.Show("MUSTERIADRESLERI Kaydet" + exc.Message.ToString());
+                MessageBox.Show("MUSTERIADRESLERI Kaydet" + exc.Message);
             }
         }
 
@@ -1490,7 +1490,7 @@ namespace Norvelia
                 connCls.Close();
                 clsDiger.logKaydet(musteriKodu, "MUSTERI");
                 if (mesajCiksinmi == 1) {
-                    MessageBox.Show("MUSTERIADRESLERI Kaydet" + exc.Message.ToString());
+                    MessageBox.Show("MUSTERIADRESLERI Kaydet" + exc.Message);
                 }
                 
             }
@@ -1548,7 +1548,7 @@ namespace Norvelia
             catch (SqlException exc)
             {
                 connCls.Close();
-                MessageBox.Show("MUSTERIYETKILILERI Kaydet" + exc.Message.ToString());
+                MessageBox.Show("MUSTERIYETKILILERI Kaydet" + exc.Message);
             }
         }
 
@@ -1792,7 +1792,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 sonuc = "";
-                MessageBox.Show("Musteri Adres Hatası" + exc.Message.ToString());
+                MessageBox.Show("Musteri Adres Hatası" + exc.Message);
             }
             return sonuc;
         }
@@ -1829,7 +1829,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 adres = "";
-                MessageBox.Show("Musteri Adres Hatası" + exc.Message.ToString());
+                MessageBox.Show("Musteri Adres Hatası" + exc.Message);
             }
             return adres;
         }
@@ -1861,7 +1861,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 eposta = "";
-                MessageBox.Show("Musteri EMAIL Hatası" + exc.Message.ToString());
+                MessageBox.Show("Musteri EMAIL Hatası" + exc.Message);
             }
             return eposta;
         }
@@ -1893,7 +1893,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 deger = "";
-                MessageBox.Show("Musteri IL KODU Hatası" + exc.Message.ToString());
+                MessageBox.Show("Musteri IL KODU Hatası" + exc.Message);
             }
             return deger;
         }
@@ -1928,7 +1928,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 adres = "";
-                MessageBox.Show("Musteri IL KODU Hatası" + exc.Message.ToString());
+                MessageBox.Show("Musteri IL KODU Hatası" + exc.Message);
             }
             return adres;
         }
@@ -1965,7 +1965,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 adres = "";
-                MessageBox.Show("Musteri Adres ILCE Hatası" + exc.Message.ToString());
+                MessageBox.Show("Musteri Adres ILCE Hatası" + exc.Message);
             }
             return adres;
         }
@@ -1998,7 +1998,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 adres = "";
-                MessageBox.Show("Musteri Adres ILCE Hatası" + exc.Message.ToString());
+                MessageBox.Show("Musteri Adres ILCE Hatası" + exc.Message);
             }
             return adres;
         }
@@ -2032,7 +2032,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 deger = "";
-                MessageBox.Show("Musteri DOVIZTURU Hatası" + exc.Message.ToString());
+                MessageBox.Show("Musteri DOVIZTURU Hatası" + exc.Message);
             }
             return deger;
         }
@@ -2066,7 +2066,7 @@ namespace Norvelia
             {
                 connCls.Close();
                 deger = "";
-                MessageBox.Show("Musteri AKTIF Hatası" + exc.Message.ToString());
+                MessageBox.Show("Musteri AKTIF Hatası" + exc.Message);
             }
             return deger;
         }

@@ -1433,7 +1433,7 @@ namespace Norvelia
             catch ( SqlException f )
             {
                 connCls.Close();
-                MessageBox.Show( f.Message.ToString() );
+                MessageBox.Show( f.Message );
 
             }
         }
@@ -2378,7 +2378,7 @@ namespace Norvelia
             catch ( SqlException s )
             {
                 connCls.Close();
-                clsDiger.kayitKaydet( "ANA BIRIM KAYDET" + s.Message.ToString(), "clsStok.anaBirimKaydet" );
+                clsDiger.kayitKaydet( "ANA BIRIM KAYDET" + s.Message, "clsStok.anaBirimKaydet" );
             }
         }
 
@@ -2604,7 +2604,7 @@ namespace Norvelia
             catch ( SqlException s )
             {
                 connCls.Close();
-                clsDiger.kayitKaydet( "BIRIMLER KAYDET" + s.Message.ToString(), "clsStok.birimlerKaydet" );
+                clsDiger.kayitKaydet( "BIRIMLER KAYDET" + s.Message, "clsStok.birimlerKaydet" );
             }
 
         }
@@ -2649,7 +2649,7 @@ namespace Norvelia
             catch ( SqlException s )
             {
                 connCls.Close();
-                clsDiger.kayitKaydet( "BIRIMLER KAYDET" + s.Message.ToString(), "clsStok.birimlerKaydet" );
+                clsDiger.kayitKaydet( "BIRIMLER KAYDET" + s.Message, "clsStok.birimlerKaydet" );
             }
         }
 
@@ -2705,7 +2705,7 @@ namespace Norvelia
             catch ( SqlException s )
             {
                 connCls.Close();
-                clsDiger.kayitKaydet( "BIRIMLER KAYDET" + s.Message.ToString(), "clsStok.birimlerKaydet" );
+                clsDiger.kayitKaydet( "BIRIMLER KAYDET" + s.Message, "clsStok.birimlerKaydet" );
             }
 
         }
@@ -2835,7 +2835,7 @@ namespace Norvelia
             catch ( SqlException s )
             {
                 connCls.Close();
-                clsDiger.kayitKaydet( "BIRIMLER KAYDET" + s.Message.ToString(), "clsStok.birimlerKaydet" );
+                clsDiger.kayitKaydet( "BIRIMLER KAYDET" + s.Message, "clsStok.birimlerKaydet" );
             }
         }
 
@@ -2907,7 +2907,7 @@ namespace Norvelia
             catch ( SqlException s )
             {
                 connCls.Close();
-                clsDiger.kayitKaydet( "BIRIMLER KAYDET" + s.Message.ToString(), "clsStok.birimlerKaydet" );
+                clsDiger.kayitKaydet( "BIRIMLER KAYDET" + s.Message, "clsStok.birimlerKaydet" );
             }
         }
 
@@ -5017,7 +5017,7 @@ namespace Norvelia
             catch ( SqlException s )
             {
                 connCls.Close();
-                MessageBox.Show( "KARMAKOLI Kaydet" + s.Message.ToString() );
+                MessageBox.Show( "KARMAKOLI Kaydet" + s.Message );
             }
         }
 
@@ -5325,7 +5325,7 @@ namespace Norvelia
             }
             catch ( SqlException s )
             {
-                MessageBox.Show( "BIRIMLER bulma" + s.Message.ToString() );
+                MessageBox.Show( "BIRIMLER bulma" + s.Message );
                 return donenDeger;
             }
         }
@@ -5355,7 +5355,7 @@ namespace Norvelia
             }
             catch ( SqlException s )
             {
-                MessageBox.Show( "BIRIMLER bulma" + s.Message.ToString() );
+                MessageBox.Show( "BIRIMLER bulma" + s.Message );
                 return donenDeger;
             }
         }
@@ -5460,7 +5460,7 @@ namespace Norvelia
             catch ( SqlException s )
             {
                 conn.Close();
-                MessageBox.Show( "ISEMIRLERI Kaydet" + s.Message.ToString() );
+                MessageBox.Show( "ISEMIRLERI Kaydet" + s.Message );
             }
         }
 

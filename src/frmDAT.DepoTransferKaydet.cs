@@ -119,7 +119,7 @@ namespace Norvelia
                         // The date is kept and the time of day is forced to midnight. The clock
                         // time goes separately into FTIME and the CAPIBLOCK hour, minute and
                         // second fields.
-                        dr["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", rdral["TARIH"]).ToString();
+                        dr["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", rdral["TARIH"]);
                         dr["FTIME"] = logodaZaman;
                         dr["DOCODE"] = rdral["EVRAKSERI"].ToString() + rdral["EVRAKSIRA"].ToString();
                         dr["INVNO"] = "";
@@ -182,12 +182,12 @@ namespace Norvelia
                         dr["FICHECNT"] = 0;
                         dr["ACCFICHEREF"] = 0;
                         dr["CAPIBLOCK_CREATEDBY"] = 1;
-                        dr["CAPIBLOCK_CREADEDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", rdral["TARIH"]).ToString();
+                        dr["CAPIBLOCK_CREADEDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", rdral["TARIH"]);
                         dr["CAPIBLOCK_CREATEDHOUR"] = DateTime.Now.Hour;
                         dr["CAPIBLOCK_CREATEDMIN"] = DateTime.Now.Minute;
                         dr["CAPIBLOCK_CREATEDSEC"] = DateTime.Now.Second;
                         dr["CAPIBLOCK_MODIFIEDBY"] = 0;
-                        dr["CAPIBLOCK_MODIFIEDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", rdral["TARIH"]).ToString();
+                        dr["CAPIBLOCK_MODIFIEDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", rdral["TARIH"]);
                         dr["CAPIBLOCK_MODIFIEDHOUR"] = DateTime.Now.Hour;
                         dr["CAPIBLOCK_MODIFIEDMIN"] = DateTime.Now.Minute;
                         dr["CAPIBLOCK_MODIFIEDSEC"] = DateTime.Now.Second;

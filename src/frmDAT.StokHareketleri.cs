@@ -71,7 +71,7 @@ namespace Norvelia
                     dr["TRCODE"] = 25;
                     // Only the date part of TARIH is kept, forced to midnight. The time of day is
                     // stored separately in FTIME from the zaman argument.
-                    dr["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sonStokOku["TARIH"]).ToString();
+                    dr["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sonStokOku["TARIH"]);
                     dr["FTIME"] = zaman;
                     dr["GLOBTRANS"] = 0;
                     dr["CALCTYPE"] = 0;
@@ -390,7 +390,7 @@ namespace Norvelia
                     dr2["PREVLINENO"] = 0;
                     dr2["DETLINE"] = 0;
                     dr2["TRCODE"] = 25;
-                    dr2["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sonStokOku["TARIH"]).ToString();
+                    dr2["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sonStokOku["TARIH"]);
                     dr2["FTIME"] = zaman;
                     dr2["GLOBTRANS"] = 0;
                     dr2["CALCTYPE"] = 0;

@@ -162,7 +162,7 @@ namespace Norvelia
                         // The time of day is cut from TARIH, and the clock time goes to TIME_
                         // instead. Every date column below uses the same format from the same
                         // TARIH.
-                        rowMaster["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                        rowMaster["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                         rowMaster["TIME_"] = zaman;
                         rowMaster["DOCODE"] = sqlReaderFaturaSiparis["EVRAKSERI"].ToString() + sqlReaderFaturaSiparis["EVRAKSIRA"].ToString();
                         rowMaster["SPECODE"] = sqlReaderFaturaSiparis["OZELKOD"].ToString();
@@ -217,12 +217,12 @@ namespace Norvelia
                         rowMaster["ADDEXPCENTREF"] = 0;
                         rowMaster["DECPRDIFF"] = 0;
                         rowMaster["CAPIBLOCK_CREATEDBY"] = 1;
-                        rowMaster["CAPIBLOCK_CREADEDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                        rowMaster["CAPIBLOCK_CREADEDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                         rowMaster["CAPIBLOCK_CREATEDHOUR"] = DateTime.Now.Hour;
                         rowMaster["CAPIBLOCK_CREATEDMIN"] = DateTime.Now.Minute;
                         rowMaster["CAPIBLOCK_CREATEDSEC"] = DateTime.Now.Second;
                         rowMaster["CAPIBLOCK_MODIFIEDBY"] = 0;
-                        rowMaster["CAPIBLOCK_MODIFIEDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                        rowMaster["CAPIBLOCK_MODIFIEDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                         rowMaster["CAPIBLOCK_MODIFIEDHOUR"] = DateTime.Now.Hour;
                         rowMaster["CAPIBLOCK_MODIFIEDMIN"] = DateTime.Now.Minute;
                         rowMaster["CAPIBLOCK_MODIFIEDSEC"] = DateTime.Now.Second;
@@ -284,19 +284,19 @@ namespace Norvelia
                         rowMaster["AFFECTRISK"] = 1;
                         rowMaster["EINVOICE"] = 0;
                         rowMaster["ESTATUS"] = 0;
-                        rowMaster["DOCDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                        rowMaster["DOCDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                         // The GUID is a new uppercase value on each assignment, so only the last
                         // one reaches the row.
                         rowMaster["GUID"] = Guid.NewGuid().ToString().ToUpper();
                         rowMaster["EINVOICE"] = 0;
                         rowMaster["ESTATUS"] = 0;
-                        rowMaster["DOCDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                        rowMaster["DOCDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                         rowMaster["GUID"] = Guid.NewGuid().ToString().ToUpper();
-                        rowMaster["APPROVEDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                        rowMaster["APPROVEDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                         rowMaster["ENTRUST"] = 0;
                         rowMaster["PROFILEID"] = 0;
-                        rowMaster["ESTARTDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
-                        rowMaster["EENDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                        rowMaster["ESTARTDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
+                        rowMaster["EENDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                         rowMaster["EDESCRIPTION"] = "";
                         rowMaster["EDURATION"] = 0;
                         rowMaster["EDURATIONTYPE"] = 0;
@@ -324,7 +324,7 @@ namespace Norvelia
                         rowMaster["NOCALCULATE"] = 0;
                         rowMaster["INSTEADOFDESP"] = 0;
                         rowMaster["OKCFICHE"] = 0;
-                        rowMaster["CANCELDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                        rowMaster["CANCELDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                         dtInvoice.Rows.Add(rowMaster);
 
                         SqlCommandBuilder cmdMaster = new SqlCommandBuilder(fadpMaster);
@@ -345,7 +345,7 @@ namespace Norvelia
                         row["TRCODE"] = trcode;
                         row["IOCODE"] = ioCode;
                         row["FICHENO"] = sqlReaderFaturaSiparis["EVRAKSERI"].ToString() + sqlReaderFaturaSiparis["EVRAKSIRA"].ToString();
-                        row["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                        row["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                         row["FTIME"] = zaman;
                         row["DOCODE"] = sqlReaderFaturaSiparis["EVRAKSERI"].ToString() + sqlReaderFaturaSiparis["EVRAKSIRA"].ToString();
                         row["INVNO"] = sqlReaderFaturaSiparis["EVRAKSERI"].ToString() + sqlReaderFaturaSiparis["EVRAKSIRA"].ToString();
@@ -413,12 +413,12 @@ namespace Norvelia
                         row["FICHECNT"] = 1;
                         row["ACCFICHEREF"] = 0;
                         row["CAPIBLOCK_CREATEDBY"] = 1;
-                        row["CAPIBLOCK_CREADEDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                        row["CAPIBLOCK_CREADEDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                         row["CAPIBLOCK_CREATEDHOUR"] = DateTime.Now.Hour;
                         row["CAPIBLOCK_CREATEDMIN"] = DateTime.Now.Minute;
                         row["CAPIBLOCK_CREATEDSEC"] = DateTime.Now.Second;
                         row["CAPIBLOCK_MODIFIEDBY"] = 0;
-                        row["CAPIBLOCK_MODIFIEDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                        row["CAPIBLOCK_MODIFIEDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                         row["CAPIBLOCK_MODIFIEDHOUR"] = DateTime.Now.Hour;
                         row["CAPIBLOCK_MODIFIEDMIN"] = DateTime.Now.Minute;
                         row["CAPIBLOCK_MODIFIEDSEC"] = DateTime.Now.Second;
@@ -501,7 +501,7 @@ namespace Norvelia
                         // SOURCEFREF together with CLIENTREF is what the CLFLINE delete matches,
                         // so a rerun removes this line first.
                         rowclf["SOURCEFREF"] = ficheir_logo;
-                        rowclf["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                        rowclf["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                         rowclf["DEPARTMENT"] = 0;
                         rowclf["BRANCH"] = 0;
                         rowclf["MODULENR"] = 4;
@@ -530,12 +530,12 @@ namespace Norvelia
                         rowclf["ACCFICHEREF"] = 0;
                         rowclf["PRINTCNT"] = 0;
                         rowclf["CAPIBLOCK_CREATEDBY"] = 1;
-                        rowclf["CAPIBLOCK_CREADEDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                        rowclf["CAPIBLOCK_CREADEDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                         rowclf["CAPIBLOCK_CREATEDHOUR"] = DateTime.Now.Hour;
                         rowclf["CAPIBLOCK_CREATEDMIN"] = DateTime.Now.Minute;
                         rowclf["CAPIBLOCK_CREATEDSEC"] = DateTime.Now.Second;
                         rowclf["CAPIBLOCK_MODIFIEDBY"] = 0;
-                        rowclf["CAPIBLOCK_MODIFIEDDATE"] =String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                        rowclf["CAPIBLOCK_MODIFIEDDATE"] =String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                         rowclf["CAPIBLOCK_MODIFIEDHOUR"] = DateTime.Now.Hour;
                         rowclf["CAPIBLOCK_MODIFIEDMIN"] = DateTime.Now.Minute;
                         rowclf["CAPIBLOCK_MODIFIEDSEC"] = DateTime.Now.Second;
@@ -593,7 +593,7 @@ namespace Norvelia
                             DataRow rowpay = dtpay.NewRow();
 
                             rowpay["CARDREF"] = fiche_cliRefCode;
-                            rowpay["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                            rowpay["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                             rowpay["MODULENR"] = 4;
                             rowpay["SIGN"] = 0;
                             // FICHEREF together with CARDREF is what the PAYTRANS delete matches.
@@ -608,7 +608,7 @@ namespace Norvelia
                             rowpay["CROSSREF"] = 0;
                             rowpay["PAIDINCASH"] = 0;
                             rowpay["CANCELLED"] = 0;
-                            rowpay["PROCDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                            rowpay["PROCDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                             rowpay["TRCURR"] = 0;
                             rowpay["TRRATE"] = 0;
                             rowpay["REPORTRATE"] = 0;
@@ -622,7 +622,7 @@ namespace Norvelia
                             rowpay["ORGLOGICREF"] = 0;
                             rowpay["WFSTATUS"] = 0;
                             rowpay["CLOSINGRATE"] = 0;
-                            rowpay["DISCDUEDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]).ToString();
+                            rowpay["DISCDUEDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                             rowpay["OPSTAT"] = 0;
                             rowpay["RECSTATUS"] = 0;
                             rowpay["INFIDX"] = 0;

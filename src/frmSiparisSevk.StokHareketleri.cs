@@ -94,7 +94,7 @@ namespace Norvelia
                     // The pattern keeps only year, month and day and writes literal zeros for the
                     // time. This works only when TARIH arrives as a DateTime. A string value does
                     // not take format patterns, so it would be copied unchanged.
-                    yeni["DATE_"] = string.Format("{0:yyyy-MM-dd 00:00:00.000}", oku["TARIH"]).ToString();
+                    yeni["DATE_"] = string.Format("{0:yyyy-MM-dd 00:00:00.000}", oku["TARIH"]);
                     // FTIME comes from the caller, so the time of day is kept apart from DATE_.
                     // All rows of one call share the same zaman.
                     yeni["FTIME"] = zaman;
@@ -403,7 +403,7 @@ namespace Norvelia
                     yeni["OFFERREF"] = 0 ;
                     yeni["CAMPPAYDEFREF"] = 0 ;
                     // Same midnight formatting as DATE_, taken from the same TARIH.
-                    yeni["FAREGBINDDATE"] = string.Format("{0:yyyy-MM-dd 00:00:00.000}", oku["TARIH"]).ToString();
+                    yeni["FAREGBINDDATE"] = string.Format("{0:yyyy-MM-dd 00:00:00.000}", oku["TARIH"]);
                     yeni["RELTRANSLNREF"] = 0 ;
                     yeni["FROMTRANSFER"] = 0 ;
                     yeni["COSTDISTPRICE"] = 0 ;
@@ -513,7 +513,7 @@ namespace Norvelia
                         yeni["PREVLINENO"] = "0";
                         yeni["DETLINE"] = "0";
                         yeni["TRCODE"] = trCode;
-                        yeni["DATE_"] = string.Format("{0:yyyy-MM-dd 00:00:00.000}", oku["TARIH"]).ToString();
+                        yeni["DATE_"] = string.Format("{0:yyyy-MM-dd 00:00:00.000}", oku["TARIH"]);
                         yeni["FTIME"] = zaman;
                         yeni["GLOBTRANS"] = "0";
                         yeni["CALCTYPE"] = "0";
@@ -835,7 +835,7 @@ namespace Norvelia
                         yeni["PREVLINENO"] = "0";
                         yeni["DETLINE"] = "0";
                         yeni["TRCODE"] = trCode;
-                        yeni["DATE_"] = string.Format("{0:yyyy-MM-dd 00:00:00.000}", oku["TARIH"]).ToString();
+                        yeni["DATE_"] = string.Format("{0:yyyy-MM-dd 00:00:00.000}", oku["TARIH"]);
                         yeni["FTIME"] = zaman;
                         yeni["GLOBTRANS"] = "0";
                         yeni["CALCTYPE"] = "0";
@@ -1134,7 +1134,7 @@ namespace Norvelia
                         yeni["PREVLINENO"] = "0";
                         yeni["DETLINE"] = "0";
                         yeni["TRCODE"] = trCode;
-                        yeni["DATE_"] = string.Format("{0:yyyy-MM-dd 00:00:00.000}", oku["TARIH"]).ToString();
+                        yeni["DATE_"] = string.Format("{0:yyyy-MM-dd 00:00:00.000}", oku["TARIH"]);
                         yeni["FTIME"] = zaman;
                         yeni["GLOBTRANS"] = "0";
                         yeni["CALCTYPE"] = "0";
@@ -1434,7 +1434,7 @@ namespace Norvelia
                         yeni["PREVLINENO"] = "0";
                         yeni["DETLINE"] = "0";
                         yeni["TRCODE"] = trCode;
-                        yeni["DATE_"] = string.Format("{0:yyyy-MM-dd 00:00:00.000}", oku["TARIH"]).ToString();
+                        yeni["DATE_"] = string.Format("{0:yyyy-MM-dd 00:00:00.000}", oku["TARIH"]);
                         yeni["FTIME"] = zaman;
                         yeni["GLOBTRANS"] = "0";
                         yeni["CALCTYPE"] = "0";

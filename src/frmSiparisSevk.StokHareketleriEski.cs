@@ -94,7 +94,7 @@ namespace Norvelia
                     // culture's time separator. If TARIH is DBNull the result is an empty string.
                     // If it holds a string rather than a DateTime, the format is ignored and that
                     // string is used as it is.
-                    drOrders["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", dr["TARIH"]).ToString();
+                    drOrders["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", dr["TARIH"]);
                     // Every row of the document gets the same FTIME passed in by the caller.
                     drOrders["FTIME"] = zaman;
                     drOrders["GLOBTRANS"] = 0;
@@ -402,7 +402,7 @@ namespace Norvelia
                     drOrders["OFFERREF"] = 0;
                     drOrders["CAMPPAYDEFREF"] = 0;
                     // FAREGBINDDATE uses the same midnight-formatted TARIH as DATE_.
-                    drOrders["FAREGBINDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", dr["TARIH"]).ToString();
+                    drOrders["FAREGBINDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", dr["TARIH"]);
                     drOrders["RELTRANSLNREF"] = 0;
                     drOrders["FROMTRANSFER"] = 0;
                     drOrders["COSTDISTPRICE"] = 0;
@@ -496,7 +496,7 @@ namespace Norvelia
                         dr1["PREVLINENO"] = 0;
                         dr1["DETLINE"] = 0;
                         dr1["TRCODE"] = trCode;
-                        dr1["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", dr["TARIH"]).ToString();
+                        dr1["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", dr["TARIH"]);
                         dr1["FTIME"] = zaman;
                         dr1["GLOBTRANS"] = 0;
                         dr1["CALCTYPE"] = 0;
@@ -799,7 +799,7 @@ namespace Norvelia
                         dr2["PREVLINENO"] = 0;
                         dr2["DETLINE"] = 0;
                         dr2["TRCODE"] = trCode;
-                        dr2["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", dr["TARIH"]).ToString();
+                        dr2["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", dr["TARIH"]);
                         dr2["FTIME"] = zaman;
                         dr2["GLOBTRANS"] = 0;
                         dr2["CALCTYPE"] = 0;
@@ -1024,7 +1024,7 @@ namespace Norvelia
                         dr2["OFFTRANSREF"] = 0;
                         dr2["OFFERREF"] = 0;
                         dr2["CAMPPAYDEFREF"] = 0;
-                        dr2["FAREGBINDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", dr["TARIH"]).ToString();
+                        dr2["FAREGBINDDATE"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", dr["TARIH"]);
                         dr2["RELTRANSLNREF"] = 0;
                         dr2["FROMTRANSFER"] = 0;
                         dr2["COSTDISTPRICE"] = 0;
@@ -1095,7 +1095,7 @@ namespace Norvelia
                         dr3["PREVLINENO"] = 0;
                         dr3["DETLINE"] = 0;
                         dr3["TRCODE"] = trCode;
-                        dr3["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", dr["TARIH"]).ToString();
+                        dr3["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", dr["TARIH"]);
                         dr3["FTIME"] = zaman;
                         dr3["GLOBTRANS"] = 0;
                         dr3["CALCTYPE"] = 0;
@@ -1390,7 +1390,7 @@ namespace Norvelia
                         dr4a["PREVLINENO"] = 0;
                         dr4a["DETLINE"] = 0;
                         dr4a["TRCODE"] = trCode;
-                        dr4a["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", dr["TARIH"]).ToString();
+                        dr4a["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", dr["TARIH"]);
                         dr4a["FTIME"] = zaman;
                         dr4a["GLOBTRANS"] = 0;
                         dr4a["CALCTYPE"] = 0;

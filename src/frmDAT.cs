@@ -39,8 +39,8 @@ namespace Norvelia
             float toplamIskonto = 0f;
             float araIskontoToplam = 0f;
             float satirToplam = 0f;
-            DateTime kayitTarih = DateTime.Parse(string.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + string.Format("{0:HH:mm:ss}", DateTime.Now));
-            DateTime uretimTarihi = DateTime.Parse(string.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + string.Format("{0:HH:mm:ss}", DateTime.Now));
+            DateTime teslimTarihi = DateTime.Parse(string.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + string.Format("{0:HH:mm:ss}", DateTime.Now));
+            DateTime evrakTarihi = DateTime.Parse(string.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + string.Format("{0:HH:mm:ss}", DateTime.Now));
             float netTutar = 0f;
             float iskontoluTutar = 0f;
             float brutTutar = 0f;
@@ -48,7 +48,7 @@ namespace Norvelia
             string evrakSeri = "";
             string evrakSira = "";
             string musteriKodu = "";
-            string ekKod = "";
+            string subeKodu = "";
             string depoKodu = "";
             string girisCikis = "";
             string dovizTipi = "";
@@ -56,10 +56,10 @@ namespace Norvelia
             float genelToplam = 0f;
             float dovizKuru = 0f;
             float dovizliToplam = 0f;
-            int sayac = 0;
+            int iptal = 0;
             string bagliSeri = "";
             string bagliSira = "";
-            DateTime teslimTarihi = DateTime.Parse(string.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + string.Format("{0:HH:mm:ss}", DateTime.Now));
+            DateTime irsaliyeTarihi = DateTime.Parse(string.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + string.Format("{0:HH:mm:ss}", DateTime.Now));
             if (evrakTipimiz == Norvelia.clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
             {
                 bagliSeri = this.txtEvrakSeri.Text;
@@ -71,24 +71,24 @@ namespace Norvelia
                 bagliSira = "0";
             }
             string proje = "";
-            string kod = "";
+            string evrakAciklama = "";
             string aciklama = "";
             string hedefDepoKodu = "";
-            string hedefEvrakSira = "";
-            string bagliStokKodu = "";
-            float ekTutar = 0f;
-            int cariSayi = 0;
-            int satirSayi = 0;
+            string muhasebeKodu = "";
+            string anaStokKodu = "";
+            float iadeFiyat = 0f;
+            int cariAktarildi = 0;
+            int yazdirmaSayisi = 0;
             int faturaMi = 0;
-            DateTime yoncTarih = DateTime.Parse(string.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + string.Format("{0:HH:mm:ss}", DateTime.Now));
-            bool satirIskontoVar = false;
-            bool iadeVar = false;
-            bool parsiyelA = true;
-            bool parsiyelBKAYITVarmi = false;
-            bool parsiyelBISAYIVarmi = false;
+            DateTime odemeTarihi = DateTime.Parse(string.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + string.Format("{0:HH:mm:ss}", DateTime.Now));
+            bool acik = false;
+            bool aktarildi = false;
+            bool mamulMu = true;
+            bool uretimKontrol = false;
+            bool adsStokIptal = false;
             bool kdvDahil = false;
-            iadeVar = false;
-            cariSayi = 0;
+            aktarildi = false;
+            cariAktarildi = 0;
             if (evrakTipimiz == Norvelia.clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
             {
                 faturaMi = 1;
@@ -101,11 +101,11 @@ namespace Norvelia
             evrakSeri = this.txtEvrakSeri.Text;
             evrakSira = this.txtEvrakSira.Text;
             musteriKodu = gelenMusteriKodu;
-            ekKod = "0";
+            subeKodu = "0";
             depoKodu = this.cmbDepoKodu.Text;
             proje = "";
-            string bosDeger = "";
-            kod = "";
+            string sevkMusteriKodu = "";
+            evrakAciklama = "";
             if (alisSatisTipi == Norvelia.clsNorveliaEnum.AlisSatisTipileri.ALIS.ToString())
             {
                 girisCikis = "GIRIS";
@@ -120,7 +120,7 @@ namespace Norvelia
                 genelToplam = float.Parse(this.txtGenelToplam.Text);
             }
             dovizKuru = float.Parse(this.clsFaturaTek.dovizKuru(frmGiris.sirketDovizTipi).ToString());
-            sayac = 0;
+            iptal = 0;
             kayitId = "";
 
 
@@ -167,8 +167,8 @@ namespace Norvelia
             birim = this.cmbBirim.Text;
 
 
-            float ekFiyat = 0f;
-            string ekAciklama = "";
+            float birim2Miktar = 0f;
+            string birim2Kodu = "";
             fiyat = float.Parse(this.clsDiger.sayiCevirFormatli(this.txtFiyat.Text.Replace(".", ","), frmGiris.virguldenSonraKacHaneFiyat));
             kdvOrani = float.Parse(this.txtKdvOrani.Text.Replace(".", ","));
             dovizFiyat = float.Parse(this.clsDiger.sayiCevirFormatli(this.txtFiyat.Text.Replace(".", ","), frmGiris.virguldenSonraKacHaneFiyat));
@@ -179,20 +179,20 @@ namespace Norvelia
             iskonto5 = 0f;
             netTutar = 0f;
             aciklama = "";
-            int tamKisim = 0;
-            float ekOran = 0f;
-            string tamKisimStr = "0";
-            tamKisimStr = this.clsDiger.sayininTamKismi(tamKisimStr.Replace(",", "."));
-            tamKisim = int.Parse(this.clsStok.degerBosIse(tamKisimStr, "0"));
-            string iskontoKodu1 = "";
-            string iskontoKodu2 = "";
-            string iskontoAciklama = "";
-            string ekOranStr = "";
-            iskontoKodu1 = gelenIskontoKodu;
-            iskontoKodu2 = gelenIskontoKodu;
-            iskontoAciklama = "";
-            ekOranStr = "0";
-            ekOran = float.Parse(this.clsStok.degerBosIse(ekOranStr, "0"));
+            int stokVade = 0;
+            float teslimMiktar = 0f;
+            string stokVadeStr = "0";
+            stokVadeStr = this.clsDiger.sayininTamKismi(stokVadeStr.Replace(",", "."));
+            stokVade = int.Parse(this.clsStok.degerBosIse(stokVadeStr, "0"));
+            string kampanyaKodu = "";
+            string iskontoKodu = "";
+            string kosulKodu = "";
+            string teslimMiktarStr = "";
+            kampanyaKodu = gelenIskontoKodu;
+            iskontoKodu = gelenIskontoKodu;
+            kosulKodu = "";
+            teslimMiktarStr = "0";
+            teslimMiktar = float.Parse(this.clsStok.degerBosIse(teslimMiktarStr, "0"));
             // The line discounts are applied in cascade: each percentage works on what the earlier
             // ones left. Example: net 100 with 10% then 5% gives 10 and then 4.5, for 14.5 in
             // total, not 15. All five rates are 0 here, so every discount amount is 0.
@@ -305,10 +305,10 @@ namespace Norvelia
                                     else
                                     {
                                         hedefDepoKodu = this.cmbHedefDepoKodu.Text;
-                                        hedefEvrakSira = "";
-                                        bagliStokKodu = stokKodu;
-                                        ekTutar = 0f;
-                                        satirSayi = 0;
+                                        muhasebeKodu = "";
+                                        anaStokKodu = stokKodu;
+                                        iadeFiyat = 0f;
+                                        yazdirmaSayisi = 0;
                                         DateTime faturaTarihi;
                                         try
                                         {
@@ -318,7 +318,7 @@ namespace Norvelia
                                         {
                                             faturaTarihi = DateTime.Parse(string.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + string.Format("{0:HH:mm:ss}", DateTime.Now));
                                         }
-                                        yoncTarih = faturaTarihi;
+                                        odemeTarihi = faturaTarihi;
                                         if (frmGiris.kdvDahilmi == 1)
                                         {
                                             kdvDahil = true;
@@ -326,14 +326,14 @@ namespace Norvelia
 
                                         string satirTipi = "STOK";
 
-                                        string indirimHesabi = gelenIskontoKodu;
+                                        string ozelKod = gelenIskontoKodu;
 
                                         string kullanici = frmGiris.kullaniciKodu;
 
                                         // The detail row is written before the document totals are
                                         // recomputed, because every aggregate call below reads the
                                         // detail table and must see this line.
-                                        this.clsFaturaTek.evrakDetayKaydet(gelenTabloDetay, satirTipi, evrakSeri, evrakSira, musteriKodu, depoKodu, kullanici, intSatirSayisi, genelToplam, alisSatisTipi, girisCikis, dovizTipi, dovizKuru, dovizliToplam, sayac, kayitId, stokKodu, stokAdi, birim, miktar, fiyat, dovizFiyat, iskonto1, iskonto2, iskonto3, iskonto4, iskonto5, uretimTarihi, kayitTarih, iskonto1Tutar, iskonto2Tutar, iskonto3Tutar, iskonto4Tutar, iskonto5Tutar, kdvTutar, toplamIskonto, iskontoluTutar, kdvOrani, bagliSeri, bagliSira, teslimTarihi, evrakTipimiz, indirimHesabi, kdvDahil, fisNo, yoncTarih, hedefDepoKodu, ekTutar, aciklama, hedefEvrakSira, satirIskontoVar, iadeVar, faturaMi, parsiyelA, bagliStokKodu, parsiyelBKAYITVarmi, parsiyelBISAYIVarmi, satirSayi, normalIade, bosDeger, ekKod, proje, tamKisim, iskontoKodu1, iskontoKodu2, iskontoAciklama, ekOran, ekFiyat, ekAciklama, "", "0");
+                                        this.clsFaturaTek.evrakDetayKaydet(gelenTabloDetay, satirTipi, evrakSeri, evrakSira, musteriKodu, depoKodu, kullanici, intSatirSayisi, genelToplam, alisSatisTipi, girisCikis, dovizTipi, dovizKuru, dovizliToplam, iptal, kayitId, stokKodu, stokAdi, birim, miktar, fiyat, dovizFiyat, iskonto1, iskonto2, iskonto3, iskonto4, iskonto5, evrakTarihi, teslimTarihi, iskonto1Tutar, iskonto2Tutar, iskonto3Tutar, iskonto4Tutar, iskonto5Tutar, kdvTutar, toplamIskonto, iskontoluTutar, kdvOrani, bagliSeri, bagliSira, irsaliyeTarihi, evrakTipimiz, ozelKod, kdvDahil, fisNo, odemeTarihi, hedefDepoKodu, iadeFiyat, aciklama, muhasebeKodu, acik, aktarildi, faturaMi, mamulMu, anaStokKodu, uretimKontrol, adsStokIptal, yazdirmaSayisi, normalIade, sevkMusteriKodu, subeKodu, proje, stokVade, kampanyaKodu, iskontoKodu, kosulKodu, teslimMiktar, birim2Miktar, birim2Kodu, "", "0");
                                         Norvelia.clsFaturaTek.stokFiyatDegisiklikleriTablosunaKaydet(stokKodu, birim, musteriKodu, alisSatisTipi, fiyat, normalIade, dovizTipi);
                                         // The grid is refreshed so the header fields read below
                                         // reflect the saved row.
@@ -347,8 +347,8 @@ namespace Norvelia
                                             float dipIskonto = 0f;
 
                                             float araToplam = this.clsFaturaTek.araToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade);
-                                            float kdvToplamFaturaz = this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade);
-                                            float genelToplamFaturaz = this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade);
+                                            float faturaKdvToplami = this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade);
+                                            float faturaGenelToplami = this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade);
 
                                             // Only the first general discount comes from the form;
                                             // the second and third rates are fixed at 0. A
@@ -368,32 +368,32 @@ namespace Norvelia
                                             float iskontoluAraToplam = isk3Sonrasi;
                                             faturaAltiIskonto = araToplam - isk3Sonrasi;
                                             this.txtFaturaAltiiskontoToplam.Text = string.Format("{0:#,##0.00}", faturaAltiIskonto);
-                                            kdvToplamFaturaz = (kdvToplamFaturaz * (100.0f - gIsk1Orani)) / 100.0f;
-                                            kdvToplamFaturaz = (kdvToplamFaturaz * (100.0f - gIsk2Orani)) / 100.0f;
-                                            kdvToplamFaturaz = (kdvToplamFaturaz * (100.0f - gIsk3Orani)) / 100.0f;
+                                            faturaKdvToplami = (faturaKdvToplami * (100.0f - gIsk1Orani)) / 100.0f;
+                                            faturaKdvToplami = (faturaKdvToplami * (100.0f - gIsk2Orani)) / 100.0f;
+                                            faturaKdvToplami = (faturaKdvToplami * (100.0f - gIsk3Orani)) / 100.0f;
                                             // This is the share of the subtotal left after the
                                             // general discounts. Example: subtotal 200 with 10%
                                             // gives 180/200 = 0.9. An empty document gives 0/0 =
                                             // NaN, which is written as "0" so the SQL stays valid,
                                             // and that zeroes the VAT totals.
-                                            float totalDueperFatDefined = isk3Sonrasi / araToplam;
+                                            float iskontoSonrasiOran = isk3Sonrasi / araToplam;
 
                                             //Evrak Master KDV Toplamları Günceleniyor.
-                                            Norvelia.clsFaturaTek.sqlCalistir("UPDATE " + gelenTabloMaster + " SET KDV1TOPLAM=KDV1TOPLAM*" + totalDueperFatDefined.ToString().Replace(",", ".").Replace("NaN", "0") + ",KDV2TOPLAM=KDV2TOPLAM*" + totalDueperFatDefined.ToString().Replace(",", ".").Replace("NaN", "0") + ",KDV3TOPLAM=KDV3TOPLAM*" + totalDueperFatDefined.ToString().Replace(",", ".").Replace("NaN", "0") + ",KDV4TOPLAM=KDV4TOPLAM*" + totalDueperFatDefined.ToString().Replace(",", ".").Replace("NaN", "0") + ",KDV5TOPLAM=KDV5TOPLAM*" + totalDueperFatDefined.ToString().Replace(",", ".").Replace("NaN", "0") + " WHERE EVRAKSERI='" + evrakSeri.Replace("'", "''") + "' AND EVRAKSIRA='" + evrakSira.Replace("'", "''") + "' AND TIPI='" + alisSatisTipi + "' AND EVRAKTIPI='" + evrakTipimiz + "' AND NORMALIADE='" + normalIade + "'", false);
+                                            Norvelia.clsFaturaTek.sqlCalistir("UPDATE " + gelenTabloMaster + " SET KDV1TOPLAM=KDV1TOPLAM*" + iskontoSonrasiOran.ToString().Replace(",", ".").Replace("NaN", "0") + ",KDV2TOPLAM=KDV2TOPLAM*" + iskontoSonrasiOran.ToString().Replace(",", ".").Replace("NaN", "0") + ",KDV3TOPLAM=KDV3TOPLAM*" + iskontoSonrasiOran.ToString().Replace(",", ".").Replace("NaN", "0") + ",KDV4TOPLAM=KDV4TOPLAM*" + iskontoSonrasiOran.ToString().Replace(",", ".").Replace("NaN", "0") + ",KDV5TOPLAM=KDV5TOPLAM*" + iskontoSonrasiOran.ToString().Replace(",", ".").Replace("NaN", "0") + " WHERE EVRAKSERI='" + evrakSeri.Replace("'", "''") + "' AND EVRAKSIRA='" + evrakSira.Replace("'", "''") + "' AND TIPI='" + alisSatisTipi + "' AND EVRAKTIPI='" + evrakTipimiz + "' AND NORMALIADE='" + normalIade + "'", false);
 
-                                            float Nkdv1toplamw = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV1TOPLAM");
-                                            float Nkdv2toplamw = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV2TOPLAM");
-                                            float Nkdv3toplamw = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV3TOPLAM");
-                                            float Nkdv4toplamw = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV4TOPLAM");
-                                            float Nkdv5toplamw = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV5TOPLAM");
+                                            float guncelKdv1Toplam = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV1TOPLAM");
+                                            float guncelKdv2Toplam = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV2TOPLAM");
+                                            float guncelKdv3Toplam = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV3TOPLAM");
+                                            float guncelKdv4Toplam = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV4TOPLAM");
+                                            float guncelKdv5Toplam = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV5TOPLAM");
 
                                             // dipIskonto is always 0 here, so this multiplication
                                             // has no effect.
-                                            dipIskonto *= totalDueperFatDefined;
+                                            dipIskonto *= iskontoSonrasiOran;
                                             this.txtGenelIskontoUygulanmisAraToplam.Text = string.Format("{0:#,##0.00}", isk3Sonrasi);
-                                            this.txtGenelKDV.Text = string.Format("{0:#,##0.00}", kdvToplamFaturaz);
+                                            this.txtGenelKDV.Text = string.Format("{0:#,##0.00}", faturaKdvToplami);
                                             float sonToplam = 0;
-                                            sonToplam = iskontoluAraToplam + kdvToplamFaturaz;
+                                            sonToplam = iskontoluAraToplam + faturaKdvToplami;
                                             // The text boxes filled in this block are parsed again
                                             // further down. If this block failed, they keep their
                                             // earlier values.
@@ -421,12 +421,12 @@ namespace Norvelia
                                         // includes the new row.
                                         int kalemSayisi = this.clsFaturaTek.kalemAdedi(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade);
                                         this.Text = alisSatisTipi + " " + evrakTipimiz + " " + normalIade + " Kalem Adedi:" + kalemSayisi;
-                                        SqlConnection connection4 = new SqlConnection(frmGiris.connString);
+                                        SqlConnection connection = new SqlConnection(frmGiris.connString);
                                         try
                                         {
-                                            connection4.Open();
+                                            connection.Open();
                                             string cmdText = "SELECT * FROM " + gelenTabloMaster + " WHERE EVRAKSERI=@EVRAKSERI AND EVRAKSIRA=@EVRAKSIRA AND TIPI=@TIPI AND NORMALIADE=@NORMALIADE AND EVRAKTIPI=@EVRAKTIPI";
-                                            SqlCommand command = new SqlCommand(cmdText, connection4);
+                                            SqlCommand command = new SqlCommand(cmdText, connection);
                                             command.Parameters.AddWithValue("@EVRAKSERI", evrakSeri);
                                             command.Parameters.AddWithValue("@EVRAKSIRA", this.txtEvrakSira.Text);
                                             command.Parameters.AddWithValue("@TIPI", alisSatisTipi ?? "");
@@ -449,13 +449,13 @@ namespace Norvelia
                                                 kdv5Toplam = float.Parse(reader["KDV5TOPLAM"].ToString());
                                             }
                                             reader.Close();
-                                            connection4.Close();
+                                            connection.Close();
                                         }
                                         catch
                                         {
-                                            connection4.Close();
+                                            connection.Close();
                                         }
-                                        int sifirSayi = 0;
+                                        int adresNo = 0;
                                         // The timestamp is taken from the document date picker,
                                         // not the current time, and is cast to int.
                                         int tarihDamgasi = (int)this.clsFaturaTek.TimeStamp(DateTime.Parse(string.Format("{0:yyyy-MM-dd}", this.dtTarih.Value) + " " + string.Format("{0:HH:mm:ss}", this.dtTarih.Value)));
@@ -497,10 +497,10 @@ namespace Norvelia
                                         // totals, and it reuses the same series and number.
                                         if (evrakTipimiz == Norvelia.clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
                                         {
-                                            this.clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, fisNo, uretimTarihi, genelIskontoluAraToplam, this.clsFaturaTek.araToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, faturaAltiIskontoToplam, this.clsFaturaTek.urunIskontoToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), genelKdv, this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), yoncTarih, this.clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, sonFaturaToplam, this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), this.clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, evrakTipimiz, kdvDahilInt, normalIade, alisSatisTipi), this.clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), kod, dovizTipi, dovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0, 0, this.kdvOrani1, this.kdvOrani2, this.kdvOrani3, this.kdvOrani4, this.kdvOrani5, this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani1), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani2), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani3), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani4), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani5), evrakTipimiz, frmGiris.kullaniciKodu, gelenIskontoKodu, depoKodu, hedefDepoKodu, normalIade, bosDeger, sifirSayi, gIsk1, gIsk2, gIsk3, gIsk1Toplam, gIsk2Toplam, gIsk3Toplam, faturaSeri, faturaSira, kalemSayisi, tarihDamgasi, kayitTarih, kdvDahilInt, "ACIK", faturaMi, ekKod, proje, 0f, 0f);
+                                            this.clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, fisNo, evrakTarihi, genelIskontoluAraToplam, this.clsFaturaTek.araToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, faturaAltiIskontoToplam, this.clsFaturaTek.urunIskontoToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), genelKdv, this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), odemeTarihi, this.clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, sonFaturaToplam, this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), this.clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, evrakTipimiz, kdvDahilInt, normalIade, alisSatisTipi), this.clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), evrakAciklama, dovizTipi, dovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0, 0, this.kdvOrani1, this.kdvOrani2, this.kdvOrani3, this.kdvOrani4, this.kdvOrani5, this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani1), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani2), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani3), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani4), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani5), evrakTipimiz, frmGiris.kullaniciKodu, gelenIskontoKodu, depoKodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresNo, gIsk1, gIsk2, gIsk3, gIsk1Toplam, gIsk2Toplam, gIsk3Toplam, faturaSeri, faturaSira, kalemSayisi, tarihDamgasi, teslimTarihi, kdvDahilInt, "ACIK", faturaMi, subeKodu, proje, 0f, 0f);
                                             if (evrakTipimiz == Norvelia.clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
                                             {
-                                                this.clsFaturaTek.faturaMasterKaydet(gelenTabloMaster.Replace("FATURA", "IRSALIYE"), gelenTabloDetay, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, fisNo, uretimTarihi, genelIskontoluAraToplam, this.clsFaturaTek.araToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, faturaAltiIskontoToplam, this.clsFaturaTek.urunIskontoToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), genelKdv, this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), yoncTarih, this.clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, sonFaturaToplam, this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), this.clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, evrakTipimiz, kdvDahilInt, normalIade, alisSatisTipi), this.clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), kod, dovizTipi, dovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0, 0, this.kdvOrani1, this.kdvOrani2, this.kdvOrani3, this.kdvOrani4, this.kdvOrani5, this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani1), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani2), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani3), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani4), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani5), evrakTipimiz, frmGiris.kullaniciKodu, gelenIskontoKodu, depoKodu, hedefDepoKodu, normalIade, bosDeger, sifirSayi, gIsk1, gIsk2, gIsk3, gIsk1Toplam, gIsk2Toplam, gIsk3Toplam, faturaSeri, faturaSira, kalemSayisi, tarihDamgasi, kayitTarih, kdvDahilInt, "ACIK", faturaMi, ekKod, proje, 0f, 0f);
+                                                this.clsFaturaTek.faturaMasterKaydet(gelenTabloMaster.Replace("FATURA", "IRSALIYE"), gelenTabloDetay, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, fisNo, evrakTarihi, genelIskontoluAraToplam, this.clsFaturaTek.araToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, faturaAltiIskontoToplam, this.clsFaturaTek.urunIskontoToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), genelKdv, this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), odemeTarihi, this.clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, sonFaturaToplam, this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), this.clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, evrakTipimiz, kdvDahilInt, normalIade, alisSatisTipi), this.clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), evrakAciklama, dovizTipi, dovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0, 0, this.kdvOrani1, this.kdvOrani2, this.kdvOrani3, this.kdvOrani4, this.kdvOrani5, this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani1), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani2), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani3), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani4), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani5), evrakTipimiz, frmGiris.kullaniciKodu, gelenIskontoKodu, depoKodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresNo, gIsk1, gIsk2, gIsk3, gIsk1Toplam, gIsk2Toplam, gIsk3Toplam, faturaSeri, faturaSira, kalemSayisi, tarihDamgasi, teslimTarihi, kdvDahilInt, "ACIK", faturaMi, subeKodu, proje, 0f, 0f);
 
                                                 // The invoice-to-waybill link and the delivered
                                                 // quantities are written only after both headers
@@ -513,30 +513,30 @@ namespace Norvelia
                                         {
                                             // Documents that are not invoices pass 0 as the
                                             // product discount total and get no waybill.
-                                            this.clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, fisNo, uretimTarihi, genelIskontoluAraToplam, this.clsFaturaTek.araToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, faturaAltiIskontoToplam, 0f, genelKdv, this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), yoncTarih, this.clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, sonFaturaToplam, this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), this.clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, evrakTipimiz, kdvDahilInt, normalIade, alisSatisTipi), this.clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), kod, dovizTipi, dovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0, 0, this.kdvOrani1, this.kdvOrani2, this.kdvOrani3, this.kdvOrani4, this.kdvOrani5, this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani1), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani2), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani3), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani4), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani5), evrakTipimiz, frmGiris.kullaniciKodu, gelenIskontoKodu, depoKodu, hedefDepoKodu, normalIade, bosDeger, sifirSayi, gIsk1, gIsk2, gIsk3, gIsk1Toplam, gIsk2Toplam, gIsk3Toplam, faturaSeri, faturaSira, kalemSayisi, tarihDamgasi, kayitTarih, kdvDahilInt, "ACIK", faturaMi, ekKod, proje, 0f, 0f);
+                                            this.clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, fisNo, evrakTarihi, genelIskontoluAraToplam, this.clsFaturaTek.araToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, faturaAltiIskontoToplam, 0f, genelKdv, this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), odemeTarihi, this.clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, sonFaturaToplam, this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), this.clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, evrakTipimiz, kdvDahilInt, normalIade, alisSatisTipi), this.clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), evrakAciklama, dovizTipi, dovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0, 0, this.kdvOrani1, this.kdvOrani2, this.kdvOrani3, this.kdvOrani4, this.kdvOrani5, this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani1), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani2), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani3), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani4), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani5), evrakTipimiz, frmGiris.kullaniciKodu, gelenIskontoKodu, depoKodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresNo, gIsk1, gIsk2, gIsk3, gIsk1Toplam, gIsk2Toplam, gIsk3Toplam, faturaSeri, faturaSira, kalemSayisi, tarihDamgasi, teslimTarihi, kdvDahilInt, "ACIK", faturaMi, subeKodu, proje, 0f, 0f);
                                         }
 
-                                        string hareketTipi = alisSatisTipi;
+                                        string cariAciklama = alisSatisTipi;
                                         string hareketTuru = "";
-                                        string belgeNo = "";
-                                        string belgeSira = "0";
-                                        string ekAlan1 = "";
-                                        string ekAlan2 = "";
-                                        string ekAlan3 = "";
-                                        string ekAlan4 = "";
-                                        string ekAlan5 = "";
-                                        string ekAlan6 = "";
-                                        DateTime belgeTarih = DateTime.Today;
-                                        DateTime vadeTarih = DateTime.Today;
+                                        string cariAciklama2 = "";
+                                        string kasaKodu = "0";
+                                        string kesideEden = "";
+                                        string banka = "";
+                                        string sube = "";
+                                        string cekNo = "";
+                                        string kefil = "";
+                                        string krediKartNo = "";
+                                        DateTime vadeTarihi = DateTime.Today;
+                                        DateTime vade = DateTime.Today;
                                         float borc = 0f;
                                         float alacak = 0f;
-                                        float ekBakiye = 0f;
-                                        float ekMiktar = 0f;
-                                        int cariSira = 0;
-                                        string subeKod = "";
-                                        string subeIl = "";
-                                        subeKod = musteriKodu;
-                                        subeIl = "0";
+                                        float bakiye = 0f;
+                                        float cariMiktar = 0f;
+                                        int portfoyNo = 0;
+                                        string karsiMusteriKodu = "";
+                                        string karsiRef = "";
+                                        karsiMusteriKodu = musteriKodu;
+                                        karsiRef = "0";
                                         string cariTablo = "CARIHAREKETLER";
                                         // Any "2" in the master table name routes the account
                                         // movement to the second movement table.
@@ -561,13 +561,13 @@ namespace Norvelia
                                             {
                                                 hareketTuru = Norvelia.clsNorveliaEnum.cariHareketTuru.B.ToString();
                                                 borc = sonFaturaToplam;
-                                                this.clsCariHareket.cariHareketKaydet(cariTablo, musteriKodu, uretimTarihi, belgeTarih, fisNo, hareketTipi, borc, alacak, ekBakiye, hareketTuru, ekMiktar, frmGiris.kullaniciKodu, dovizTipi, dovizKuru, dovizliCariToplam, sayac, cariSayi, evrakSeri, evrakSira, belgeNo, belgeSira, cariSira, gelenIskontoKodu, ekAlan1, ekAlan2, ekAlan3, ekAlan4, vadeTarih, ekAlan5, ekAlan6, evrakTipimiz, subeKod, subeIl, normalIade, 0f, 0f);
+                                                this.clsCariHareket.cariHareketKaydet(cariTablo, musteriKodu, evrakTarihi, vadeTarihi, fisNo, cariAciklama, borc, alacak, bakiye, hareketTuru, cariMiktar, frmGiris.kullaniciKodu, dovizTipi, dovizKuru, dovizliCariToplam, iptal, cariAktarildi, evrakSeri, evrakSira, cariAciklama2, kasaKodu, portfoyNo, gelenIskontoKodu, kesideEden, banka, sube, cekNo, vade, kefil, krediKartNo, evrakTipimiz, karsiMusteriKodu, karsiRef, normalIade, 0f, 0f);
                                             }
                                             else
                                             {
                                                 hareketTuru = Norvelia.clsNorveliaEnum.cariHareketTuru.A.ToString();
                                                 alacak = sonFaturaToplam;
-                                                this.clsCariHareket.cariHareketKaydet(cariTablo, musteriKodu, uretimTarihi, belgeTarih, fisNo, hareketTipi, borc, alacak, ekBakiye, hareketTuru, ekMiktar, frmGiris.kullaniciKodu, dovizTipi, dovizKuru, dovizliCariToplam, sayac, cariSayi, evrakSeri, evrakSira, belgeNo, belgeSira, cariSira, gelenIskontoKodu, ekAlan1, ekAlan2, ekAlan3, ekAlan4, vadeTarih, ekAlan5, ekAlan6, evrakTipimiz, subeKod, subeIl, normalIade, 0f, 0f);
+                                                this.clsCariHareket.cariHareketKaydet(cariTablo, musteriKodu, evrakTarihi, vadeTarihi, fisNo, cariAciklama, borc, alacak, bakiye, hareketTuru, cariMiktar, frmGiris.kullaniciKodu, dovizTipi, dovizKuru, dovizliCariToplam, iptal, cariAktarildi, evrakSeri, evrakSira, cariAciklama2, kasaKodu, portfoyNo, gelenIskontoKodu, kesideEden, banka, sube, cekNo, vade, kefil, krediKartNo, evrakTipimiz, karsiMusteriKodu, karsiRef, normalIade, 0f, 0f);
                                             }
                                         }
                                         // The screen totals are recomputed from the stored data,

@@ -31,24 +31,24 @@ namespace Norvelia
         public void evrakKaydetTekSatir(string bagliSiparisID)
         {
             int i = 0;
-            string barkod = "", stokkodu = "", stokadi = "", stokkodu2 = "", isonotu = "";
-            float miktar = 0, fiyat = 0, iskontotutari5 = 0, iskonto1 = 0, iskonto2 = 0, iskonto3 = 0, iskonto4 = 0, iskonto5 = 0, kdv = 0;
-            float iskontotutari = 0, iskontotutari2 = 0, iskontotutari3 = 0, iskontotutari4 = 0, iskontotutari16 = 0, kdvtutar = 0, iskontotutari14 = 0, iskontotutari15 = 0;
+            string barkod = "", stokkodu = "", stokadi = "", birimKodu = "", mevcutSatirID = "";
+            float miktar = 0, fiyat = 0, birimFiyat = 0, iskonto1 = 0, iskonto2 = 0, iskonto3 = 0, iskonto4 = 0, iskonto5 = 0, kdv = 0;
+            float iskontotutari = 0, iskontotutari2 = 0, iskontotutari3 = 0, iskontotutari4 = 0, iskonto5Tutari = 0, kdvtutar = 0, iskontoToplami = 0, ilkDortIskontoToplami = 0;
 
             // Today's date joined with the current clock time, which amounts to the current moment
             // truncated to whole seconds.
-            DateTime tarih = DateTime.Parse(String.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + String.Format("{0:HH:mm:ss}", DateTime.Now));
-            DateTime tarih2 = DateTime.Parse(String.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + String.Format("{0:HH:mm:ss}", DateTime.Now));
-            float tutar = 0, isktutar = 0, tutar2 = 0;
+            DateTime teslimTarihi = DateTime.Parse(String.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + String.Format("{0:HH:mm:ss}", DateTime.Now));
+            DateTime evrakTarihi = DateTime.Parse(String.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + String.Format("{0:HH:mm:ss}", DateTime.Now));
+            float tutar = 0, araToplam = 0, iskontosuzTutar = 0;
 
             //parametreler
-            string evrakseri = "", evrakno = "", kod = "", mutfisiid = "", hareketcinsi = "GIRIS";
+            string evrakseri = "", evrakno = "", musteriKodu = "", subeKodu = "", hareketcinsi = "GIRIS";
             string doviztipi = "YTL";
             string fisNo = "";
             float toplam = 0;
-            float doviz = 0;
-            float toplamycd = 0;
-            int carimuh = 0;
+            float dovizKuru = 0;
+            float satirDovizTutari = 0;
+            int iptal = 0;
             string siparisSerisiSiparisFormu = "";
             string siparisSirasiSiparisFormu = "";
             DateTime siparisTarihiSiparisFormu = DateTime.Parse(String.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + String.Format("{0:HH:mm:ss}", DateTime.Now));
@@ -72,33 +72,33 @@ namespace Norvelia
             }
 
             //other variables
-            string detayID = "", depokodu = "", teklifliMi = "", teklifIskontosuzFiyatTekrarla = "0";
-            string teklifBagliMi = "", teklifTarihi = "", teklifMasterID = "";
-            float siparisKalanMiktari = 0;
-            int zamanDamgasiCari = 0, seriSira = 0;
-            DateTime irsaliyetarihi = DateTime.Parse(String.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + String.Format("{0:HH:mm:ss}", DateTime.Now));
-            bool KDVMuaf = false;
-            bool kapandi = false;
-            bool faturakontrol = true;
-            bool tekliften = false;
-            bool siparisten = false;
+            string evrakAciklamasi = "", depokodu = "", satirAciklamasi = "", projeKodu = "0";
+            string hedefDepoKodu = "", muhasebeKodu = "", anaStokKodu = "";
+            float iadeFiyat = 0;
+            int cariAktarildi = 0, yazdirmaSayisi = 0;
+            DateTime odemeTarihi = DateTime.Parse(String.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + String.Format("{0:HH:mm:ss}", DateTime.Now));
+            bool acik = false;
+            bool aktarildi = false;
+            bool mamulmu = true;
+            bool uretimKontrol = false;
+            bool adsStokIptal = false;
             bool KDVDahilmi = false;
-            kapandi = false;
-            zamanDamgasiCari = 0;
+            aktarildi = false;
+            cariAktarildi = 0;
 
-            int bekleyenSiparisDurumunaGore = 0;
+            int faturalastimi = 0;
             // Marks the pending-order state as 1 only for invoices; every other type gets 0.
-            if (evrakTipimiz == clsNorveliaEnum.EvrakTipleri.FATURA.ToString()) { bekleyenSiparisDurumunaGore = 1; } else { bekleyenSiparisDurumunaGore = 0; }
+            if (evrakTipimiz == clsNorveliaEnum.EvrakTipleri.FATURA.ToString()) { faturalastimi = 1; } else { faturalastimi = 0; }
 
             fisNo = txtFisNo.Text;
             evrakseri = txtEvrakSeri.Text;
             evrakno = txtEvrakSira.Text;
-            kod = gelenMusteriKodu;
-            mutfisiid = "0";
+            musteriKodu = gelenMusteriKodu;
+            subeKodu = "0";
             depokodu = cmbDepoKodu.Text;
-            teklifIskontosuzFiyatTekrarla = "";
-            string SKALIYONAKOD = "";
-            detayID = "";
+            projeKodu = "";
+            string sevkMusteriKodu = "";
+            evrakAciklamasi = "";
             // Only ALIS counts as incoming stock. Any other value, including null, is treated as
             // outgoing.
             if (alisSatisTipi == clsNorveliaEnum.AlisSatisTipileri.ALIS.ToString())
@@ -114,14 +114,14 @@ namespace Norvelia
             {
                 toplam = float.Parse(txtGenelToplam.Text);
             }
-            doviz = float.Parse(clsFaturaTek.dovizKuru(frmGiris.sirketDovizTipi).ToString());
-            carimuh = 0;
-            isonotu = "";
+            dovizKuru = float.Parse(clsFaturaTek.dovizKuru(frmGiris.sirketDovizTipi).ToString());
+            iptal = 0;
+            mevcutSatirID = "";
 
             SqlConnection sconn = new SqlConnection(frmGiris.connString);
             sconn.Open();
             // Looks for a line already stored for this stock code on the same document and
-            // customer. If one is found, its ID goes into isonotu and its quantity is added to the
+            // customer. If one is found, its ID goes into mevcutSatirID and its quantity is added to the
             // new entry, so a repeated scan grows one line instead of adding a second.
             string sSQLCumle = "SELECT ID,MIKTAR FROM " + gelenTabloDetay + " WHERE EVRAKSERI=@EVRAKSERI AND EVRAKSIRA=@EVRAKSIRA AND NORMALIADE=@NORMALIADE AND TIPI=@TIPI AND EVRAKTIPI=@EVRAKTIPI AND MUSTERIKODU=@MUSTERIKODU AND STOKKODU=@STOKKODU";
             SqlCommand scmd = new SqlCommand(sSQLCumle, sconn);
@@ -136,7 +136,7 @@ namespace Norvelia
             float mikMevcut = 0;
             if (sdr.Read())
             {
-                isonotu = sdr["ID"].ToString();
+                mevcutSatirID = sdr["ID"].ToString();
                 mikMevcut = float.Parse(sdr["MIKTAR"].ToString());
             }
             sdr.Close();
@@ -148,45 +148,45 @@ namespace Norvelia
             // scanned saves 5. A dot is turned into a comma before parsing, so either separator
             // can be typed.
             miktar = float.Parse(clsDiger.sayiCevirFormatli(txtMiktar.Text.Replace(".", ","), frmGiris.virguldenSonraOkunacakMiktarUzunluk)) + mikMevcut;
-            stokkodu2 = cmbBirim.Text;
-            float ekIskontoTutari = 0;
-            string fiyatTipiAdi = "";
+            birimKodu = cmbBirim.Text;
+            float birim2Miktar = 0;
+            string birim2Kodu = "";
             fiyat = float.Parse(clsDiger.sayiCevirFormatli(txtFiyat.Text.Replace(".", ","), frmGiris.virguldenSonraKacHaneFiyat));
             kdv = float.Parse(txtKdvOrani.Text.Replace(".", ","));
-            iskontotutari5 = float.Parse(clsDiger.sayiCevirFormatli(txtFiyat.Text.Replace(".", ","), frmGiris.virguldenSonraKacHaneFiyat));
+            birimFiyat = float.Parse(clsDiger.sayiCevirFormatli(txtFiyat.Text.Replace(".", ","), frmGiris.virguldenSonraKacHaneFiyat));
             iskonto1 = float.Parse(txtIskonto1.Text.Replace(".", ","));
             iskonto2 = float.Parse(txtIskonto2.Text.Replace(".", ","));
             iskonto3 = float.Parse(txtIskonto3.Text.Replace(".", ","));
             iskonto4 = float.Parse(txtIskonto4.Text.Replace(".", ","));
             iskonto5 = 0;
             tutar = 0;
-            teklifliMi = "";
-            string ykdepodurumu = "0";
-            ykdepodurumu = clsDiger.sayininTamKismi(ykdepodurumu.Replace(",", "."));
-            int ykdepodurumuInt = int.Parse(clsStok.degerBosIse(ykdepodurumu, "0"));
-            string aciklamakodu = "";
-            string skaliyonakod = "", hangifiyatGecerli = "";
-            float skarfiyat = 0;
-            string skaliyonakodu = "";
-            aciklamakodu = gelenIskontoKodu;
-            skaliyonakod = gelenIskontoKodu;
-            hangifiyatGecerli = "";
-            skaliyonakodu = "0";
-            skarfiyat = float.Parse(clsStok.degerBosIse(skaliyonakodu, "0"));
+            satirAciklamasi = "";
+            string stokVadeMetni = "0";
+            stokVadeMetni = clsDiger.sayininTamKismi(stokVadeMetni.Replace(",", "."));
+            int stokVade = int.Parse(clsStok.degerBosIse(stokVadeMetni, "0"));
+            string kampanyaKodu = "";
+            string iskontoKodu = "", kosulKodu = "";
+            float teslimMiktar = 0;
+            string teslimMiktarMetni = "";
+            kampanyaKodu = gelenIskontoKodu;
+            iskontoKodu = gelenIskontoKodu;
+            kosulKodu = "";
+            teslimMiktarMetni = "0";
+            teslimMiktar = float.Parse(clsStok.degerBosIse(teslimMiktarMetni, "0"));
 
             // Line discounts cascade, each taken from what the previous ones left. Example: price
             // 10 and quantity 5 give 50. A 10% first discount removes 5, and a 20% second discount
             // removes 9 of the remaining 45, leaving 36. iskonto5 is fixed at 0 above, so
-            // iskontotutari16 adds nothing.
+            // iskonto5Tutari adds nothing.
             tutar = fiyat * miktar;
             iskontotutari += tutar * iskonto1 / 100;
             iskontotutari2 = (tutar - iskontotutari) * iskonto2 / 100;            
             iskontotutari3 = (tutar - iskontotutari - iskontotutari2) * iskonto3 / 100;
             iskontotutari4 = (tutar - iskontotutari - iskontotutari2 - iskontotutari3) * iskonto4 / 100;
-            iskontotutari15 = iskontotutari15 + iskontotutari + iskontotutari2 + iskontotutari3 + iskontotutari4;
-            iskontotutari16 = (tutar - iskontotutari - iskontotutari2 - iskontotutari3 - iskontotutari4) * iskonto5 / 100;
-            iskontotutari14 = iskontotutari15 + iskontotutari16;
-            tutar = tutar - iskontotutari14;
+            ilkDortIskontoToplami = ilkDortIskontoToplami + iskontotutari + iskontotutari2 + iskontotutari3 + iskontotutari4;
+            iskonto5Tutari = (tutar - iskontotutari - iskontotutari2 - iskontotutari3 - iskontotutari4) * iskonto5 / 100;
+            iskontoToplami = ilkDortIskontoToplami + iskonto5Tutari;
+            tutar = tutar - iskontoToplami;
             if (frmGiris.kdvDahilmi == 0)
             {                
                 kdvtutar = tutar * kdv / 100;
@@ -199,15 +199,15 @@ namespace Norvelia
             }
             if (iskonto5 > 0)
             {
-                iskontotutari16 = fiyat * iskonto5 / 100;
+                iskonto5Tutari = fiyat * iskonto5 / 100;
             }            
-            // isktutar is the net amount before VAT and toplam adds the VAT to it. Example: a net
+            // araToplam is the net amount before VAT and toplam adds the VAT to it. Example: a net
             // of 36 at 18% VAT gives 6.48 VAT and a total of 42.48. This replaces any value read
-            // from txtGenelToplam. toplamycd is that total times the exchange rate.
-            tutar2 = fiyat * miktar;
-            isktutar = tutar2 - iskontotutari14;
-            toplam = isktutar + kdvtutar;
-            toplamycd = doviz * toplam;
+            // from txtGenelToplam. satirDovizTutari is that total times the exchange rate.
+            iskontosuzTutar = fiyat * miktar;
+            araToplam = iskontosuzTutar - iskontoToplami;
+            toplam = araToplam + kdvtutar;
+            satirDovizTutari = dovizKuru * toplam;
             // Checks run only after all the parsing above. The VAT and discount boxes must already
             // hold numbers, or float.Parse throws before any of these messages can appear.
             if (txtEvrakSeri.Text == "")
@@ -239,7 +239,7 @@ namespace Norvelia
                 txtMiktar.Focus();
                 return;
             }
-            else if (stokkodu2 == "")
+            else if (birimKodu == "")
             {
                 MessageBox.Show(i + 1 + " Satıra Birim Belirtmeniz Gerekli. Kayıt Yapılamadı.", "...:::Bilgilendirme:::...");
                 cmbBirim.Focus();
@@ -254,11 +254,11 @@ namespace Norvelia
 
             else
             {
-                teklifBagliMi = "0";
-                teklifTarihi = "";
-                teklifMasterID = stokkodu;
-                siparisKalanMiktari = 0;
-                seriSira = 0;
+                hedefDepoKodu = "0";
+                muhasebeKodu = "";
+                anaStokKodu = stokkodu;
+                iadeFiyat = 0;
+                yazdirmaSayisi = 0;
                 DateTime satirdakisonislemtarihi;
                 try
                 {
@@ -268,22 +268,22 @@ namespace Norvelia
                 {
                     satirdakisonislemtarihi = DateTime.Parse(String.Format("{0:yyyy-MM-dd}", DateTime.Today) + " " + String.Format("{0:HH:mm:ss}", DateTime.Now));
                 }
-                irsaliyetarihi = satirdakisonislemtarihi;
+                odemeTarihi = satirdakisonislemtarihi;
                 if (frmGiris.kdvDahilmi == 1)
                 {
                     KDVDahilmi = true;
                 }
-                string kayittipi = "STOK";
-                string iskontokod = gelenIskontoKodu;
-                string izlemekodu = frmGiris.kullaniciKodu;
+                string satirTipi = "STOK";
+                string ozelKod = gelenIskontoKodu;
+                string plasiyerKodu = frmGiris.kullaniciKodu;
                 // A sales-representative code, when given, replaces the logged-in user's code as
                 // the tracking code.
-                if (gelenPlasiyerKodu != "") { izlemekodu = gelenPlasiyerKodu; }
-                // isonotu holds the ID found by the lookup above, or stays empty when no matching
+                if (gelenPlasiyerKodu != "") { plasiyerKodu = gelenPlasiyerKodu; }
+                // mevcutSatirID holds the ID found by the lookup above, or stays empty when no matching
                 // line exists.
-                clsFaturaTek.evrakDetayKaydet(gelenTabloDetay, kayittipi, evrakseri, evrakno, kod, depokodu, izlemekodu, i, toplam, alisSatisTipi, hareketcinsi, doviztipi, doviz, toplamycd, carimuh, isonotu, stokkodu, stokadi, stokkodu2, miktar, fiyat, iskontotutari5, iskonto1, iskonto2, iskonto3, iskonto4, iskonto5, tarih2, tarih, iskontotutari, iskontotutari2, iskontotutari3, iskontotutari4, iskontotutari16, kdvtutar, iskontotutari14, isktutar, kdv, siparisSerisiSiparisFormu, siparisSirasiSiparisFormu, siparisTarihiSiparisFormu, evrakTipimiz, iskontokod, KDVDahilmi, fisNo, irsaliyetarihi, teklifBagliMi, siparisKalanMiktari, teklifliMi, teklifTarihi, KDVMuaf, kapandi, bekleyenSiparisDurumunaGore, faturakontrol, teklifMasterID, tekliften, siparisten, seriSira, normalIade, SKALIYONAKOD, mutfisiid, teklifIskontosuzFiyatTekrarla, ykdepodurumuInt, aciklamakodu, skaliyonakod, hangifiyatGecerli, skarfiyat, ekIskontoTutari, fiyatTipiAdi, bagliSiparisID, "0");
+                clsFaturaTek.evrakDetayKaydet(gelenTabloDetay, satirTipi, evrakseri, evrakno, musteriKodu, depokodu, plasiyerKodu, i, toplam, alisSatisTipi, hareketcinsi, doviztipi, dovizKuru, satirDovizTutari, iptal, mevcutSatirID, stokkodu, stokadi, birimKodu, miktar, fiyat, birimFiyat, iskonto1, iskonto2, iskonto3, iskonto4, iskonto5, evrakTarihi, teslimTarihi, iskontotutari, iskontotutari2, iskontotutari3, iskontotutari4, iskonto5Tutari, kdvtutar, iskontoToplami, araToplam, kdv, siparisSerisiSiparisFormu, siparisSirasiSiparisFormu, siparisTarihiSiparisFormu, evrakTipimiz, ozelKod, KDVDahilmi, fisNo, odemeTarihi, hedefDepoKodu, iadeFiyat, satirAciklamasi, muhasebeKodu, acik, aktarildi, faturalastimi, mamulmu, anaStokKodu, uretimKontrol, adsStokIptal, yazdirmaSayisi, normalIade, sevkMusteriKodu, subeKodu, projeKodu, stokVade, kampanyaKodu, iskontoKodu, kosulKodu, teslimMiktar, birim2Miktar, birim2Kodu, bagliSiparisID, "0");
 
-                clsFaturaTek.stokFiyatDegisiklikleriTablosunaKaydet(stokkodu, stokkodu2, gelenMusteriKodu, alisSatisTipi, fiyat, normalIade, doviztipi);
+                clsFaturaTek.stokFiyatDegisiklikleriTablosunaKaydet(stokkodu, birimKodu, gelenMusteriKodu, alisSatisTipi, fiyat, normalIade, doviztipi);
 
                 //fatura master bilgileri aktariliyor
                 try
@@ -331,11 +331,11 @@ namespace Norvelia
                     sqlCumle += " WHERE EVRAKSERI='" + sqlMetinKacis(evrakseri) + "' AND EVRAKSIRA='" + sqlMetinKacis(evrakno) + "' AND TIPI='" + sqlMetinKacis(alisSatisTipi) + "' AND EVRAKTIPI='" + sqlMetinKacis(evrakTipimiz) + "' AND NORMALIADE='" + sqlMetinKacis(normalIade) + "'";
                     clsFaturaTek.sqlCalistir(sqlCumle, false);
 
-                    float kdv1 = clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, "KDV1TOPLAM");
-                    float kdv2 = clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, "KDV2TOPLAM");
-                    float kdv3 = clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, "KDV3TOPLAM");
-                    float kdv4 = clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, "KDV4TOPLAM");
-                    float kdv5 = clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, "KDV5TOPLAM");
+                    float kdv1Toplam = clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, "KDV1TOPLAM");
+                    float kdv2Toplam = clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, "KDV2TOPLAM");
+                    float kdv3Toplam = clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, "KDV3TOPLAM");
+                    float kdv4Toplam = clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, "KDV4TOPLAM");
+                    float kdv5Toplam = clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, "KDV5TOPLAM");
 
                     txtGenelIskontoUygulanmisAraToplam.Text = string.Format("{0:#,##0.00}", genelIskontoluAraToplam);
                     txtGenelKDV.Text = string.Format("{0:#,##0.00}", iskontosuzKdvToplam);
@@ -392,7 +392,7 @@ namespace Norvelia
                     sconn3.Close();
                 }
               
-                int mikDurum = 0;
+                int adresNo = 0;
 
                 int ZamanDamgasi;
                 // The timestamp uses the date and time chosen on the form, not the current clock.
@@ -440,7 +440,7 @@ namespace Norvelia
 
                 if (evrakTipimiz == clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
                 {
-                    clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, evrakseri, evrakno, kod, alisSatisTipi, fisNo, tarih2, gAraToplam, clsFaturaTek.araToplamHesapla(gelenTabloDetay, kod, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, gIskAraToplam, clsFaturaTek.urunIskontoToplami(gelenTabloDetay, kod, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), gKdvToplam, clsFaturaTek.kdvToplamFatura(gelenTabloDetay, kod, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), irsaliyetarihi, clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, kod, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, gGenelToplam, clsFaturaTek.genelToplamFatura(gelenTabloDetay, kod, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, kod, evrakseri, evrakno, evrakTipimiz, KDVDahilmiTipi, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), detayID, doviztipi, doviz, clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, 0, kdvOrani1, kdvOrani2, kdvOrani3, kdvOrani4, kdvOrani5, clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani1), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani2), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani3), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani4), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani5), evrakTipimiz, frmGiris.kullaniciKodu, gelenIskontoKodu, depokodu, teklifBagliMi, normalIade, SKALIYONAKOD, mikDurum, gIsk1, gIsk2, gIsk3, gIsk1Toplam, gIsk2Toplam, gIsk3Toplam, siparisSerisiSiparisFormu, siparisSirasiSiparisFormu, satirsayisi, ZamanDamgasi, tarih, KDVDahilmiTipi, lblOdemePlani.Text, bekleyenSiparisDurumunaGore, mutfisiid, teklifIskontosuzFiyatTekrarla, 0, 0);
+                    clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, evrakseri, evrakno, musteriKodu, alisSatisTipi, fisNo, evrakTarihi, gAraToplam, clsFaturaTek.araToplamHesapla(gelenTabloDetay, musteriKodu, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, gIskAraToplam, clsFaturaTek.urunIskontoToplami(gelenTabloDetay, musteriKodu, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), gKdvToplam, clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), odemeTarihi, clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, musteriKodu, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, gGenelToplam, clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, musteriKodu, evrakseri, evrakno, evrakTipimiz, KDVDahilmiTipi, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), evrakAciklamasi, doviztipi, dovizKuru, clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, 0, kdvOrani1, kdvOrani2, kdvOrani3, kdvOrani4, kdvOrani5, clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani1), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani2), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani3), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani4), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani5), evrakTipimiz, frmGiris.kullaniciKodu, gelenIskontoKodu, depokodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresNo, gIsk1, gIsk2, gIsk3, gIsk1Toplam, gIsk2Toplam, gIsk3Toplam, siparisSerisiSiparisFormu, siparisSirasiSiparisFormu, satirsayisi, ZamanDamgasi, teslimTarihi, KDVDahilmiTipi, lblOdemePlani.Text, faturalastimi, subeKodu, projeKodu, 0, 0);
                     // An invoice also writes a matching waybill header to the table named with
                     // "IRSALIYE" in place of "FATURA". It then links that waybill to the order
                     // series and sequence and writes the delivered quantities. If the master table
@@ -448,7 +448,7 @@ namespace Norvelia
                     // table is written twice.
                     if (evrakTipimiz == "FATURA")
                     {
-                        clsFaturaTek.faturaMasterKaydet(gelenTabloMaster.Replace("FATURA", "IRSALIYE"), gelenTabloDetay, evrakseri, evrakno, kod, alisSatisTipi, fisNo, tarih2, gAraToplam, clsFaturaTek.araToplamHesapla(gelenTabloDetay, kod, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, gIskAraToplam, clsFaturaTek.urunIskontoToplami(gelenTabloDetay, kod, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), gKdvToplam, clsFaturaTek.kdvToplamFatura(gelenTabloDetay, kod, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), irsaliyetarihi, clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, kod, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, gGenelToplam, clsFaturaTek.genelToplamFatura(gelenTabloDetay, kod, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, kod, evrakseri, evrakno, evrakTipimiz, KDVDahilmiTipi, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), detayID, doviztipi, doviz, clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, 0, kdvOrani1, kdvOrani2, kdvOrani3, kdvOrani4, kdvOrani5, clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani1), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani2), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani3), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani4), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani5), evrakTipimiz, frmGiris.kullaniciKodu, gelenIskontoKodu, depokodu, teklifBagliMi, normalIade, SKALIYONAKOD, mikDurum, gIsk1, gIsk2, gIsk3, gIsk1Toplam, gIsk2Toplam, gIsk3Toplam, siparisSerisiSiparisFormu, siparisSirasiSiparisFormu, satirsayisi, ZamanDamgasi, tarih, KDVDahilmiTipi, lblOdemePlani.Text, bekleyenSiparisDurumunaGore, mutfisiid, teklifIskontosuzFiyatTekrarla, 0, 0);
+                        clsFaturaTek.faturaMasterKaydet(gelenTabloMaster.Replace("FATURA", "IRSALIYE"), gelenTabloDetay, evrakseri, evrakno, musteriKodu, alisSatisTipi, fisNo, evrakTarihi, gAraToplam, clsFaturaTek.araToplamHesapla(gelenTabloDetay, musteriKodu, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, gIskAraToplam, clsFaturaTek.urunIskontoToplami(gelenTabloDetay, musteriKodu, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), gKdvToplam, clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), odemeTarihi, clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, musteriKodu, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, gGenelToplam, clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, musteriKodu, evrakseri, evrakno, evrakTipimiz, KDVDahilmiTipi, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), evrakAciklamasi, doviztipi, dovizKuru, clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, 0, kdvOrani1, kdvOrani2, kdvOrani3, kdvOrani4, kdvOrani5, clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani1), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani2), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani3), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani4), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani5), evrakTipimiz, frmGiris.kullaniciKodu, gelenIskontoKodu, depokodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresNo, gIsk1, gIsk2, gIsk3, gIsk1Toplam, gIsk2Toplam, gIsk3Toplam, siparisSerisiSiparisFormu, siparisSirasiSiparisFormu, satirsayisi, ZamanDamgasi, teslimTarihi, KDVDahilmiTipi, lblOdemePlani.Text, faturalastimi, subeKodu, projeKodu, 0, 0);
                         clsFaturaTek.bagliEvrakKaydet(evrakseri, evrakno, "IRSALIYE", siparisSerisiSiparisFormu, siparisSirasiSiparisFormu, gelenMusteriKodu,evrakTipimiz, normalIade,0f);
                         clsFaturaTek.stokTeslimMiktarlariniYaz(evrakseri, evrakno, "IRSALIYE", siparisSerisiSiparisFormu, siparisSirasiSiparisFormu, gelenMusteriKodu,evrakTipimiz, normalIade);
                     }
@@ -457,29 +457,29 @@ namespace Norvelia
                 else
                 {
                     // Non-invoice documents pass 0 as the product discount total.
-                    clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, evrakseri, evrakno, kod, alisSatisTipi, fisNo, tarih2, gAraToplam, clsFaturaTek.araToplamHesapla(gelenTabloDetay, kod, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, gIskAraToplam, 0, gKdvToplam, clsFaturaTek.kdvToplamFatura(gelenTabloDetay, kod, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), irsaliyetarihi, clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, kod, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, gGenelToplam, clsFaturaTek.genelToplamFatura(gelenTabloDetay, kod, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, kod, evrakseri, evrakno, evrakTipimiz, KDVDahilmiTipi, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), detayID, doviztipi, doviz, clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, 0, kdvOrani1, kdvOrani2, kdvOrani3, kdvOrani4, kdvOrani5, clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani1), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani2), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani3), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani4), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani5), evrakTipimiz, frmGiris.kullaniciKodu, gelenIskontoKodu, depokodu, teklifBagliMi, normalIade, SKALIYONAKOD, mikDurum, gIsk1, gIsk2, gIsk3, gIsk1Toplam, gIsk2Toplam, gIsk3Toplam, siparisSerisiSiparisFormu, siparisSirasiSiparisFormu, satirsayisi, ZamanDamgasi, tarih, KDVDahilmiTipi, lblOdemePlani.Text, bekleyenSiparisDurumunaGore, mutfisiid, teklifIskontosuzFiyatTekrarla, 0, 0);
+                    clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, evrakseri, evrakno, musteriKodu, alisSatisTipi, fisNo, evrakTarihi, gAraToplam, clsFaturaTek.araToplamHesapla(gelenTabloDetay, musteriKodu, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, gIskAraToplam, 0, gKdvToplam, clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), odemeTarihi, clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, musteriKodu, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, gGenelToplam, clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, musteriKodu, evrakseri, evrakno, evrakTipimiz, KDVDahilmiTipi, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), evrakAciklamasi, doviztipi, dovizKuru, clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade), 0, 0, kdvOrani1, kdvOrani2, kdvOrani3, kdvOrani4, kdvOrani5, clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani1), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani2), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani3), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani4), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani5), evrakTipimiz, frmGiris.kullaniciKodu, gelenIskontoKodu, depokodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresNo, gIsk1, gIsk2, gIsk3, gIsk1Toplam, gIsk2Toplam, gIsk3Toplam, siparisSerisiSiparisFormu, siparisSirasiSiparisFormu, satirsayisi, ZamanDamgasi, teslimTarihi, KDVDahilmiTipi, lblOdemePlani.Text, faturalastimi, subeKodu, projeKodu, 0, 0);
                 }
 
                 string envantertipi = alisSatisTipi;
                 string cariHareketTuru = "";
-                string belgeno = "";
-                string aciklama1 = "0";
-                string aciklama2 = "", aciklama3 = "";
-                string yoneticiKodu = "";
-                string bilgi3 = "";
-                string bilgi2 = "";
-                string bilgi4 = "";
+                string aciklama2 = "";
+                string kasaKodu = "0";
+                string kesideEden = "", banka = "";
+                string bankaSubesi = "";
+                string kefil = "";
+                string cekNo = "";
+                string krediKartNo = "";
                 DateTime sonrakisonodemetarihi = DateTime.Today;
-                DateTime tarih5 = DateTime.Today;
-                float bilgimiktar1 = 0;
-                float bilgimiktar2 = 0;
-                float bilgimiktar3 = 0;
-                float bilgimiktar4 = 0;
-                int ZamanDamgasiDigerleri = 0;
-                string ykkod = "", ykmkod = "";
+                DateTime vadeTarihi = DateTime.Today;
+                float borc = 0;
+                float alacak = 0;
+                float bakiye = 0;
+                float cariMiktar = 0;
+                int portfoyNumarasi = 0;
+                string karsiMusteriKodu = "", karsiRef = "";
                 string tabloCari = "";
-                ykkod = kod;
-                ykmkod = "0";
+                karsiMusteriKodu = musteriKodu;
+                karsiRef = "0";
                 tabloCari = "CARIHAREKETLER";
                 // Any master table whose name contains "2" books to the second account-movement
                 // table.
@@ -490,8 +490,8 @@ namespace Norvelia
 
                 cariHareketTuru = clsNorveliaEnum.cariHareketTuru.A.ToString();
                 // Only invoices book a customer account movement; waybills and other document
-                // types skip it. A sale (CIKIS) puts the total in bilgimiktar1 with type B, and a
-                // purchase puts it in bilgimiktar2 with type A. The amount is the rounded
+                // types skip it. A sale (CIKIS) puts the total in borc with type B, and a
+                // purchase puts it in alacak with type A. The amount is the rounded
                 // on-screen total, not a fresh sum.
                 if (evrakTipimiz == clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
                 {
@@ -499,14 +499,14 @@ namespace Norvelia
                     if (hareketcinsi == "CIKIS")
                     {
                         cariHareketTuru = clsNorveliaEnum.cariHareketTuru.B.ToString();
-                        bilgimiktar1 = gGenelToplam;
-                        clsCariHareket.cariHareketKaydet(tabloCari, kod, tarih2, tarih5, fisNo, envantertipi, bilgimiktar1, bilgimiktar2, bilgimiktar3, cariHareketTuru, bilgimiktar4, frmGiris.kullaniciKodu, doviztipi, doviz, dovizTutari, carimuh, zamanDamgasiCari, evrakseri, evrakno, belgeno, aciklama1, ZamanDamgasiDigerleri, gelenIskontoKodu, aciklama2, aciklama3, yoneticiKodu, bilgi2, sonrakisonodemetarihi, bilgi3, bilgi4, evrakTipimiz, ykkod, ykmkod, normalIade, 0, 0);
+                        borc = gGenelToplam;
+                        clsCariHareket.cariHareketKaydet(tabloCari, musteriKodu, evrakTarihi, vadeTarihi, fisNo, envantertipi, borc, alacak, bakiye, cariHareketTuru, cariMiktar, frmGiris.kullaniciKodu, doviztipi, dovizKuru, dovizTutari, iptal, cariAktarildi, evrakseri, evrakno, aciklama2, kasaKodu, portfoyNumarasi, gelenIskontoKodu, kesideEden, banka, bankaSubesi, cekNo, sonrakisonodemetarihi, kefil, krediKartNo, evrakTipimiz, karsiMusteriKodu, karsiRef, normalIade, 0, 0);
                     }
                     else
                     {
                         cariHareketTuru = clsNorveliaEnum.cariHareketTuru.A.ToString();
-                        bilgimiktar2 = gGenelToplam;
-                        clsCariHareket.cariHareketKaydet(tabloCari, kod, tarih2, tarih5, fisNo, envantertipi, bilgimiktar1, bilgimiktar2, bilgimiktar3, cariHareketTuru, bilgimiktar4, frmGiris.kullaniciKodu, doviztipi, doviz, dovizTutari, carimuh, zamanDamgasiCari, evrakseri, evrakno, belgeno, aciklama1, ZamanDamgasiDigerleri, gelenIskontoKodu, aciklama2, aciklama3, yoneticiKodu, bilgi2, sonrakisonodemetarihi, bilgi3, bilgi4, evrakTipimiz, ykkod, ykmkod, normalIade, 0, 0);
+                        alacak = gGenelToplam;
+                        clsCariHareket.cariHareketKaydet(tabloCari, musteriKodu, evrakTarihi, vadeTarihi, fisNo, envantertipi, borc, alacak, bakiye, cariHareketTuru, cariMiktar, frmGiris.kullaniciKodu, doviztipi, dovizKuru, dovizTutari, iptal, cariAktarildi, evrakseri, evrakno, aciklama2, kasaKodu, portfoyNumarasi, gelenIskontoKodu, kesideEden, banka, bankaSubesi, cekNo, sonrakisonodemetarihi, kefil, krediKartNo, evrakTipimiz, karsiMusteriKodu, karsiRef, normalIade, 0, 0);
                     }
                 }
                 //cari hareket bitti

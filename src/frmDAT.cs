@@ -355,7 +355,7 @@ namespace Norvelia
                                             // non-numeric txtGIsk1 throws, and the empty catch
                                             // below then skips the whole header VAT update without
                                             // any message.
-                                            float gIsk1Orani = float.Parse(this.txtGIsk1.Text.ToString());
+                                            float gIsk1Orani = float.Parse(this.txtGIsk1.Text);
                                             gIsk1Tutar = (araToplam * gIsk1Orani) / 100.0f;
                                             this.txtGIsk1Toplam.Text = string.Format("{0:#,##0.00}", gIsk1Tutar);
                                             float gIsk2Orani = 0.0f;

@@ -299,7 +299,7 @@ namespace Norvelia
                     float iskontosuzKdvToplam = clsFaturaTek.kdvToplamFatura(gelenTabloDetay, gelenMusteriKodu, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade);
                     float iskontosuzGenelToplam = clsFaturaTek.genelToplamFatura(gelenTabloDetay, gelenMusteriKodu, evrakseri, evrakno, alisSatisTipi, evrakTipimiz, normalIade);
 
-                    genisk =float.Parse(txtGIsk1.Text.ToString());
+                    genisk =float.Parse(txtGIsk1.Text);
                     genel_iskonto_toplam1 = iskontosuzAraToplam * genisk / 100;
                     txtGIsk1Toplam.Text =string.Format("{0:#,##0.00}", genel_iskonto_toplam1) ;
 

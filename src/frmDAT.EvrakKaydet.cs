@@ -39,37 +39,37 @@ namespace Norvelia
             float iskonto4 = 0;
             float iskonto5 = 0;
             float kdvOran = 0;
-            float STTOPLAM1 = 0;
-            float STTOPLAM2 = 0;
-            float STTOPLAM3 = 0;
-            float STTOPLAM4 = 0;
-            float STTOPLAM6 = 0;
-            float STTOPLAM5 = 0;
-            float KDTOPLAM = 0;
-            float KAMAR1 = 0;
-            float STISK5FIAT = 0;
-            DateTime tempTimeValue;
-            tempTimeValue = dtTarih.Value;
+            float iskonto1Tutari = 0;
+            float iskonto2Tutari = 0;
+            float iskonto3Tutari = 0;
+            float iskonto4Tutari = 0;
+            float iskonto5Tutari = 0;
+            float kdvTutari = 0;
+            float iskontoToplami = 0;
+            float ilkDortIskontoToplami = 0;
+            float satirGenelToplamiKopyasi = 0;
+            DateTime teslimTarihi;
+            teslimTarihi = dtTarih.Value;
             // The picker value goes through a yyyy-MM-dd HH:mm:ss string and back. This keeps the
             // date and the time to the second.
             DateTime gelenTarih = DateTime.Parse(string.Format("{0:yyyy-MM-dd}", dtTarih.Value) + " " + string.Format("{0:HH:mm:ss}", dtTarih.Value));
-            float araToplamBirim = 0;
-            float STISK2FIAT = 0;
-            float STISK1FIAT = 0;
+            float satirTutari = 0;
+            float satirAraToplami = 0;
+            float iskontosuzSatirTutari = 0;
             float KDVDAHILTOP = 0;
             string evrakSeri = "";
             string evrakSira = "";
             string musteriKodu = "";
-            string SIRANOSTR = "";
+            string subeKodu = "";
             string depoKodu = "";
-            string strTipi = "";
+            string girisCikis = "";
             string dovizTipi = ""; //doviz tipi
-            string FOKTIP = "";
+            string fisNo = "";
             float dovizMiktar = 0;
-            float doviz = 0;
-            float STISK4FIAT = 0;
-            int TEKLIFMI = 0;
-            string STMKAMPK = "";
+            float dovizKuru = 0;
+            float satirDovizTutari = 0;
+            int iptalMi = 0;
+            string projeKodu = "";
             string irsaliyeSeri = "";
             string irsaliyeSira = "";
             DateTime irsaliyeTarihi = DateTime.Parse(string.Format("{0:yyyy-MM-dd}", dtTarih.Value) + " " + string.Format("{0:HH:mm:ss}", dtTarih.Value));
@@ -85,23 +85,23 @@ namespace Norvelia
                 irsaliyeSeri = "";
                 irsaliyeSira = "0";
             }
-            string strTipi2 = "";
-            string ACIKLAMA4 = "";
+            string evrakAciklamasi = "";
+            string satirAciklamasi = "";
             string hedefDepoKodu = "";
-            string SHGOREMARKAODEMEDURUMU = "";
-            string MAKNO = "";
+            string muhasebeKodu = "";
+            string anaStokKodu = "";
             string iskontoKodu = "";
-            float stokOzelFiyat = 0;
-            int tipi = 0;
-            int STRUHSAT = 0;
+            float iadeFiyati = 0;
+            int aktarildiMi = 0;
+            int yazdirmaSayisi = 0;
             int faturaMi = 0;
-            DateTime STTARIH = DateTime.Parse(string.Format("{0:yyyy-MM-dd}", dtTarih.Value) + " " + string.Format("{0:HH:mm:ss}", dtTarih.Value));
-            bool PIRSHIP = false;
-            bool PIRFTR = false;
-            bool secim1 = true;
-            bool secim2 = false;
-            bool secim3 = false;
-            bool kdvhesapla = false;
+            DateTime vadeTarihi = DateTime.Parse(string.Format("{0:yyyy-MM-dd}", dtTarih.Value) + " " + string.Format("{0:HH:mm:ss}", dtTarih.Value));
+            bool acikMi = false;
+            bool satirAktarildiMi = false;
+            bool mamulMu = true;
+            bool uretimKontrol = false;
+            bool adsStokIptal = false;
+            bool kdvDahil = false;
 
             if (evrakTipimiz == clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
             {
@@ -109,33 +109,33 @@ namespace Norvelia
             }
             else
             { faturaMi = 0; }
-            FOKTIP = txtFisNo.Text;
+            fisNo = txtFisNo.Text;
             evrakSeri = txtEvrakSeri.Text;
             evrakSira = txtEvrakSira.Text;
             musteriKodu = gelenMusteriKodu;
-            SIRANOSTR = "0";
-            STMKAMPK = "";
+            subeKodu = "0";
+            projeKodu = "";
             depoKodu = cmbDepoKodu.Text;
             hedefDepoKodu = cmbHedefDepoKodu.Text;
             kullaniciKodu = frmGiris.kullaniciKodu;
-            string SHIADETABLOADI = "";
-            strTipi2 = "";
+            string sevkMusteriKodu = "";
+            evrakAciklamasi = "";
 
             if (alisSatisTipi ==clsNorveliaEnum.AlisSatisTipileri.ALIS.ToString())
             {
-                strTipi = "GIRIS";
+                girisCikis = "GIRIS";
             }
             else
             {
-                strTipi = "CIKIS";
+                girisCikis = "CIKIS";
             }
             dovizTipi = frmGiris.sirketDovizTipi;
             if (txtGenelToplam.Text != "") dovizMiktar = float.Parse(txtGenelToplam.Text);
 
-            doviz = float.Parse(clsFaturaTek.dovizKuru(dovizTipi).ToString());
+            dovizKuru = float.Parse(clsFaturaTek.dovizKuru(dovizTipi).ToString());
             // A rate of 0 becomes 1, so the currency amounts below keep the local value instead of
             // dropping to zero.
-            if (doviz == 0) doviz = 1;
+            if (dovizKuru == 0) dovizKuru = 1;
 
 
             if (txtEvrakSeri.Text == "")
@@ -154,106 +154,106 @@ namespace Norvelia
             SqlConnection con = new SqlConnection(frmGiris.connString);
             con.Open();
 
-            int tipi2;
-            float doviztutaridetay;
-            string CSHKARNO;
-            string ACIKLAMA3;
-            string ACIKLAMA5;
-            string KDVCNS;
+            int stokVade;
+            float teslimMiktari;
+            string sayiMetni;
+            string kampanyaKodu;
+            string satirIskontoKodu;
+            string kosulKodu;
             int SIRANO;
             string OZELALANTIP = "";
-            double ESTOKMKTAR;
-            string ESTOKKOD;
+            double birim2Miktari;
+            string birim2Kodu;
             float KALEMTOPLAM;
-            float STISK3FIAT;
+            float satirGenelToplami;
 
             // The detail table name comes from gelenTabloDetay and is joined into the SQL text.
             // Only the filter values are parameters. Each row read is one line of the current
             // document, and the line is recalculated and written back.
             string strSQl = "SELECT S.STOKADI,SH.* FROM " + gelenTabloDetay + " SH,STOK S WHERE SH.STOKKODU=S.STOKKODU AND SH.EVRAKSERI=@EVRAKSERI AND EVRAKSIRA=@EVRAKSIRA AND TIPI=@TIPI AND NORMALIADE=@NORMALIADE AND EVRAKTIPI=@EVRAKTIPI";
-            SqlCommand danisykomutn = new SqlCommand(strSQl, con);
-            danisykomutn.Parameters.AddWithValue("@EVRAKSERI", txtEvrakSeri.Text);
-            danisykomutn.Parameters.AddWithValue("@EVRAKSIRA", txtEvrakSira.Text);
-            danisykomutn.Parameters.AddWithValue("@TIPI", alisSatisTipi ?? "");
-            danisykomutn.Parameters.AddWithValue("@NORMALIADE", normalIade ?? "");
-            danisykomutn.Parameters.AddWithValue("@EVRAKTIPI", evrakTipimiz ?? "");
-            SqlDataReader danisykoN = danisykomutn.ExecuteReader();
+            SqlCommand evrakKomutu = new SqlCommand(strSQl, con);
+            evrakKomutu.Parameters.AddWithValue("@EVRAKSERI", txtEvrakSeri.Text);
+            evrakKomutu.Parameters.AddWithValue("@EVRAKSIRA", txtEvrakSira.Text);
+            evrakKomutu.Parameters.AddWithValue("@TIPI", alisSatisTipi ?? "");
+            evrakKomutu.Parameters.AddWithValue("@NORMALIADE", normalIade ?? "");
+            evrakKomutu.Parameters.AddWithValue("@EVRAKTIPI", evrakTipimiz ?? "");
+            SqlDataReader evrakOkuyucu = evrakKomutu.ExecuteReader();
 
-            while (danisykoN.Read())
+            while (evrakOkuyucu.Read())
             {
                 // ID identifies the existing line, so evrakDetayKaydet receives the same row it
                 // was read from.
-                ID = danisykoN["ID"].ToString();
+                ID = evrakOkuyucu["ID"].ToString();
 
                 birimKodu = "";
-                stokKodu = danisykoN["STOKKODU"].ToString();
-                stokAdi = danisykoN["STOKADI"].ToString();
-                miktar = float.Parse(danisykoN["MIKTAR"].ToString());
-                birim = danisykoN["BIRIMKODU"].ToString();
-                stokFiyat = float.Parse(danisykoN["FIYAT"].ToString());
+                stokKodu = evrakOkuyucu["STOKKODU"].ToString();
+                stokAdi = evrakOkuyucu["STOKADI"].ToString();
+                miktar = float.Parse(evrakOkuyucu["MIKTAR"].ToString());
+                birim = evrakOkuyucu["BIRIMKODU"].ToString();
+                stokFiyat = float.Parse(evrakOkuyucu["FIYAT"].ToString());
 
-                kdvOran = float.Parse(danisykoN["KDVORANI"].ToString());
+                kdvOran = float.Parse(evrakOkuyucu["KDVORANI"].ToString());
 
-                stokSonFiyat = float.Parse(danisykoN["FIYAT"].ToString());
-                iskonto1 = float.Parse(danisykoN["ISKONTO1"].ToString());
-                iskonto2 = float.Parse(danisykoN["ISKONTO2"].ToString());
-                iskonto3 = float.Parse(danisykoN["ISKONTO3"].ToString());
-                iskonto4 = float.Parse(danisykoN["ISKONTO4"].ToString());
+                stokSonFiyat = float.Parse(evrakOkuyucu["FIYAT"].ToString());
+                iskonto1 = float.Parse(evrakOkuyucu["ISKONTO1"].ToString());
+                iskonto2 = float.Parse(evrakOkuyucu["ISKONTO2"].ToString());
+                iskonto3 = float.Parse(evrakOkuyucu["ISKONTO3"].ToString());
+                iskonto4 = float.Parse(evrakOkuyucu["ISKONTO4"].ToString());
                 iskonto5 = 0;
-                KALEMTOPLAM = float.Parse(danisykoN["ARATOPLAM"].ToString());
-                ACIKLAMA4 = danisykoN["ACIKLAMA"].ToString();
-                tipi2 = 0;
-                doviztutaridetay = 0;
-                CSHKARNO = "0";
-                // CSHKARNO is set to "0" just above, so tipi2 always ends up 0. The whole-number
+                KALEMTOPLAM = float.Parse(evrakOkuyucu["ARATOPLAM"].ToString());
+                satirAciklamasi = evrakOkuyucu["ACIKLAMA"].ToString();
+                stokVade = 0;
+                teslimMiktari = 0;
+                sayiMetni = "0";
+                // sayiMetni is set to "0" just above, so stokVade always ends up 0. The whole-number
                 // and empty-value helpers still run on it.
-                CSHKARNO = clsDiger.sayininTamKismi(CSHKARNO.Replace(",", "."));
-                CSHKARNO = clsStok.degerBosIse(CSHKARNO, "0");
-                tipi2 = int.Parse(CSHKARNO);
-                ACIKLAMA3 = "";
-                ACIKLAMA5 = "";
-                KDVCNS = "";
-                CSHKARNO = "";
-                ACIKLAMA3 = danisykoN["KAMPANYAKODU"].ToString();
-                ACIKLAMA5 = danisykoN["ISKONTOKODU"].ToString();
+                sayiMetni = clsDiger.sayininTamKismi(sayiMetni.Replace(",", "."));
+                sayiMetni = clsStok.degerBosIse(sayiMetni, "0");
+                stokVade = int.Parse(sayiMetni);
+                kampanyaKodu = "";
+                satirIskontoKodu = "";
+                kosulKodu = "";
+                sayiMetni = "";
+                kampanyaKodu = evrakOkuyucu["KAMPANYAKODU"].ToString();
+                satirIskontoKodu = evrakOkuyucu["ISKONTOKODU"].ToString();
                 // MIKTAR2 is reduced to its whole part after commas become dots. An empty value
                 // turns into "0" before float.Parse, and the result is passed as the line's
                 // currency amount.
-                CSHKARNO = danisykoN["MIKTAR2"].ToString();
-                CSHKARNO = clsDiger.sayininTamKismi(CSHKARNO.Replace(",", "."));
+                sayiMetni = evrakOkuyucu["MIKTAR2"].ToString();
+                sayiMetni = clsDiger.sayininTamKismi(sayiMetni.Replace(",", "."));
 
-                doviztutaridetay = float.Parse(clsStok.degerBosIse(CSHKARNO, "0"));
+                teslimMiktari = float.Parse(clsStok.degerBosIse(sayiMetni, "0"));
 
-                STTOPLAM1 = 0;
-                STTOPLAM2 = 0;
-                STTOPLAM3 = 0;
-                STTOPLAM4 = 0;
-                KAMAR1 = 0;
-                STTOPLAM6 = 0;
+                iskonto1Tutari = 0;
+                iskonto2Tutari = 0;
+                iskonto3Tutari = 0;
+                iskonto4Tutari = 0;
+                ilkDortIskontoToplami = 0;
+                iskonto5Tutari = 0;
 
                 //iskonto hesabı
 
-                KDTOPLAM = 0;
+                iskontoToplami = 0;
 
                 //ana araToplamı hesapla
-                araToplamBirim = stokFiyat * miktar;
+                satirTutari = stokFiyat * miktar;
 
                 // Line discounts cascade: each one applies to what is left after the ones before
                 // it, not to the gross amount. With price 100, quantity 2, discount 1 at 10% and
                 // discount 2 at 5%, the amounts are 20 and then 180 × 5% = 9, so 29 in total.
-                STTOPLAM1 = araToplamBirim * iskonto1 / 100;
-                STTOPLAM2 = (araToplamBirim - STTOPLAM1) * iskonto2 / 100;
-                STTOPLAM3 = (araToplamBirim - STTOPLAM1 - STTOPLAM2) * iskonto3 / 100;
-                STTOPLAM4 = (araToplamBirim - STTOPLAM1 - STTOPLAM2 - STTOPLAM3) * iskonto4 / 100;
-                KAMAR1 += STTOPLAM1 + STTOPLAM2 + STTOPLAM3 + STTOPLAM4;
+                iskonto1Tutari = satirTutari * iskonto1 / 100;
+                iskonto2Tutari = (satirTutari - iskonto1Tutari) * iskonto2 / 100;
+                iskonto3Tutari = (satirTutari - iskonto1Tutari - iskonto2Tutari) * iskonto3 / 100;
+                iskonto4Tutari = (satirTutari - iskonto1Tutari - iskonto2Tutari - iskonto3Tutari) * iskonto4 / 100;
+                ilkDortIskontoToplami += iskonto1Tutari + iskonto2Tutari + iskonto3Tutari + iskonto4Tutari;
                 // The fifth discount uses the amount left after all four earlier ones. iskonto5 is
                 // reset to 0 for each line above, so this amount comes out 0.
-                STTOPLAM6 = (araToplamBirim - STTOPLAM1 - STTOPLAM2 - STTOPLAM3 - STTOPLAM4) * iskonto5 / 100;
+                iskonto5Tutari = (satirTutari - iskonto1Tutari - iskonto2Tutari - iskonto3Tutari - iskonto4Tutari) * iskonto5 / 100;
 
-                // KDTOPLAM is the total discount for the line. It is subtracted once here and used
-                // again as STISK2FIAT below.
-                KDTOPLAM = KAMAR1 + STTOPLAM6;
-                araToplamBirim = araToplamBirim - KDTOPLAM;
+                // iskontoToplami is the total discount for the line. It is subtracted once here and used
+                // again as satirAraToplami below.
+                iskontoToplami = ilkDortIskontoToplami + iskonto5Tutari;
+                satirTutari = satirTutari - iskontoToplami;
                 // The kdvOran > 0 test keeps a zero VAT rate out of the divisor in 100 / kdvOran.
                 if (kdvOran > 0)
                 {
@@ -269,28 +269,28 @@ namespace Norvelia
                 if ((frmGiris.kdvDahilmi == 0))
                 {
 
-                    STTOPLAM5 = araToplamBirim * kdvOran / 100;
-                    araToplamBirim = araToplamBirim + STTOPLAM5;
+                    kdvTutari = satirTutari * kdvOran / 100;
+                    satirTutari = satirTutari + kdvTutari;
                 }
                 else
                 {
-                    STTOPLAM5 = araToplamBirim * kdvOran / 100;
-                    araToplamBirim = araToplamBirim + STTOPLAM5;
+                    kdvTutari = satirTutari * kdvOran / 100;
+                    satirTutari = satirTutari + kdvTutari;
                 }
 
                 if (iskonto5 > 0)
                 {
-                    STTOPLAM6 = stokFiyat * iskonto5 / 100;
+                    iskonto5Tutari = stokFiyat * iskonto5 / 100;
 
                 }
-                // STISK1FIAT is the gross amount, STISK2FIAT the amount after discounts, and
-                // STISK3FIAT that amount plus VAT. STISK4FIAT is STISK3FIAT times the company
-                // currency rate; with a rate of 1 it equals STISK3FIAT.
-                STISK1FIAT = stokFiyat * miktar;
-                STISK2FIAT = STISK1FIAT - KDTOPLAM;
-                STISK3FIAT = STISK2FIAT + STTOPLAM5;
-                STISK4FIAT = doviz * STISK3FIAT;
-                STISK5FIAT = STISK3FIAT;
+                // iskontosuzSatirTutari is the gross amount, satirAraToplami the amount after discounts, and
+                // satirGenelToplami that amount plus VAT. satirDovizTutari is satirGenelToplami times the company
+                // currency rate; with a rate of 1 it equals satirGenelToplami.
+                iskontosuzSatirTutari = stokFiyat * miktar;
+                satirAraToplami = iskontosuzSatirTutari - iskontoToplami;
+                satirGenelToplami = satirAraToplami + kdvTutari;
+                satirDovizTutari = dovizKuru * satirGenelToplami;
+                satirGenelToplamiKopyasi = satirGenelToplami;
 
                 // The series and number checks run once per line, inside the loop. The method
                 // returns before the loop when either one is empty, so the line is always written here.
@@ -309,32 +309,32 @@ namespace Norvelia
                 else
                 {
                     hedefDepoKodu = cmbHedefDepoKodu.Text;
-                    SHGOREMARKAODEMEDURUMU = "";
-                    MAKNO = stokKodu;
-                    stokOzelFiyat = 0;
-                    STRUHSAT = 0;
+                    muhasebeKodu = "";
+                    anaStokKodu = stokKodu;
+                    iadeFiyati = 0;
+                    yazdirmaSayisi = 0;
                     // SIRANO keeps the line's stored order number, so the rewrite does not reorder
                     // lines.
-                    SIRANO = int.Parse(danisykoN["SIRANO"].ToString());
-                    // kdvhesapla is set only here and is never reset. If any line is written while
-                    // kdvDahilmi is 1, the header is saved with kdvHesaplaDurum 1.
-                    if (frmGiris.kdvDahilmi == 1) kdvhesapla = true;
+                    SIRANO = int.Parse(evrakOkuyucu["SIRANO"].ToString());
+                    // kdvDahil is set only here and is never reset. If any line is written while
+                    // kdvDahilmi is 1, the header is saved with kdvDahilDurumu 1.
+                    if (frmGiris.kdvDahilmi == 1) kdvDahil = true;
                     iskontoKodu = gelenIskontoKodu;
                     OZELALANTIP = "STOK";
-                    ESTOKMKTAR = double.Parse(clsStok.degerBosIse("", "0"));
-                    ESTOKKOD = "";
+                    birim2Miktari = double.Parse(clsStok.degerBosIse("", "0"));
+                    birim2Kodu = "";
 
                     // This call writes the recalculated discount, VAT and currency amounts into
                     // the detail row. The header totals below are read back from these rows, so
                     // the detail write has to finish first.
-                    clsFaturaTek.evrakDetayKaydet(gelenTabloDetay, OZELALANTIP, evrakSeri, evrakSira, musteriKodu, depoKodu, kullaniciKodu, SIRANO, STISK3FIAT, alisSatisTipi, strTipi, dovizTipi, doviz, STISK4FIAT, TEKLIFMI, ID, stokKodu, stokAdi, birim, miktar, stokFiyat, stokSonFiyat, iskonto1, iskonto2, iskonto3, iskonto4, iskonto5, gelenTarih, tempTimeValue, STTOPLAM1, STTOPLAM2, STTOPLAM3, STTOPLAM4, STTOPLAM6, STTOPLAM5, KDTOPLAM, STISK2FIAT, kdvOran, irsaliyeSeri, irsaliyeSira, irsaliyeTarihi, evrakTipimiz, iskontoKodu, kdvhesapla, FOKTIP, STTARIH, hedefDepoKodu, stokOzelFiyat, ACIKLAMA4, SHGOREMARKAODEMEDURUMU, PIRSHIP, PIRFTR, faturaMi, secim1, MAKNO, secim2, secim3, STRUHSAT, normalIade, SHIADETABLOADI, SIRANOSTR, STMKAMPK, tipi2, ACIKLAMA3, ACIKLAMA5, KDVCNS, doviztutaridetay, ESTOKMKTAR, ESTOKKOD, "", "0");
+                    clsFaturaTek.evrakDetayKaydet(gelenTabloDetay, OZELALANTIP, evrakSeri, evrakSira, musteriKodu, depoKodu, kullaniciKodu, SIRANO, satirGenelToplami, alisSatisTipi, girisCikis, dovizTipi, dovizKuru, satirDovizTutari, iptalMi, ID, stokKodu, stokAdi, birim, miktar, stokFiyat, stokSonFiyat, iskonto1, iskonto2, iskonto3, iskonto4, iskonto5, gelenTarih, teslimTarihi, iskonto1Tutari, iskonto2Tutari, iskonto3Tutari, iskonto4Tutari, iskonto5Tutari, kdvTutari, iskontoToplami, satirAraToplami, kdvOran, irsaliyeSeri, irsaliyeSira, irsaliyeTarihi, evrakTipimiz, iskontoKodu, kdvDahil, fisNo, vadeTarihi, hedefDepoKodu, iadeFiyati, satirAciklamasi, muhasebeKodu, acikMi, satirAktarildiMi, faturaMi, mamulMu, anaStokKodu, uretimKontrol, adsStokIptal, yazdirmaSayisi, normalIade, sevkMusteriKodu, subeKodu, projeKodu, stokVade, kampanyaKodu, satirIskontoKodu, kosulKodu, teslimMiktari, birim2Miktari, birim2Kodu, "", "0");
                     
                 }
             }
 
             // The reader and connection are closed by hand, not with using, so an exception before
             // this point leaves them open.
-            danisykoN.Close();
+            evrakOkuyucu.Close();
             con.Close();
 
             //++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++++
@@ -346,33 +346,33 @@ namespace Norvelia
             float KDV3 = 0;
             float KDV4 = 0;
             float KDV5 = 0;
-            float KDVALT1 = 0;
-            float KDVALT2 = 0;
-            float KDVALT3 = 0;
-            float KDVALT4 = 0;
-            float KDVALT5 = 0;
-            int kdvHesaplaDurum = 0;
-            if (kdvhesapla)
+            float kdv1Toplami = 0;
+            float kdv2Toplami = 0;
+            float kdv3Toplami = 0;
+            float kdv4Toplami = 0;
+            float kdv5Toplami = 0;
+            int kdvDahilDurumu = 0;
+            if (kdvDahil)
             {
-                kdvHesaplaDurum = 1;
+                kdvDahilDurumu = 1;
             }
             // The line count is read after the detail rewrite, so it counts the lines as just
             // saved.
             int kalemAdedi = clsFaturaTek.kalemAdedi(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade);
             this.Text = alisSatisTipi + " " + evrakTipimiz + " " + normalIade + " Kalem Adedi:" + kalemAdedi.ToString();
 
-            float ALTISK1 = 0;
-            float ALTISK2 = 0;
-            float ALTISK3 = 0;
-            float ALTISKFIAT1 = 0;
-            float ALTISKFIAT2 = 0;
-            float ALTISKFIAT3 = 0;
-            float KDV;
-            float STARATOPLAM = 0;
-            float GENELTOPLAM = 0;
-            int BSLVKARAR = 0;
+            float genelIskonto1 = 0;
+            float genelIskonto2 = 0;
+            float genelIskonto3 = 0;
+            float genelIskonto1Toplami = 0;
+            float genelIskonto2Toplami = 0;
+            float genelIskonto3Toplami = 0;
+            float genelKdv;
+            float genelIskontoluAraToplam = 0;
+            float genelToplam = 0;
+            int adresNo = 0;
             int zamanDamgasi = 0;
-            float ALTISKFIAT6 = 0;
+            float faturaAltiIskontoToplami = 0;
 
 
 
@@ -385,27 +385,27 @@ namespace Norvelia
                 // This header lookup does not filter on EVRAKSERI. It takes only the first row
                 // that matches on number, type, return flag and document kind.
                 strSQl = "SELECT * FROM " + gelenTabloMaster + " WHERE EVRAKSIRA=@EVRAKSIRA AND TIPI=@TIPI AND NORMALIADE=@NORMALIADE AND EVRAKTIPI=@EVRAKTIPI";
-                danisykomutn = new SqlCommand(strSQl, con);
-                danisykomutn.Parameters.AddWithValue("@EVRAKSIRA", txtEvrakSira.Text);
-                danisykomutn.Parameters.AddWithValue("@TIPI", alisSatisTipi ?? "");
-                danisykomutn.Parameters.AddWithValue("@NORMALIADE", normalIade ?? "");
-                danisykomutn.Parameters.AddWithValue("@EVRAKTIPI", evrakTipimiz ?? "");
+                evrakKomutu = new SqlCommand(strSQl, con);
+                evrakKomutu.Parameters.AddWithValue("@EVRAKSIRA", txtEvrakSira.Text);
+                evrakKomutu.Parameters.AddWithValue("@TIPI", alisSatisTipi ?? "");
+                evrakKomutu.Parameters.AddWithValue("@NORMALIADE", normalIade ?? "");
+                evrakKomutu.Parameters.AddWithValue("@EVRAKTIPI", evrakTipimiz ?? "");
 
-                danisykoN = danisykomutn.ExecuteReader();
-                if (danisykoN.Read() == true)
+                evrakOkuyucu = evrakKomutu.ExecuteReader();
+                if (evrakOkuyucu.Read() == true)
                 {
-                    KDV1 = float.Parse(danisykoN["KDV1"].ToString());
-                    KDVALT1 = float.Parse(danisykoN["KDV1TOPLAM"].ToString());
-                    KDV2 = float.Parse(danisykoN["KDV2"].ToString());
-                    KDVALT2 = float.Parse(danisykoN["KDV2TOPLAM"].ToString());
-                    KDV3 = float.Parse(danisykoN["KDV3"].ToString());
-                    KDVALT3 = float.Parse(danisykoN["KDV3TOPLAM"].ToString());
-                    KDV4 = float.Parse(danisykoN["KDV4"].ToString());
-                    KDVALT4 = float.Parse(danisykoN["KDV4TOPLAM"].ToString());
-                    KDV5 = float.Parse(danisykoN["KDV5"].ToString());
-                    KDVALT5 = float.Parse(danisykoN["KDV5TOPLAM"].ToString());
+                    KDV1 = float.Parse(evrakOkuyucu["KDV1"].ToString());
+                    kdv1Toplami = float.Parse(evrakOkuyucu["KDV1TOPLAM"].ToString());
+                    KDV2 = float.Parse(evrakOkuyucu["KDV2"].ToString());
+                    kdv2Toplami = float.Parse(evrakOkuyucu["KDV2TOPLAM"].ToString());
+                    KDV3 = float.Parse(evrakOkuyucu["KDV3"].ToString());
+                    kdv3Toplami = float.Parse(evrakOkuyucu["KDV3TOPLAM"].ToString());
+                    KDV4 = float.Parse(evrakOkuyucu["KDV4"].ToString());
+                    kdv4Toplami = float.Parse(evrakOkuyucu["KDV4TOPLAM"].ToString());
+                    KDV5 = float.Parse(evrakOkuyucu["KDV5"].ToString());
+                    kdv5Toplami = float.Parse(evrakOkuyucu["KDV5TOPLAM"].ToString());
                 }
-                danisykoN.Close();
+                evrakOkuyucu.Close();
                 con.Close();
             }
             catch
@@ -417,37 +417,37 @@ namespace Norvelia
             // values match the detail rows just written.
             faturaHesapToplamlariYeni();
 
-            BSLVKARAR = 0;
-            BSLVKARAR = 0;
+            adresNo = 0;
+            adresNo = 0;
             // The timestamp uses the picker value trimmed to whole seconds, the same way as
             // gelenTarih.
             zamanDamgasi = (int)clsFaturaTek.TimeStamp(DateTime.Parse(string.Format("{0:yyyy-MM-dd}", dtTarih.Value) + " " + string.Format("{0:HH:mm:ss}", dtTarih.Value)));
 
 
-            ALTISK1 = 0;
+            genelIskonto1 = 0;
             // These float.Parse calls read formatted text boxes and throw on empty text. The
             // values follow the current culture's number format, which is the same format the
             // boxes were filled in with.
-            ALTISK1 = float.Parse(txtGIsk1.Text);
-            ALTISK2 = 0;
-            ALTISK2 = 0;
-            ALTISK3 = 0;
-            ALTISK3 = 0;
-            ALTISKFIAT1 = 0;
-            ALTISKFIAT1 = float.Parse(txtGIsk1Toplam.Text);
-            ALTISKFIAT2 = 0;
-            ALTISKFIAT2 = 0;
-            ALTISKFIAT3 = 0;
-            ALTISKFIAT3 = 0;
-            STARATOPLAM = 0;
-            KDV = 0;
-            GENELTOPLAM = 0;
-            ALTISKFIAT6 = 0;
-            STARATOPLAM = float.Parse(txtGenelIskontoUygulanmisAraToplam.Text);
-            KDV = float.Parse(txtGenelKDV.Text);
+            genelIskonto1 = float.Parse(txtGIsk1.Text);
+            genelIskonto2 = 0;
+            genelIskonto2 = 0;
+            genelIskonto3 = 0;
+            genelIskonto3 = 0;
+            genelIskonto1Toplami = 0;
+            genelIskonto1Toplami = float.Parse(txtGIsk1Toplam.Text);
+            genelIskonto2Toplami = 0;
+            genelIskonto2Toplami = 0;
+            genelIskonto3Toplami = 0;
+            genelIskonto3Toplami = 0;
+            genelIskontoluAraToplam = 0;
+            genelKdv = 0;
+            genelToplam = 0;
+            faturaAltiIskontoToplami = 0;
+            genelIskontoluAraToplam = float.Parse(txtGenelIskontoUygulanmisAraToplam.Text);
+            genelKdv = float.Parse(txtGenelKDV.Text);
 
-            GENELTOPLAM = float.Parse(txtSonFaturaToplam.Text);
-            ALTISKFIAT6 = float.Parse(txtFaturaAltiiskontoToplam.Text);
+            genelToplam = float.Parse(txtSonFaturaToplam.Text);
+            faturaAltiIskontoToplami = float.Parse(txtFaturaAltiiskontoToplam.Text);
 
             if (evrakTipimiz == "FATURA")
             {
@@ -474,8 +474,8 @@ namespace Norvelia
                 //------------------------
                 //SATIŞ FAKTÜRASI KAYDEDİLİYOR
                 //------------------------
-                clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, FOKTIP, gelenTarih, STARATOPLAM, clsFaturaTek.araToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, ALTISKFIAT6, clsFaturaTek.urunIskontoToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), KDV, clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), STTARIH, clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, GENELTOPLAM, clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, evrakTipimiz, kdvHesaplaDurum, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), strTipi2, dovizTipi, doviz, clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), tipi, TEKLIFMI, kdvOrani1, kdvOrani2, kdvOrani3, kdvOrani4, kdvOrani5, clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani1), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani2), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani3), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani4), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani5),
-                    evrakTipimiz, kullaniciKodu, iskontoKodu, depoKodu, hedefDepoKodu, normalIade, SHIADETABLOADI, BSLVKARAR, ALTISK1, ALTISK2, ALTISK3, ALTISKFIAT1, ALTISKFIAT2, ALTISKFIAT3, irsaliyeSeri, irsaliyeSira, kalemAdedi, zamanDamgasi, tempTimeValue, kdvHesaplaDurum, gelenIskontoKodu, faturaMi, SIRANOSTR, STMKAMPK, 0f, 0f);
+                clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, fisNo, gelenTarih, genelIskontoluAraToplam, clsFaturaTek.araToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, faturaAltiIskontoToplami, clsFaturaTek.urunIskontoToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), genelKdv, clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), vadeTarihi, clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, genelToplam, clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, evrakTipimiz, kdvDahilDurumu, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), evrakAciklamasi, dovizTipi, dovizKuru, clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), aktarildiMi, iptalMi, kdvOrani1, kdvOrani2, kdvOrani3, kdvOrani4, kdvOrani5, clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani1), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani2), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani3), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani4), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani5),
+                    evrakTipimiz, kullaniciKodu, iskontoKodu, depoKodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresNo, genelIskonto1, genelIskonto2, genelIskonto3, genelIskonto1Toplami, genelIskonto2Toplami, genelIskonto3Toplami, irsaliyeSeri, irsaliyeSira, kalemAdedi, zamanDamgasi, teslimTarihi, kdvDahilDurumu, gelenIskontoKodu, faturaMi, subeKodu, projeKodu, 0f, 0f);
                 
                 // This check repeats the outer one. The outer condition compares with the enum
                 // name, and this one with the literal "FATURA".
@@ -484,8 +484,8 @@ namespace Norvelia
                     //------------------------
                     //İRSALİYE KAYDEDİLİYOR
                     //------------------------
-                    clsFaturaTek.faturaMasterKaydet(gelenTabloMaster.Replace("FATURA", "IRSALIYE"), gelenTabloDetay, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, FOKTIP, gelenTarih, STARATOPLAM, clsFaturaTek.araToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, ALTISKFIAT6, clsFaturaTek.urunIskontoToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), KDV, clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), STTARIH, clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, GENELTOPLAM, clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, evrakTipimiz, kdvHesaplaDurum, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), strTipi2, dovizTipi, doviz, clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), tipi, TEKLIFMI, kdvOrani1, kdvOrani2, kdvOrani3, kdvOrani4, kdvOrani5, clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani1), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani2), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani3), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani4), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani5),
-                        evrakTipimiz, kullaniciKodu, iskontoKodu, depoKodu, hedefDepoKodu, normalIade, SHIADETABLOADI, BSLVKARAR, ALTISK1, ALTISK2, ALTISK3, ALTISKFIAT1, ALTISKFIAT2, ALTISKFIAT3, irsaliyeSeri, irsaliyeSira, kalemAdedi, zamanDamgasi, tempTimeValue, kdvHesaplaDurum, gelenIskontoKodu, faturaMi, SIRANOSTR, STMKAMPK, 0f, 0f);
+                    clsFaturaTek.faturaMasterKaydet(gelenTabloMaster.Replace("FATURA", "IRSALIYE"), gelenTabloDetay, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, fisNo, gelenTarih, genelIskontoluAraToplam, clsFaturaTek.araToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, faturaAltiIskontoToplami, clsFaturaTek.urunIskontoToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), genelKdv, clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), vadeTarihi, clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, genelToplam, clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, evrakTipimiz, kdvDahilDurumu, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), evrakAciklamasi, dovizTipi, dovizKuru, clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), aktarildiMi, iptalMi, kdvOrani1, kdvOrani2, kdvOrani3, kdvOrani4, kdvOrani5, clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani1), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani2), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani3), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani4), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani5),
+                        evrakTipimiz, kullaniciKodu, iskontoKodu, depoKodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresNo, genelIskonto1, genelIskonto2, genelIskonto3, genelIskonto1Toplami, genelIskonto2Toplami, genelIskonto3Toplami, irsaliyeSeri, irsaliyeSira, kalemAdedi, zamanDamgasi, teslimTarihi, kdvDahilDurumu, gelenIskontoKodu, faturaMi, subeKodu, projeKodu, 0f, 0f);
 
                     //IRSALIYE İLE FATURA BAĞLANTISI KURULUYOR.
                     clsFaturaTek.bagliEvrakKaydet(evrakSeri, evrakSira, "IRSALIYE", irsaliyeSeri, irsaliyeSira, musteriKodu, evrakTipimiz, normalIade, 0f);
@@ -494,8 +494,8 @@ namespace Norvelia
             else
             {
                 //DİĞER EVRAK TİPLERİ İÇİN MASTER KAYIT
-                clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, FOKTIP, gelenTarih, STARATOPLAM, clsFaturaTek.araToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, ALTISKFIAT6, clsFaturaTek.urunIskontoToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), KDV, clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), STTARIH, clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, GENELTOPLAM, clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, evrakTipimiz, kdvHesaplaDurum, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), strTipi2, dovizTipi, doviz, clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), tipi, TEKLIFMI, kdvOrani1, kdvOrani2, kdvOrani3, kdvOrani4, kdvOrani5, clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani1), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani2), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani3), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani4), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani5),
-                    evrakTipimiz, kullaniciKodu, iskontoKodu, depoKodu, hedefDepoKodu, normalIade, SHIADETABLOADI, BSLVKARAR, ALTISK1, ALTISK2, ALTISK3, ALTISKFIAT1, ALTISKFIAT2, ALTISKFIAT3, irsaliyeSeri, irsaliyeSira, kalemAdedi, zamanDamgasi, tempTimeValue, kdvHesaplaDurum, "", faturaMi, SIRANOSTR, STMKAMPK, 0f, 0f);
+                clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, evrakSeri, evrakSira, musteriKodu, alisSatisTipi, fisNo, gelenTarih, genelIskontoluAraToplam, clsFaturaTek.araToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, faturaAltiIskontoToplami, clsFaturaTek.urunIskontoToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), genelKdv, clsFaturaTek.kdvToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), vadeTarihi, clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, genelToplam, clsFaturaTek.genelToplamFatura(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, musteriKodu, evrakSeri, evrakSira, evrakTipimiz, kdvDahilDurumu, normalIade, alisSatisTipi), clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), evrakAciklamasi, dovizTipi, dovizKuru, clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), aktarildiMi, iptalMi, kdvOrani1, kdvOrani2, kdvOrani3, kdvOrani4, kdvOrani5, clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani1), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani2), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani3), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani4), clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, kdvOrani5),
+                    evrakTipimiz, kullaniciKodu, iskontoKodu, depoKodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresNo, genelIskonto1, genelIskonto2, genelIskonto3, genelIskonto1Toplami, genelIskonto2Toplami, genelIskonto3Toplami, irsaliyeSeri, irsaliyeSira, kalemAdedi, zamanDamgasi, teslimTarihi, kdvDahilDurumu, "", faturaMi, subeKodu, projeKodu, 0f, 0f);
             }
 
             //-----------------------------------
@@ -506,24 +506,24 @@ namespace Norvelia
             // depoKodu is cleared so the account movement carries no warehouse.
             depoKodu = "";
             string FOKNO = "0";
-            string ADRESNO = "";
-            string SHGOREMARKAODEMEKODU = "";
-            string SHGOREMARKAODEMETIP = "";
-            string SHGOREMARKAODEMETUTAR = "";
-            string EMAIL = "";
-            string EMAIL1 = "";
-            STTARIH = dtTarih.Value;
-            DateTime SAAT = dtTarih.Value;
-            float GALTUTAR = 0;
-            float GALTBA = 0;
-            float GALTTU = 0;
-            float GALTIR = 0;
-            int SAAT2 = 0;
-            string CSHGullaniciKodu = "";
+            string kesideEden = "";
+            string banka = "";
+            string sube = "";
+            string cekNo = "";
+            string kefil = "";
+            string krediKartNo = "";
+            vadeTarihi = dtTarih.Value;
+            DateTime vade = dtTarih.Value;
+            float borc = 0;
+            float alacak = 0;
+            float bakiye = 0;
+            float hareketMiktari = 0;
+            int portfoyNo = 0;
+            string karsiRef = "";
 
 
             musteriKodu = gelenMusteriKodu;
-            CSHGullaniciKodu = "0";
+            karsiRef = "0";
             OZELALANTIP = "CARIHAREKETLER";
 
 
@@ -546,19 +546,19 @@ namespace Norvelia
             // one.
             if (evrakTipimiz == clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
             {
-                // A sales invoice (CIKIS) puts the grand total in GALTUTAR with movement type B. A
-                // purchase puts it in GALTBA with type A. The other amount column stays 0.
-                if (strTipi == "CIKIS")
+                // A sales invoice (CIKIS) puts the grand total in borc with movement type B. A
+                // purchase puts it in alacak with type A. The other amount column stays 0.
+                if (girisCikis == "CIKIS")
                 {
                     hareketTuru = clsNorveliaEnum.cariHareketTuru.B.ToString();
-                    GALTUTAR = GENELTOPLAM;
-                    clsCariHareket.cariHareketKaydet(OZELALANTIP, musteriKodu, gelenTarih, STTARIH, FOKTIP, hareketTipi, GALTUTAR, GALTBA, GALTTU, hareketTuru, GALTIR, kullaniciKodu, dovizTipi, doviz, clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), TEKLIFMI, tipi, evrakSeri, evrakSira, depoKodu, "0", SAAT2, iskontoKodu, ADRESNO, SHGOREMARKAODEMEKODU, SHGOREMARKAODEMETIP, SHGOREMARKAODEMETUTAR, SAAT, EMAIL, EMAIL1, evrakTipimiz, "0", CSHGullaniciKodu, normalIade, 0f, 0f);
+                    borc = genelToplam;
+                    clsCariHareket.cariHareketKaydet(OZELALANTIP, musteriKodu, gelenTarih, vadeTarihi, fisNo, hareketTipi, borc, alacak, bakiye, hareketTuru, hareketMiktari, kullaniciKodu, dovizTipi, dovizKuru, clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), iptalMi, aktarildiMi, evrakSeri, evrakSira, depoKodu, "0", portfoyNo, iskontoKodu, kesideEden, banka, sube, cekNo, vade, kefil, krediKartNo, evrakTipimiz, "0", karsiRef, normalIade, 0f, 0f);
                 }
                 else
                 {
                     hareketTuru = clsNorveliaEnum.cariHareketTuru.A.ToString();
-                    GALTBA = GENELTOPLAM;
-                    clsCariHareket.cariHareketKaydet(OZELALANTIP, musteriKodu, gelenTarih, STTARIH, FOKTIP, hareketTipi, GALTUTAR, GALTBA, GALTTU, hareketTuru, GALTIR, kullaniciKodu, dovizTipi, doviz, clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), TEKLIFMI, tipi, evrakSeri, evrakSira, depoKodu, "0", SAAT2, iskontoKodu, ADRESNO, SHGOREMARKAODEMEKODU, SHGOREMARKAODEMETIP, SHGOREMARKAODEMETUTAR, SAAT, EMAIL, EMAIL1, evrakTipimiz, "0", CSHGullaniciKodu, normalIade, 0f, 0f);
+                    alacak = genelToplam;
+                    clsCariHareket.cariHareketKaydet(OZELALANTIP, musteriKodu, gelenTarih, vadeTarihi, fisNo, hareketTipi, borc, alacak, bakiye, hareketTuru, hareketMiktari, kullaniciKodu, dovizTipi, dovizKuru, clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade), iptalMi, aktarildiMi, evrakSeri, evrakSira, depoKodu, "0", portfoyNo, iskontoKodu, kesideEden, banka, sube, cekNo, vade, kefil, krediKartNo, evrakTipimiz, "0", karsiRef, normalIade, 0f, 0f);
 
                 }
             }
@@ -578,16 +578,16 @@ namespace Norvelia
 
         tabloAdi = gelenTabloMaster;
 
-        float typeFlt = 0;
+        float iskonto1 = 0;
 
         if (txtGIsk1.Text != "0" && txtGIsk1.Text != "")
         {
-            typeFlt = float.Parse(txtGIsk1.Text);
+            iskonto1 = float.Parse(txtGIsk1.Text);
         }
-        typeFlt = clsFaturaTek.faturaMasterKolonDegerOkuFloat(tabloAdi, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO1");
-        if (typeFlt > 0)
+        iskonto1 = clsFaturaTek.faturaMasterKolonDegerOkuFloat(tabloAdi, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO1");
+        if (iskonto1 > 0)
         {
-            txtGIsk1.Text = string.Format("{0:#,##0.00}", typeFlt);
+            txtGIsk1.Text = string.Format("{0:#,##0.00}", iskonto1);
         }
 
         float iskonto2 = 0f;
@@ -595,10 +595,10 @@ namespace Norvelia
         float iskonto3 = 0f;
         iskonto3 = clsFaturaTek.faturaMasterKolonDegerOkuFloat(tabloAdi, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO3");
 
-        float typeFlt2 = 0f;
-        typeFlt2 = clsFaturaTek.faturaMasterKolonDegerOkuFloat(tabloAdi, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO1TOPLAM");
+        float iskonto1Toplami = 0f;
+        iskonto1Toplami = clsFaturaTek.faturaMasterKolonDegerOkuFloat(tabloAdi, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO1TOPLAM");
         // The discount amount is always shown, even when it is 0.
-        txtGIsk1Toplam.Text = string.Format("{0:#,##0.00}", typeFlt2);
+        txtGIsk1Toplam.Text = string.Format("{0:#,##0.00}", iskonto1Toplami);
 
         float birIsk = 0;
         float ikiIsk = 0;
@@ -620,20 +620,20 @@ namespace Norvelia
         string evrakSeri = txtEvrakSeri.Text;
         string evrakSira = txtEvrakSira.Text;
 
-        float iskSztop = 0;
-        float iskListop = 0;
+        float iskontosuzAraToplam = 0;
+        float satirIskontosuToplami = 0;
         float araToplam = 0;
-        float param2toplam = 0;
-        float araToplam2ForKdvToplami = 0;
-        float faturaladiiskontoToplam = 0;
+        float kdvToplami = 0;
+        float kdvDahilAraToplam = 0;
+        float faturaAltiIskontoToplami = 0;
 
-        iskSztop = clsFaturaTek.iskontosuzAraToplam(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, normalIade, evrakTipimiz);
-        iskListop = clsFaturaTek.satirIskontosuToplami(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, normalIade, evrakTipimiz);
+        iskontosuzAraToplam = clsFaturaTek.iskontosuzAraToplam(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, normalIade, evrakTipimiz);
+        satirIskontosuToplami = clsFaturaTek.satirIskontosuToplami(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, normalIade, evrakTipimiz);
         // The subtotal is the undiscounted sum minus the line discounts. For example, 200 − 29 =
         // 171.
-        araToplam = iskSztop - iskListop;
-        param2toplam = clsFaturaTek.kdvToplami(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, normalIade, evrakTipimiz);
-        araToplam2ForKdvToplami = araToplam + param2toplam;
+        araToplam = iskontosuzAraToplam - satirIskontosuToplami;
+        kdvToplami = clsFaturaTek.kdvToplami(gelenTabloDetay, evrakSeri, evrakSira, alisSatisTipi, normalIade, evrakTipimiz);
+        kdvDahilAraToplam = araToplam + kdvToplami;
         string adresNo = clsFaturaTek.faturaMasterKolonDegerOkuString(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "ADRESNO");
         float Kdv1Toplam = 0;
         Kdv1Toplam = clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV1TOPLAM");
@@ -646,17 +646,17 @@ namespace Norvelia
         float Kdv5Toplam = 0;
         Kdv5Toplam = clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "KDV5TOPLAM");
 
-        faturaladiiskontoToplam = clsFaturaTek.faturaAltiiskontoToplam(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade);
+        faturaAltiIskontoToplami = clsFaturaTek.faturaAltiiskontoToplam(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade);
         
-        float genelToplam = araToplam2ForKdvToplami - faturaladiiskontoToplam;
+        float genelToplam = kdvDahilAraToplam - faturaAltiIskontoToplami;
 
-        txtiskontosuzAraToplam.Text = string.Format("{0:#,##0.00}", iskSztop);
-        txtUruniskontoToplam.Text = string.Format("{0:#,##0.00}", iskListop);
+        txtiskontosuzAraToplam.Text = string.Format("{0:#,##0.00}", iskontosuzAraToplam);
+        txtUruniskontoToplam.Text = string.Format("{0:#,##0.00}", satirIskontosuToplami);
         txtAraToplam.Text = string.Format("{0:#,##0.00}", araToplam);
-        txtKdvToplami.Text = string.Format("{0:#,##0.00}", param2toplam);
+        txtKdvToplami.Text = string.Format("{0:#,##0.00}", kdvToplami);
 
-        txtGenelToplam.Text = string.Format("{0:#,##0.00}", araToplam2ForKdvToplami);
-        txtFaturaAltiiskontoToplam.Text = string.Format("{0:#,##0.00}", faturaladiiskontoToplam);
+        txtGenelToplam.Text = string.Format("{0:#,##0.00}", kdvDahilAraToplam);
+        txtFaturaAltiiskontoToplam.Text = string.Format("{0:#,##0.00}", faturaAltiIskontoToplami);
 
     }
 

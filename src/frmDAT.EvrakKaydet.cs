@@ -218,7 +218,7 @@ namespace Norvelia
                 satirIskontoKodu = evrakOkuyucu["ISKONTOKODU"].ToString();
                 // MIKTAR2 is reduced to its whole part after commas become dots. An empty value
                 // turns into "0" before float.Parse, and the result is passed as the line's
-                // currency amount.
+                // delivered quantity (TESLIMMIKTAR).
                 sayiMetni = evrakOkuyucu["MIKTAR2"].ToString();
                 sayiMetni = clsDiger.sayininTamKismi(sayiMetni.Replace(",", "."));
 

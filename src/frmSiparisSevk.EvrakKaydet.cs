@@ -52,7 +52,7 @@ namespace Norvelia
             string faturaKullanici = "";
             float faturaMiktar = 0;//MIKTAR
             float faturaFiyat = 0;//FIYAT
-            float faturaNetBedeli = 0;
+            float birimFiyat = 0;
             float faturaISK1 = 0;
             float faturaISK2 = 0;
             float faturaISK3 = 0;
@@ -79,16 +79,16 @@ namespace Norvelia
             float faturasatirkdvsizTutar = 0, satirNetTutar = 0, satirBrutTutar = 0, faturaBrutBedel = 0;
             string faturaSeri = "", faturaSira = "";
             string faturaMusteriKodu = "";
-            string faturaDovizIslemYapilsinmi = "";
-            string faturaKasaKodu = "";
+            string subeKodu = "";
+            string depoKodu = "";
             string faturaGirisCikis = "";
             string faturaDovizCinsi = "";
             string faturaFisNo = "";
-            float faturaToplamBedel = 0;
+            float satirToplamTutari = 0;
             float faturaDovizKuru = 0;
-            float faturaDovizToplami = 0;
-            int faturaDovizIslem = 0;
-            string faturaNereyeGidiyor = "";
+            float satirDovizTutari = 0;
+            int iptal = 0;
+            string projeKodu = "";
 
             string siparisIliskiliSeri = "";//BAGLISIPARISSERI
             string siparisIliskiliSira = "";//BAGLISIPARISNO
@@ -113,43 +113,43 @@ namespace Norvelia
                 siparisIliskiliSira = "0";
             }
 
-            string faturaOdemeTarihi = "";
+            string evrakAciklamasi = "";
             string faturaSatirAciklama = "";
-            string faturaTedarikSekli = "";
-            string faturaSatirOzellik = "";
-            string faturaModelKodu = "";
-            string faturaSubeKodu = "";
-            float faturaMaliyetFiyati = 0;
-            int dovizTakibi = 0;
-            int faturaDepoId = 0;
-            int belgeTuru2 = 0;
+            string hedefDepoKodu = "";
+            string muhasebeKodu = "";
+            string anaStokKodu = "";
+            string ozelKod = "";
+            float iadeFiyat = 0;
+            int aktarildi = 0;
+            int yazdirmaSayisi = 0;
+            int faturalastimi = 0;
 
             DateTime belgeTarihi = DateTime.Parse(String.Format("{0:yyyy-MM-dd}", dtTarih.Value) + " " + String.Format("{0:HH:mm:ss}", dtTarih.Value));
 
-            bool irsFaturaEntegrasyon = false;
-            bool irsFaturaEntegrasyon2 = false;
-            bool mikroServisEkle = true;
-            bool otomatikIrsaliyeKesildi = false;
-            bool otomatikFatura = false;
+            bool acik = false;
+            bool satirAktarildi = false;
+            bool mamulmu = true;
+            bool uretimKontrol = false;
+            bool adsStokIptal = false;
             bool faturaMusteriKDVFlag = false;
 
             // Invoices are stored with document kind 1, everything else with 0.
             if (evrakTipimiz == clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
             {
-                belgeTuru2 = 1;
+                faturalastimi = 1;
             }
             else
             {
-                belgeTuru2 = 0;
+                faturalastimi = 0;
             }
 
             faturaFisNo = txtFisNo.Text;
             faturaSeri = txtEvrakSeri.Text;
             faturaSira = txtEvrakSira.Text;
             faturaMusteriKodu = gelenMusteriKodu;
-            faturaDovizIslemYapilsinmi = "0";
-            faturaNereyeGidiyor = "";
-            faturaKasaKodu = cmbDepoKodu.Text;
+            subeKodu = "0";
+            projeKodu = "";
+            depoKodu = cmbDepoKodu.Text;
             faturaKullanici = frmGiris.kullaniciKodu;
 
             // A salesperson code replaces the logged-in user. A null code also differs from "", so
@@ -159,9 +159,9 @@ namespace Norvelia
                 faturaKullanici = gelenPlasiyerKodu;
             }
 
-            string faturaMalAlimAlmi = "";
+            string sevkMusteriKodu = "";
 
-            faturaOdemeTarihi = "";
+            evrakAciklamasi = "";
 
             // Anything other than ALIS is treated as outbound (CIKIS), which later decides debit
             // versus credit.
@@ -180,7 +180,7 @@ namespace Norvelia
             // so it only survives when no rows are read.
             if (txtGenelToplam.Text != "")
             {
-                faturaToplamBedel = float.Parse(txtGenelToplam.Text);
+                satirToplamTutari = float.Parse(txtGenelToplam.Text);
             }
 
             faturaDovizKuru = float.Parse(this.clsFaturaTek.dovizKuru(faturaDovizCinsi).ToString());
@@ -223,7 +223,7 @@ namespace Norvelia
                 faturaFiyat = float.Parse(fatReader2["FIYAT"].ToString());
                 faturaKDVOrani = float.Parse(fatReader2["KDVORANI"].ToString());
                 // The net price starts as the unit price FIYAT; no discount is applied to it.
-                faturaNetBedeli = float.Parse(fatReader2["FIYAT"].ToString());
+                birimFiyat = float.Parse(fatReader2["FIYAT"].ToString());
                 faturaISK1 = float.Parse(fatReader2["ISKONTO1"].ToString());
                 faturaISK2 = float.Parse(fatReader2["ISKONTO2"].ToString());
                 faturaISK3 = float.Parse(fatReader2["ISKONTO3"].ToString());
@@ -232,33 +232,33 @@ namespace Norvelia
                 faturasatirkdvsizTutar = float.Parse(fatReader2["ARATOPLAM"].ToString());
                 faturaSatirAciklama = fatReader2["ACIKLAMA"].ToString();
 
-                int miktarHesap = 0;
-                float miktarHesap2 = 0;
+                int stokVade = 0;
+                float teslimMiktar = 0;
                 string faturaMusteriKampanyaKodu;
                 string faturaMusteriIskontoKodu;
-                string faturaMusteriIskontoTipi;
-                string faturaMIKTAR22Str;
+                string kosulKodu;
+                string teslimMiktarMetni;
 
-                string faturaMusteriMaliyetiDegistirildi;
+                string stokVadeMetni;
 
-                faturaMusteriMaliyetiDegistirildi = "0";
-                faturaMusteriMaliyetiDegistirildi = this.clsDiger.sayininTamKismi(faturaMusteriMaliyetiDegistirildi.Replace(",", "."));
+                stokVadeMetni = "0";
+                stokVadeMetni = this.clsDiger.sayininTamKismi(stokVadeMetni.Replace(",", "."));
 
-                miktarHesap = int.Parse(this.clsStok.degerBosIse(faturaMusteriMaliyetiDegistirildi, "0"));
+                stokVade = int.Parse(this.clsStok.degerBosIse(stokVadeMetni, "0"));
 
                 faturaMusteriKampanyaKodu = "";
                 faturaMusteriIskontoKodu = "";
-                faturaMusteriIskontoTipi = "";
-                faturaMIKTAR22Str = "";
+                kosulKodu = "";
+                teslimMiktarMetni = "";
 
                 faturaMusteriKampanyaKodu = fatReader2["KAMPANYAKODU"].ToString();
                 faturaMusteriIskontoKodu = fatReader2["ISKONTOKODU"].ToString();
 
-                faturaMIKTAR22Str = fatReader2["MIKTAR2"].ToString();
+                teslimMiktarMetni = fatReader2["MIKTAR2"].ToString();
 
-                faturaMIKTAR22Str = this.clsDiger.sayininTamKismi(faturaMIKTAR22Str.Replace(",", "."));
+                teslimMiktarMetni = this.clsDiger.sayininTamKismi(teslimMiktarMetni.Replace(",", "."));
 
-                miktarHesap2 = float.Parse(this.clsStok.degerBosIse(faturaMIKTAR22Str, "0"));
+                teslimMiktar = float.Parse(this.clsStok.degerBosIse(teslimMiktarMetni, "0"));
 
                 // Reset per row so discount amounts from the previous line do not carry over.
                 satirIskontoIcinTutar = 0;
@@ -291,11 +291,11 @@ namespace Norvelia
 
                 if (faturaKDVOrani > 0)
                 {
-                    faturaBrutBedel = faturaBrutBedel + (faturaNetBedeli * faturaMiktar) * (1 + (100 / faturaKDVOrani));
+                    faturaBrutBedel = faturaBrutBedel + (birimFiyat * faturaMiktar) * (1 + (100 / faturaKDVOrani));
                 }
                 else
                 {
-                    faturaBrutBedel = faturaBrutBedel + (faturaNetBedeli * faturaMiktar);
+                    faturaBrutBedel = faturaBrutBedel + (birimFiyat * faturaMiktar);
                 }
 
                 // VAT is taken on the discounted amount, e.g. 40.5 × 18 / 100 = 7.29.
@@ -314,13 +314,13 @@ namespace Norvelia
 
                 // Line total = (gross − discounts) + VAT, e.g. 50 − 9.5 + 7.29 = 47.79. It is
                 // passed to the detail save as this line's total.
-                faturaToplamBedel = satirNetTutar + faturasatirkdvtutari;
+                satirToplamTutari = satirNetTutar + faturasatirkdvtutari;
 
                 // Foreign-currency amount is rate × line total. With the fallback rate 1 it equals
                 // the local total.
-                faturaDovizToplami = faturaDovizKuru * faturaToplamBedel;
+                satirDovizTutari = faturaDovizKuru * satirToplamTutari;
 
-                satirGenelToplam = faturaToplamBedel;
+                satirGenelToplam = satirToplamTutari;
 
                 // Checked per row: an empty series or number shows the warning once for every row
                 // read and saves none of them.
@@ -336,14 +336,14 @@ namespace Norvelia
                 }
                 else
                 {
-                    faturaTedarikSekli = "0";
-                    faturaSatirOzellik = "";
-                    faturaModelKodu = faturaStokKodu;
-                    faturaMaliyetFiyati = 0;
-                    faturaDepoId = 0;
+                    hedefDepoKodu = "0";
+                    muhasebeKodu = "";
+                    anaStokKodu = faturaStokKodu;
+                    iadeFiyat = 0;
+                    yazdirmaSayisi = 0;
 
                     // SIRANO must hold integer text or int.Parse throws for this row.
-                    int faturaKalemRehberId = int.Parse(fatReader2["SIRANO"].ToString());
+                    int siraNo = int.Parse(fatReader2["SIRANO"].ToString());
 
                     // Once set, the flag stays true for every later row and for the header.
                     if (frmGiris.kdvDahilmi == 1)
@@ -351,15 +351,15 @@ namespace Norvelia
                         faturaMusteriKDVFlag = true;
                     }
 
-                    faturaSubeKodu = gelenIskontoKodu;
-                    string faturaKaynakisareti = "STOK";
-                    double faturaVadeTarihi = Double.Parse(this.clsStok.degerBosIse("", "0"));
+                    ozelKod = gelenIskontoKodu;
+                    string satirTipi = "STOK";
+                    double birim2Miktar = Double.Parse(this.clsStok.degerBosIse("", "0"));
 
-                    string faturaMikroId = "";
+                    string birim2Kodu = "";
 
                     // One detail save per row read. The order link and document type go on every
                     // line.
-                    this.clsFaturaTek.evrakDetayKaydet(gelenTabloDetay, faturaKaynakisareti, faturaSeri, faturaSira, faturaMusteriKodu, faturaKasaKodu, faturaKullanici, faturaKalemRehberId, faturaToplamBedel, alisSatisTipi, faturaGirisCikis, faturaDovizCinsi, faturaDovizKuru, faturaDovizToplami, faturaDovizIslem, faturaSatirId, faturaStokKodu, faturaStokAdi, faturaBirimi, faturaMiktar, faturaFiyat, faturaNetBedeli, faturaISK1, faturaISK2, faturaISK3, faturaISK4, faturaISK5, tarihveSaat, faturaDateTime, satirIskontoIcinTutar, satirIskontoIcinTutar2, satirIskontoIcinTutar3, satirIskontoIcinTutar4, faturaMusteriIskontoToplami, faturasatirkdvtutari, satirToplamIskonto, satirNetTutar, faturaKDVOrani, siparisIliskiliSeri, siparisIliskiliSira, detayTarihi, evrakTipimiz, faturaSubeKodu, faturaMusteriKDVFlag, faturaFisNo, belgeTarihi, faturaTedarikSekli, faturaMaliyetFiyati, faturaSatirAciklama, faturaSatirOzellik, irsFaturaEntegrasyon, irsFaturaEntegrasyon2, belgeTuru2, mikroServisEkle, faturaModelKodu, otomatikIrsaliyeKesildi, otomatikFatura, faturaDepoId, normalIade, faturaMalAlimAlmi, faturaDovizIslemYapilsinmi, faturaNereyeGidiyor, miktarHesap, faturaMusteriKampanyaKodu, faturaMusteriIskontoKodu, faturaMusteriIskontoTipi, miktarHesap2, faturaVadeTarihi, faturaMikroId, faturaBagliSatirId, "0");
+                    this.clsFaturaTek.evrakDetayKaydet(gelenTabloDetay, satirTipi, faturaSeri, faturaSira, faturaMusteriKodu, depoKodu, faturaKullanici, siraNo, satirToplamTutari, alisSatisTipi, faturaGirisCikis, faturaDovizCinsi, faturaDovizKuru, satirDovizTutari, iptal, faturaSatirId, faturaStokKodu, faturaStokAdi, faturaBirimi, faturaMiktar, faturaFiyat, birimFiyat, faturaISK1, faturaISK2, faturaISK3, faturaISK4, faturaISK5, tarihveSaat, faturaDateTime, satirIskontoIcinTutar, satirIskontoIcinTutar2, satirIskontoIcinTutar3, satirIskontoIcinTutar4, faturaMusteriIskontoToplami, faturasatirkdvtutari, satirToplamIskonto, satirNetTutar, faturaKDVOrani, siparisIliskiliSeri, siparisIliskiliSira, detayTarihi, evrakTipimiz, ozelKod, faturaMusteriKDVFlag, faturaFisNo, belgeTarihi, hedefDepoKodu, iadeFiyat, faturaSatirAciklama, muhasebeKodu, acik, satirAktarildi, faturalastimi, mamulmu, anaStokKodu, uretimKontrol, adsStokIptal, yazdirmaSayisi, normalIade, sevkMusteriKodu, subeKodu, projeKodu, stokVade, faturaMusteriKampanyaKodu, faturaMusteriIskontoKodu, kosulKodu, teslimMiktar, birim2Miktar, birim2Kodu, faturaBagliSatirId, "0");
                 }
             }
             fatReader2.Close();
@@ -431,10 +431,10 @@ namespace Norvelia
             // from the saved lines.
             faturaHesapToplamlariYeni();
 
-            int faturaSaat = 0;
+            int adresNo = 0;
 
             int faturaGunSaat;
-            faturaSaat = 0;
+            adresNo = 0;
 
             // The timestamp of the document date, to whole seconds, is cast to int.
             faturaGunSaat = (int)this.clsFaturaTek.TimeStamp(DateTime.Parse(String.Format("{0:yyyy-MM-dd}", dtTarih.Value) + " " + String.Format("{0:HH:mm:ss}", dtTarih.Value)));
@@ -488,7 +488,7 @@ namespace Norvelia
             {
                 // The header mixes totals recomputed from the saved detail rows with values taken
                 // from the screen (the four totals read above, genelIskonto1 and genelIskonto1Toplami).
-                this.clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, faturaSeri, faturaSira, faturaMusteriKodu, alisSatisTipi, faturaFisNo, tarihveSaat, genelIskontoUygulanmisAraToplam, this.clsFaturaTek.araToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, faturaAltiIskontoToplam, this.clsFaturaTek.urunIskontoToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), genelKdv, this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), belgeTarihi, this.clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, sonFaturaToplam, this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), this.clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, evrakTipimiz, faturaMusteriKDVFlag2, normalIade, alisSatisTipi), this.clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), faturaOdemeTarihi, faturaDovizCinsi, faturaDovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), dovizTakibi, faturaDovizIslem, this.kdvOrani1, this.kdvOrani2, this.kdvOrani3, this.kdvOrani4, this.kdvOrani5, this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani1), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani2), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani3), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani4), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani5), evrakTipimiz, faturaKullanici, faturaSubeKodu, faturaKasaKodu, faturaTedarikSekli, normalIade, faturaMalAlimAlmi, faturaSaat, genelIskonto1, genelIskonto2, genelIskonto3, genelIskonto1Toplami, genelIskonto2Toplami, genelIskonto3Toplami, siparisIliskiliSeri, siparisIliskiliSira, kalemAdedim, faturaGunSaat, faturaDateTime, faturaMusteriKDVFlag2, lblOdemePlani.Text, belgeTuru2, faturaDovizIslemYapilsinmi, faturaNereyeGidiyor, 0f, 0f);
+                this.clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, faturaSeri, faturaSira, faturaMusteriKodu, alisSatisTipi, faturaFisNo, tarihveSaat, genelIskontoUygulanmisAraToplam, this.clsFaturaTek.araToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, faturaAltiIskontoToplam, this.clsFaturaTek.urunIskontoToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), genelKdv, this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), belgeTarihi, this.clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, sonFaturaToplam, this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), this.clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, evrakTipimiz, faturaMusteriKDVFlag2, normalIade, alisSatisTipi), this.clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), evrakAciklamasi, faturaDovizCinsi, faturaDovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), aktarildi, iptal, this.kdvOrani1, this.kdvOrani2, this.kdvOrani3, this.kdvOrani4, this.kdvOrani5, this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani1), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani2), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani3), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani4), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani5), evrakTipimiz, faturaKullanici, ozelKod, depoKodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresNo, genelIskonto1, genelIskonto2, genelIskonto3, genelIskonto1Toplami, genelIskonto2Toplami, genelIskonto3Toplami, siparisIliskiliSeri, siparisIliskiliSira, kalemAdedim, faturaGunSaat, faturaDateTime, faturaMusteriKDVFlag2, lblOdemePlani.Text, faturalastimi, subeKodu, projeKodu, 0f, 0f);
 
                 // Built as text with tirnakKacir quoting because the table name is concatenated.
                 // The customer code in the WHERE keeps the update to this customer's document.
@@ -503,7 +503,7 @@ namespace Norvelia
                     // IRSALIYE, e.g. FATURAMASTER becomes IRSALIYEMASTER. If the name has no
                     // FATURA, Replace returns it unchanged and the same table is written again.
                     // Totals still come from the invoice's detail table.
-                    this.clsFaturaTek.faturaMasterKaydet(gelenTabloMaster.Replace("FATURA", "IRSALIYE"), gelenTabloDetay, faturaSeri, faturaSira, faturaMusteriKodu, alisSatisTipi, faturaFisNo, tarihveSaat, genelIskontoUygulanmisAraToplam, this.clsFaturaTek.araToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, faturaAltiIskontoToplam, this.clsFaturaTek.urunIskontoToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), genelKdv, this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), belgeTarihi, this.clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, sonFaturaToplam, this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), this.clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, evrakTipimiz, faturaMusteriKDVFlag2, normalIade, alisSatisTipi), this.clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), faturaOdemeTarihi, faturaDovizCinsi, faturaDovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), dovizTakibi, faturaDovizIslem, this.kdvOrani1, this.kdvOrani2, this.kdvOrani3, this.kdvOrani4, this.kdvOrani5, this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani1), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani2), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani3), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani4), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani5), evrakTipimiz, faturaKullanici, faturaSubeKodu, faturaKasaKodu, faturaTedarikSekli, normalIade, faturaMalAlimAlmi, faturaSaat, genelIskonto1, genelIskonto2, genelIskonto3, genelIskonto1Toplami, genelIskonto2Toplami, genelIskonto3Toplami, siparisIliskiliSeri, siparisIliskiliSira, kalemAdedim, faturaGunSaat, faturaDateTime, faturaMusteriKDVFlag2, lblOdemePlani.Text, belgeTuru2, faturaDovizIslemYapilsinmi, faturaNereyeGidiyor, 0f, 0f);
+                    this.clsFaturaTek.faturaMasterKaydet(gelenTabloMaster.Replace("FATURA", "IRSALIYE"), gelenTabloDetay, faturaSeri, faturaSira, faturaMusteriKodu, alisSatisTipi, faturaFisNo, tarihveSaat, genelIskontoUygulanmisAraToplam, this.clsFaturaTek.araToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, faturaAltiIskontoToplam, this.clsFaturaTek.urunIskontoToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), genelKdv, this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), belgeTarihi, this.clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, sonFaturaToplam, this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), this.clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, evrakTipimiz, faturaMusteriKDVFlag2, normalIade, alisSatisTipi), this.clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), evrakAciklamasi, faturaDovizCinsi, faturaDovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), aktarildi, iptal, this.kdvOrani1, this.kdvOrani2, this.kdvOrani3, this.kdvOrani4, this.kdvOrani5, this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani1), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani2), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani3), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani4), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani5), evrakTipimiz, faturaKullanici, ozelKod, depoKodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresNo, genelIskonto1, genelIskonto2, genelIskonto3, genelIskonto1Toplami, genelIskonto2Toplami, genelIskonto3Toplami, siparisIliskiliSeri, siparisIliskiliSira, kalemAdedim, faturaGunSaat, faturaDateTime, faturaMusteriKDVFlag2, lblOdemePlani.Text, faturalastimi, subeKodu, projeKodu, 0f, 0f);
 
                     // Links the invoice to a delivery note that uses the invoice's own series and
                     // number and refers back to the order.
@@ -513,34 +513,34 @@ namespace Norvelia
             }
             else
             {
-                this.clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, faturaSeri, faturaSira, faturaMusteriKodu, alisSatisTipi, faturaFisNo, tarihveSaat, genelIskontoUygulanmisAraToplam, this.clsFaturaTek.araToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, faturaAltiIskontoToplam, this.clsFaturaTek.urunIskontoToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), genelKdv, this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), belgeTarihi, this.clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, sonFaturaToplam, this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), this.clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, evrakTipimiz, faturaMusteriKDVFlag2, normalIade, alisSatisTipi), this.clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), faturaOdemeTarihi, faturaDovizCinsi, faturaDovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), dovizTakibi, faturaDovizIslem, this.kdvOrani1, this.kdvOrani2, this.kdvOrani3, this.kdvOrani4, this.kdvOrani5, this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani1), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani2), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani3), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani4), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani5), evrakTipimiz, faturaKullanici, faturaSubeKodu, faturaKasaKodu, faturaTedarikSekli, normalIade, faturaMalAlimAlmi, faturaSaat, genelIskonto1, genelIskonto2, genelIskonto3, genelIskonto1Toplami, genelIskonto2Toplami, genelIskonto3Toplami, siparisIliskiliSeri, siparisIliskiliSira, kalemAdedim, faturaGunSaat, faturaDateTime, faturaMusteriKDVFlag2, lblOdemePlani.Text, belgeTuru2, faturaDovizIslemYapilsinmi, faturaNereyeGidiyor, 0f, 0f);
+                this.clsFaturaTek.faturaMasterKaydet(gelenTabloMaster, gelenTabloDetay, faturaSeri, faturaSira, faturaMusteriKodu, alisSatisTipi, faturaFisNo, tarihveSaat, genelIskontoUygulanmisAraToplam, this.clsFaturaTek.araToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, faturaAltiIskontoToplam, this.clsFaturaTek.urunIskontoToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), genelKdv, this.clsFaturaTek.kdvToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), belgeTarihi, this.clsFaturaTek.iskontosuzAraToplamHesapla(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), 0f, sonFaturaToplam, this.clsFaturaTek.genelToplamFatura(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), this.clsFaturaTek.iskontosuzKdvToplami(gelenTabloDetay, faturaMusteriKodu, faturaSeri, faturaSira, evrakTipimiz, faturaMusteriKDVFlag2, normalIade, alisSatisTipi), this.clsFaturaTek.iskontosuzGenelToplam(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), evrakAciklamasi, faturaDovizCinsi, faturaDovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), aktarildi, iptal, this.kdvOrani1, this.kdvOrani2, this.kdvOrani3, this.kdvOrani4, this.kdvOrani5, this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani1), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani2), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani3), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani4), this.clsFaturaTek.faturaKDVToplamiOranaGore(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade, this.kdvOrani5), evrakTipimiz, faturaKullanici, ozelKod, depoKodu, hedefDepoKodu, normalIade, sevkMusteriKodu, adresNo, genelIskonto1, genelIskonto2, genelIskonto3, genelIskonto1Toplami, genelIskonto2Toplami, genelIskonto3Toplami, siparisIliskiliSeri, siparisIliskiliSira, kalemAdedim, faturaGunSaat, faturaDateTime, faturaMusteriKDVFlag2, lblOdemePlani.Text, faturalastimi, subeKodu, projeKodu, 0f, 0f);
             }
 
 
 
-            DateTime dtFaturaTarihi, dtFaturaTarihi2;
+            DateTime vadeTarihi, vade;
 
-            string faturaTipi, C_TIP, C_HAR_ENT_ISL, C_ACIKLAMA, C_ACIKLAMA2, C_BELGE_NO, C_BELGE_TAKIP_NO, C_YAZICI_BEL_NO, C_KAYN_EVRAKTIPI, C_KAYN_EVRAKNO;
-            float borc, alacak, vadeFarki, TUTAR;
-            int C_KAYNAGI;
+            string faturaTipi, hareketTuru, aciklama2, kesideEden, banka, bankaSubesi, cekNo, kefil, krediKartNo, karsiRef;
+            float borc, alacak, bakiye, cariMiktar;
+            int portfoyNumarasi;
 
             faturaTipi = alisSatisTipi;
-            C_TIP = "";
-            C_HAR_ENT_ISL = "";
-            C_ACIKLAMA = "";
-            C_ACIKLAMA2 = "";
-            C_BELGE_NO = "";
-            C_BELGE_TAKIP_NO = "";
-            C_YAZICI_BEL_NO = "";
-            C_KAYN_EVRAKTIPI = "";
-            dtFaturaTarihi = dtTarih.Value;
-            dtFaturaTarihi2 = dtTarih.Value;
+            hareketTuru = "";
+            aciklama2 = "";
+            kesideEden = "";
+            banka = "";
+            bankaSubesi = "";
+            cekNo = "";
+            kefil = "";
+            krediKartNo = "";
+            vadeTarihi = dtTarih.Value;
+            vade = dtTarih.Value;
             borc = 0;
             alacak = 0;
-            vadeFarki = 0;
-            TUTAR = 0;
-            C_KAYNAGI = 0;
-            C_KAYN_EVRAKNO = "0";
+            bakiye = 0;
+            cariMiktar = 0;
+            portfoyNumarasi = 0;
+            karsiRef = "0";
 
             string cariHareketTablosu = "CARIHAREKETLER";
             // Any "2" anywhere in the master table name routes the posting to CARIHAREKETLER2.
@@ -553,7 +553,7 @@ namespace Norvelia
                 cariHareketTablosu = "CARIHAREKETLER2";
             }
 
-            C_TIP = clsNorveliaEnum.cariHareketTuru.A.ToString();
+            hareketTuru = clsNorveliaEnum.cariHareketTuru.A.ToString();
             // Only invoices are posted to the customer account; delivery notes and other types
             // post nothing.
             if (evrakTipimiz == clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
@@ -562,15 +562,15 @@ namespace Norvelia
                 // type A. Both use sonFaturaToplam as the amount.
                 if (faturaGirisCikis == "CIKIS")
                 {
-                    C_TIP = clsNorveliaEnum.cariHareketTuru.B.ToString();
+                    hareketTuru = clsNorveliaEnum.cariHareketTuru.B.ToString();
                     borc = sonFaturaToplam;
-                    this.clsCariHareket.cariHareketKaydet(cariHareketTablosu, faturaMusteriKodu, tarihveSaat, dtFaturaTarihi, faturaFisNo, faturaTipi, borc, alacak, vadeFarki, C_TIP, TUTAR, faturaKullanici, faturaDovizCinsi, faturaDovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), faturaDovizIslem, dovizTakibi, faturaSeri, faturaSira, C_HAR_ENT_ISL, "0", C_KAYNAGI, faturaSubeKodu, C_ACIKLAMA, C_ACIKLAMA2, C_BELGE_NO, C_BELGE_TAKIP_NO, dtFaturaTarihi2, C_YAZICI_BEL_NO, C_KAYN_EVRAKTIPI, evrakTipimiz, "0", C_KAYN_EVRAKNO, normalIade, 0f, 0f);
+                    this.clsCariHareket.cariHareketKaydet(cariHareketTablosu, faturaMusteriKodu, tarihveSaat, vadeTarihi, faturaFisNo, faturaTipi, borc, alacak, bakiye, hareketTuru, cariMiktar, faturaKullanici, faturaDovizCinsi, faturaDovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), iptal, aktarildi, faturaSeri, faturaSira, aciklama2, "0", portfoyNumarasi, ozelKod, kesideEden, banka, bankaSubesi, cekNo, vade, kefil, krediKartNo, evrakTipimiz, "0", karsiRef, normalIade, 0f, 0f);
                 }
                 else
                 {
-                    C_TIP = clsNorveliaEnum.cariHareketTuru.A.ToString();
+                    hareketTuru = clsNorveliaEnum.cariHareketTuru.A.ToString();
                     alacak = sonFaturaToplam;
-                    this.clsCariHareket.cariHareketKaydet(cariHareketTablosu, faturaMusteriKodu, tarihveSaat, dtFaturaTarihi, faturaFisNo, faturaTipi, borc, alacak, vadeFarki, C_TIP, TUTAR, faturaKullanici, faturaDovizCinsi, faturaDovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), faturaDovizIslem, dovizTakibi, faturaSeri, faturaSira, C_HAR_ENT_ISL, "0", C_KAYNAGI, faturaSubeKodu, C_ACIKLAMA, C_ACIKLAMA2, C_BELGE_NO, C_BELGE_TAKIP_NO, dtFaturaTarihi2, C_YAZICI_BEL_NO, C_KAYN_EVRAKTIPI, evrakTipimiz, "0", C_KAYN_EVRAKNO, normalIade, 0f, 0f);
+                    this.clsCariHareket.cariHareketKaydet(cariHareketTablosu, faturaMusteriKodu, tarihveSaat, vadeTarihi, faturaFisNo, faturaTipi, borc, alacak, bakiye, hareketTuru, cariMiktar, faturaKullanici, faturaDovizCinsi, faturaDovizKuru, this.clsFaturaTek.dovizToplamHesapla(gelenTabloDetay, faturaSeri, faturaSira, alisSatisTipi, evrakTipimiz, normalIade), iptal, aktarildi, faturaSeri, faturaSira, aciklama2, "0", portfoyNumarasi, ozelKod, kesideEden, banka, bankaSubesi, cekNo, vade, kefil, krediKartNo, evrakTipimiz, "0", karsiRef, normalIade, 0f, 0f);
                 }
             }
         }
@@ -581,39 +581,39 @@ namespace Norvelia
         /// </summary>
         private void genelIskontoEkran()
         {
-            string str1 = txtEvrakSeri.Text;
-            string str2 = txtEvrakSira.Text;
-            float iskTutari;
+            string evrakSeri = txtEvrakSeri.Text;
+            string evrakSira = txtEvrakSira.Text;
+            float genelIskonto1;
 
-            iskTutari = 0;
+            genelIskonto1 = 0;
             if (txtGIsk1.Text != "0" & txtGIsk1.Text != "")
             {
-                iskTutari = float.Parse(txtGIsk1.Text);
+                genelIskonto1 = float.Parse(txtGIsk1.Text);
             }
-            iskTutari = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, str1, str2, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO1");
+            genelIskonto1 = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO1");
             // Only a positive stored rate replaces the box; zero or negative leaves whatever the
             // box held. "#,##0.00" shows 1234.5 as 1,234.50 under a culture with comma grouping.
-            if (iskTutari > 0)
+            if (genelIskonto1 > 0)
             {
-                txtGIsk1.Text = String.Format("{0:#,##0.00}", iskTutari);
+                txtGIsk1.Text = String.Format("{0:#,##0.00}", genelIskonto1);
             }
 
-            float faturaGenelKDViski;
+            float genelIskonto2;
 
-            faturaGenelKDViski = 0;
-            faturaGenelKDViski = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, str1, str2, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO2");
+            genelIskonto2 = 0;
+            genelIskonto2 = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO2");
 
-            float faturaGenelKDVToplami;
+            float genelIskonto3;
 
-            faturaGenelKDVToplami = 0;
-            faturaGenelKDVToplami = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, str1, str2, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO3");
+            genelIskonto3 = 0;
+            genelIskonto3 = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO3");
 
-            float faturaGenelIskonto;
+            float genelIskonto1Toplami;
 
-            faturaGenelIskonto = 0;
-            faturaGenelIskonto = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, str1, str2, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO1TOPLAM");
+            genelIskonto1Toplami = 0;
+            genelIskonto1Toplami = this.clsFaturaTek.faturaMasterKolonDegerOkuFloat(gelenTabloMaster, evrakSeri, evrakSira, alisSatisTipi, evrakTipimiz, normalIade, "ISKONTO1TOPLAM");
             // Always written, so a header without a discount shows 0.00.
-            txtGIsk1Toplam.Text = String.Format("{0:#,##0.00}", faturaGenelIskonto);
+            txtGIsk1Toplam.Text = String.Format("{0:#,##0.00}", genelIskonto1Toplami);
 
 
             float faturaGenelIskonto2;

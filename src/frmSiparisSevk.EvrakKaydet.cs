@@ -133,7 +133,7 @@ namespace Norvelia
             bool adsStokIptal = false;
             bool faturaMusteriKDVFlag = false;
 
-            // Invoices are stored with document kind 1, everything else with 0.
+            // Invoices are stored as invoiced (FATURALASTIMI 1), everything else with 0.
             if (evrakTipimiz == clsNorveliaEnum.EvrakTipleri.FATURA.ToString())
             {
                 faturalastimi = 1;
@@ -222,7 +222,7 @@ namespace Norvelia
                 faturaBirimi = fatReader2["BIRIMKODU"].ToString();
                 faturaFiyat = float.Parse(fatReader2["FIYAT"].ToString());
                 faturaKDVOrani = float.Parse(fatReader2["KDVORANI"].ToString());
-                // The net price starts as the unit price FIYAT; no discount is applied to it.
+                // The line's unit price is FIYAT as read; no discount is applied to it.
                 birimFiyat = float.Parse(fatReader2["FIYAT"].ToString());
                 faturaISK1 = float.Parse(fatReader2["ISKONTO1"].ToString());
                 faturaISK2 = float.Parse(fatReader2["ISKONTO2"].ToString());

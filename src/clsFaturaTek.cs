@@ -782,7 +782,7 @@ namespace Norvelia
 
                     myDataRow["NORMALIADE"] = normalIade;
 
-                    myDataRow["PROJEKODU"] = subeKodu;
+                    myDataRow["PROJEKODU"] = projeKodu;
 
                     myDataRow["SUBEKODU"] = subeKodu;
 
@@ -1042,7 +1042,7 @@ namespace Norvelia
 
                     myDataRow["NORMALIADE"] = normalIade;
 
-                    myDataRow["PROJEKODU"] = subeKodu;
+                    myDataRow["PROJEKODU"] = projeKodu;
 
                     myDataRow["SUBEKODU"] = subeKodu;
 
@@ -1151,8 +1151,7 @@ namespace Norvelia
             }
             catch
             {
-                // The connection is not closed in this catch, so connCls stays open after a
-                // failure here.
+                connCls.Close();
                 MessageBox.Show(masterTabloAdi + " ID Bulma hatası");
             }
             return geriDegenDeger;
@@ -2828,7 +2827,7 @@ namespace Norvelia
                 "MIKTAR,TESLIMMIKTAR,EVRAKTIPI,GIRISCIKISTIPI,NORMALIADE,BIRIMKODU,BAGLISATIRID,DEPOKODU,LOTNO)" +
                 " VALUES (" + parametreListesi(0, 17) + ")", true,
                 new object[] { evrakSeri, evrakSira, stokKodu, satirno.ToString(), renkKodu, bedenKodu, kavalaKodu, seriNo,
-                    miktar.ToString(), teslimMiktar.ToString(), evrakTipimiz, girisCikisTipi, normalIade, birimKodu, bagliSatirID, depoKodu, lotNo });
+                    miktar.ToString().Replace(",", "."), teslimMiktar.ToString().Replace(",", "."), evrakTipimiz, girisCikisTipi, normalIade, birimKodu, bagliSatirID, depoKodu, lotNo });
         }
 
 
@@ -2851,16 +2850,17 @@ namespace Norvelia
                 string sql="";
                 object[] degerler;
                 conn.Open();
-                String sqlIdRead = "SELECT * FROM FIYATDEGISIKLIKLERI WHERE STOKKODU=@STOKKODU AND MUSTERIKODU=@MUSTERIKODU AND BIRIMKODU=@BIRIMKODU AND ALISSATISTIPI=@ALISSATISTIPI AND NORMALIADE=@NORMALIADE";
+                String sqlIdRead = "SELECT * FROM FIYATDEGISIKLIKLERI WHERE STOKKODU=@STOKKODU AND MUSTERIKODU=@MUSTERIKODU AND BIRIMKODU=@BIRIMKODU AND ALISSATISTIPI=@ALISSATISTIPI AND NORMALIADE=@NORMALIADE AND DOVIZTIPI=@DOVIZTIPI";
                 SqlCommand komutIdRead = new SqlCommand(sqlIdRead, conn);
                 parametreEkle(komutIdRead, "@STOKKODU", stokKodu);
                 parametreEkle(komutIdRead, "@MUSTERIKODU", musteriKodu);
                 parametreEkle(komutIdRead, "@BIRIMKODU", birimKodu);
                 parametreEkle(komutIdRead, "@ALISSATISTIPI", alisSatisTipi);
                 parametreEkle(komutIdRead, "@NORMALIADE", normalIade);
+                parametreEkle(komutIdRead, "@DOVIZTIPI", dovizTipi);
                 SqlDataReader okuIdRead = komutIdRead.ExecuteReader();
-                // An existing row for this stock, customer, unit, type and normal/return key gets
-                // an UPDATE of its price and date. Otherwise a new row is inserted.
+                // An existing row for this stock, customer, unit, type, normal/return and currency
+                // key gets an UPDATE of its price and date. Otherwise a new row is inserted.
                 if (okuIdRead.Read())
                 {
                     sql = "UPDATE FIYATDEGISIKLIKLERI SET FIYAT=@p0,TARIH=@p1 WHERE STOKKODU=@p2 AND BIRIMKODU=@p3 AND MUSTERIKODU=@p4 AND ALISSATISTIPI=@p5 AND NORMALIADE=@p6 AND DOVIZTIPI=@p7";

@@ -293,6 +293,27 @@ namespace Norvelia.Tests
             Assert.Equal(1.45, Sayi(logo, "SELECT SUM(TOTAL)" + indirimler, fisNo), 2);
         }
 
+        // Reading an item again updates its line and keeps the line's (empty) project code; its
+        // price goes to the price changes in the company currency, though the item has a row there
+        // in the old currency code.
+        [Fact]
+        public void AyniStokYenidenOkununca_SatirGuncellenir_FiyatSirketDovizindeYazilir()
+        {
+            SiparisEkle("SSV8", new object[] { 10, "0", 0, 2 });
+            VeritabaniSunucusu.Calistir(sirket, "INSERT INTO FIYATDEGISIKLIKLERI (TARIH, STOKKODU, MUSTERIKODU, BIRIMKODU, FIYAT, ALISSATISTIPI, NORMALIADE, DOVIZTIPI) " +
+                "VALUES ('2024-05-01', 'SSV8-0', 'SSV8-M', 'ADET', 7, 'SATIS', 'NORMAL', 'YTL')");
+            frmSiparisSevk sevk = SevkEkrani("SSV8");
+            Barkod(sevk, "SSV8-0-BAR");
+            Barkod(sevk, "SSV8-0-BAR");
+            string seri = ((TextBox)Alan(sevk, "txtEvrakSeri")).Text, sira = ((TextBox)Alan(sevk, "txtEvrakSira")).Text;
+            Cagir(sevk, "btnKaydet_Click");
+            sevk.Close();
+            Assert.True(hatalar.Count == 0, string.Join("\n", hatalar));
+            Assert.Equal(2.0, Sayi(sirket, "SELECT MIKTAR FROM STOKHAR2 WHERE EVRAKSERI=@p0 AND EVRAKSIRA=@p1", seri, sira));
+            Assert.Equal("", VeritabaniSunucusu.Deger(sirket, "SELECT PROJEKODU FROM STOKHAR2 WHERE EVRAKSERI=@p0 AND EVRAKSIRA=@p1", seri, sira));
+            Assert.Equal(10.0, Sayi(sirket, "SELECT FIYAT FROM FIYATDEGISIKLIKLERI WHERE STOKKODU='SSV8-0' AND DOVIZTIPI='TL'"));
+        }
+
         // With parcel tracking on (setting KoliTakibi, read at login), deleting a shipped line
         // warns (Mono draws the box's text, so only the box is seen) and opens the parcel screen
         // of that document: its KOLI_DETAY lines only, the deleted quantity to confirm, handed

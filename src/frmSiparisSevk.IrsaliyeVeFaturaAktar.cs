@@ -76,11 +76,10 @@ namespace Norvelia
                             string sqlFaturaDel = "DELETE FROM " + frmGiris.sirketDonemi + frmGiris.calismaDonemi + "INVOICE WHERE LOGICALREF=" + ficheir_logo + "";
                             string sqlFaturaStFicheDel = "DELETE FROM " + frmGiris.sirketDonemi + frmGiris.calismaDonemi + "STFICHE WHERE INVOICEREF=" + ficheir_logo + "";
                             string sqlFaturaStLineDel = "DELETE FROM " + frmGiris.sirketDonemi + frmGiris.calismaDonemi + "STLINE WHERE INVOICEREF=" + ficheir_logo + "";
-                            // CLFLINE and PAYTRANS rows are removed only where both the invoice
-                            // ref and the client ref match. Lines that carry the same ref under
-                            // another client are kept.
-                            string sqlFaturaClfLineDel = "DELETE FROM " + frmGiris.sirketDonemi + frmGiris.calismaDonemi + "CLFLINE WHERE SOURCEFREF=" + ficheir_logo + " AND CLIENTREF=" + fiche_cliRefCode + "";
-                            string sqlFaturaPayTransDel = "DELETE FROM " + frmGiris.sirketDonemi + frmGiris.calismaDonemi + "PAYTRANS WHERE FICHEREF=" + ficheir_logo + " AND CARDREF=" + fiche_cliRefCode + "";
+                            // CLFLINE and PAYTRANS rows are removed where the invoice ref matches
+                            // in the invoice module (4), under whichever client they were written.
+                            string sqlFaturaClfLineDel = "DELETE FROM " + frmGiris.sirketDonemi + frmGiris.calismaDonemi + "CLFLINE WHERE SOURCEFREF=" + ficheir_logo + " AND MODULENR=4";
+                            string sqlFaturaPayTransDel = "DELETE FROM " + frmGiris.sirketDonemi + frmGiris.calismaDonemi + "PAYTRANS WHERE FICHEREF=" + ficheir_logo + " AND MODULENR=4";
 
                             SqlCommand cmdFaturaTriggerDisable = new SqlCommand();
                             cmdFaturaTriggerDisable.Connection = connLogo;
@@ -498,7 +497,7 @@ namespace Norvelia
                         rowclf["CASHCENTERREF"] = 0;
                         rowclf["CASHACCOUNTREF"] = 0;
                         rowclf["VIRMANREF"] = 0;
-                        // SOURCEFREF together with CLIENTREF is what the CLFLINE delete matches,
+                        // SOURCEFREF together with MODULENR is what the CLFLINE delete matches,
                         // so a rerun removes this line first.
                         rowclf["SOURCEFREF"] = ficheir_logo;
                         rowclf["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
@@ -596,7 +595,7 @@ namespace Norvelia
                             rowpay["DATE_"] = String.Format("{0:yyyy-MM-dd 00:00:00.000}", sqlReaderFaturaSiparis["TARIH"]);
                             rowpay["MODULENR"] = 4;
                             rowpay["SIGN"] = 0;
-                            // FICHEREF together with CARDREF is what the PAYTRANS delete matches.
+                            // FICHEREF together with MODULENR is what the PAYTRANS delete matches.
                             // The payment line's TOTAL equals the ledger AMOUNT.
                             rowpay["FICHEREF"] = ficheir_logo;
                             rowpay["FICHELINEREF"] = 0;

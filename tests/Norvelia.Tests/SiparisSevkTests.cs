@@ -314,6 +314,25 @@ namespace Norvelia.Tests
             Assert.Equal(10.0, Sayi(sirket, "SELECT FIYAT FROM FIYATDEGISIKLIKLERI WHERE STOKKODU='SSV8-0' AND DOVIZTIPI='TL'"));
         }
 
+        // Passed on again after the commercial system gave the customer's code to a new card, the
+        // document's earlier account line goes with its earlier invoice.
+        [Fact]
+        public void YenidenAktarilanEvrakin_EskiCariSatiriSilinir()
+        {
+            SiparisEkle("SSV9", new object[] { 10, "0", 0, 1 });
+            frmSiparisSevk sevk = SevkEkrani("SSV9");
+            Barkod(sevk, "SSV9-0-BAR");
+            Cagir(sevk, "btnKaydet_Click");
+            string fisNo = ((TextBox)Alan(sevk, "txtEvrakSeri")).Text + ((TextBox)Alan(sevk, "txtEvrakSira")).Text;
+            VeritabaniSunucusu.Calistir(logo, "UPDATE LG_001_CLCARD SET CODE='SSV9-ESKI' WHERE CODE='SSV9-M'");
+            VeritabaniSunucusu.Calistir(logo, "INSERT INTO LG_001_CLCARD (CODE, DEFINITION_, ACTIVE) VALUES ('SSV9-M', 'SSV9 MUSTERI', 0)");
+            Cagir(sevk, "btnKaydet_Click");
+            sevk.Close();
+            Assert.True(hatalar.Count == 0, string.Join("\n", hatalar));
+            Assert.Equal(1.0, Sayi(logo, "SELECT COUNT(*) FROM LG_001_01_CLFLINE WHERE TRANNO=@p0", fisNo));
+            Assert.Equal(0.0, Sayi(logo, "SELECT COUNT(*) FROM LG_001_01_PAYTRANS P, LG_001_CLCARD C WHERE P.CARDREF=C.LOGICALREF AND C.CODE='SSV9-ESKI'"));
+        }
+
         // With parcel tracking on (setting KoliTakibi, read at login), deleting a shipped line
         // warns (Mono draws the box's text, so only the box is seen) and opens the parcel screen
         // of that document: its KOLI_DETAY lines only, the deleted quantity to confirm, handed

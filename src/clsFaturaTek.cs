@@ -262,15 +262,16 @@ namespace Norvelia
             try
             {
                 rakam = float.Parse(sayi);
-                sayi = rakam.ToString();
+                sayi = rakam.ToString("0.##########");
             }
             catch
             {
                 sayi = "0.00";
             }
 
-            // float.ToString switches to exponent notation (such as "1E-07") for very small or
-            // very large values. Any such text is flattened to "0".
+            // The digits are written out in full above, so 11800000 stays as it is and 1E-07
+            // comes out as 0.0000001, which the next check makes zero. Any exponent text still
+            // left is flattened to "0".
             if (sayi.IndexOf('E') > 0) sayi = "0";
             // Positive values below 0.00001 count as zero, so rounding noise does not appear as a
             // digit. Negative values pass through this check unchanged.

@@ -637,7 +637,7 @@ namespace Norvelia
             try
             {
                 satirbirimfiyati = float.Parse(sayi);
-                sayi = satirbirimfiyati.ToString();
+                sayi = satirbirimfiyati.ToString("0.##########");
 
             }
             catch { sayi = "0.00"; }

@@ -150,6 +150,24 @@ namespace Norvelia.Tests
             Assert.Equal(2.0, Sayi(logo, "SELECT COUNT(*) FROM LG_001_01_STLINE L, LG_001_ITEMS S WHERE L.STOCKREF=S.LOGICALREF AND L.STFICHEREF=@p0 AND S.CODE='DAT1-1'", fisRef));
         }
 
+        // A transfer whose total runs to eight digits keeps that total in its header.
+        [Fact]
+        public void SekizHaneliToplam_BasligaYazilir()
+        {
+            StokEkle("DAT3-0", 10000000);
+            string sira = null;
+            TransferEkraninda("DTC", frm =>
+            {
+                Alan<ComboBox>(frm, "cmbDepoKodu").Text = "01";
+                Alan<ComboBox>(frm, "cmbHedefDepoKodu").Text = "02";
+                Barkod(frm, "DAT3-0-BAR");
+                sira = Alan<TextBox>(frm, "txtEvrakSira").Text;
+            });
+            Assert.Empty(kutular.Hatalar);
+            // 10,000,000 + 18% VAT.
+            Assert.Equal(11800000.0, Sayi(sirket, "SELECT GENELTOPLAM FROM IRSALIYEMASTER2 WHERE EVRAKSERI='DTC' AND EVRAKSIRA=@p0", sira), 0);
+        }
+
         // A barcode no item has is refused with a message; closing the new transfer without saving
         // (and answering Yes) deletes what was read, so no rows are left.
         [Fact]

@@ -243,9 +243,8 @@ namespace Norvelia
                 komut.Parameters.AddWithValue("@kdvDahil", kdvDahilmi.ToString());
                 komut.Parameters.AddWithValue("@musteriKodu", musteriKodu);
                 komut.Parameters.AddWithValue("@baslangic", string.Format("{0:yyyy-MM-dd 00:00:00}", baslangicTarihi));
-                // The end time here is 23:59:00, while the insert writes 23:59:29. A row stored by
-                // fiyatListesiKaydet is compared against this value.
-                komut.Parameters.AddWithValue("@bitis", string.Format("{0:yyyy-MM-dd 23:59:00}", bitisTarihi));
+                // The end time is 23:59:29, the one fiyatListesiKaydet's insert writes.
+                komut.Parameters.AddWithValue("@bitis", string.Format("{0:yyyy-MM-dd 23:59:29}", bitisTarihi));
                 komut.Parameters.AddWithValue("@tipi", tipi.ToString());
                 komut.Parameters.AddWithValue("@dovizTipi", dovizTipi);
                 komut.Parameters.AddWithValue("@siraNo", siraNo);
@@ -277,8 +276,8 @@ namespace Norvelia
         }
 
         /// <summary>
-        /// The same count as stokFiyatiVarmi, but the dates are sent as day-first strings with no
-        /// time part and OZELKOD is left out. A SqlException yields false.
+        /// The same count as stokFiyatiVarmi, but the dates are sent as day-first strings and
+        /// OZELKOD is left out. A SqlException yields false.
         /// </summary>
         public bool stokFiyatiVarmiTurkceTarihFormati(string stokKodu, string birimler, string subeKodu, int kdvDahilmi, string musteriKodu, DateTime baslangicTarihi, DateTime bitisTarihi, int tipi, string dovizTipi, string siraNo, float fiyat)
         {
@@ -295,7 +294,7 @@ namespace Norvelia
                 komut.Parameters.AddWithValue("@kdvDahil", kdvDahilmi.ToString());
                 komut.Parameters.AddWithValue("@musteriKodu", musteriKodu);
                 komut.Parameters.AddWithValue("@baslangic", string.Format("{0:dd-MM-yyyy}", baslangicTarihi));
-                komut.Parameters.AddWithValue("@bitis", string.Format("{0:dd-MM-yyyy}", bitisTarihi));
+                komut.Parameters.AddWithValue("@bitis", string.Format("{0:dd-MM-yyyy 23:59:29}", bitisTarihi));
                 komut.Parameters.AddWithValue("@tipi", tipi.ToString());
                 komut.Parameters.AddWithValue("@dovizTipi", dovizTipi);
                 komut.Parameters.AddWithValue("@siraNo", siraNo);

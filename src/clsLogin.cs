@@ -472,6 +472,8 @@ namespace Norvelia
                 conn.Close();
                 if (kayitSayisi > 0)
                 {
+                    this.pkullanici = kullaniciadi;
+                    this.psifre = sifreTest;
                     return true;
                 }
                 else

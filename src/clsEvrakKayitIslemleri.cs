@@ -342,9 +342,10 @@ namespace Norvelia
                 cevap = true;
 
             }
-            catch
+            catch (Exception ex)
             {
                 cevap = false;
+                MessageBox.Show(ex.Message);
             }
 
             return cevap;

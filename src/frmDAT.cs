@@ -352,9 +352,9 @@ namespace Norvelia
 
                                             // Only the first general discount comes from the form;
                                             // the second and third rates are fixed at 0. A
-                                            // non-numeric txtGIsk1 throws, and the empty catch
-                                            // below then skips the whole header VAT update without
-                                            // any message.
+                                            // non-numeric txtGIsk1 throws, and the catch below
+                                            // then skips the whole header VAT update and shows
+                                            // the error.
                                             float gIsk1Orani = float.Parse(this.txtGIsk1.Text);
                                             gIsk1Tutar = (araToplam * gIsk1Orani) / 100.0f;
                                             this.txtGIsk1Toplam.Text = string.Format("{0:#,##0.00}", gIsk1Tutar);
@@ -401,6 +401,7 @@ namespace Norvelia
                                         }
                                         catch (Exception exception)
                                         {
+                                            MessageBox.Show(exception.Message);
                                         }
                                         float kdv1 = 0f;
                                         float kdv2 = 0f;
